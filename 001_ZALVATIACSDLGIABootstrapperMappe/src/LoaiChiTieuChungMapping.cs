@@ -1,0 +1,63 @@
+using AutoMapper;
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.CSDLGIA.Data.Dto;
+
+namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
+{
+    /// <summary>
+    /// Holds the AutoMapper setup for the indicator-type catalogue between C_LOAI_CHITIEU and its
+    /// transfer objects.
+    /// </summary>
+    public class LoaiChiTieuChungMapping
+    {
+        /// <summary>
+        /// Registers on the static Mapper, so it must run once at startup before any Map call
+        /// between these types.
+        /// </summary>
+        public static void LoaiChiTieuChungConfig()
+        {
+            // Short form for selection lists: only id and text are mapped explicitly, and text
+            // joins name then code.
+            Mapper.CreateMap<C_LOAI_CHITIEU, LoaiChiTieuChungDTOSelect>()
+                .IgnoreAll()
+                .ForMember(des => des.id, mo => mo.MapFrom(src => src.ID))
+                .ForMember(des => des.text, mo => mo.MapFrom(src => src.TEN_LOAI_CHITIEU + "" + src.MA_LOAI_CHITIEU));
+
+            // Full form also carries display names read through the service type, indicator group,
+            // parent type and creator navigations. AutoMapper's MapFrom returns null for these
+            // when a navigation is null.
+            Mapper.CreateMap<C_LOAI_CHITIEU, LoaiChiTieuChungDTO>()
+               .ForMember(des => des.ID, mo => mo.MapFrom(src => src.ID))
+                .ForMember(des => des.LOAI_DICHVU_ID, mo => mo.MapFrom(src => src.LOAI_DICHVU_ID))
+                .ForMember(des => des.RefTitleOfLOAI_DICHVU_ID, mo => mo.MapFrom(src => src.C_LOAI_DICHVU.TEN_LOAI_DICHVU))
+                .ForMember(des => des.NHOM_CHITIEU_ID, mo => mo.MapFrom(src => src.NHOM_CHITIEU_ID))
+                .ForMember(des => des.RefTitleOfNHOM_CHITIEU_ID, mo => mo.MapFrom(src => src.C_NHOM_CHITIEU.TEN_NHOM_CHITIEU))
+                .ForMember(des => des.LOAI_CHITIEU_ID_CHA, mo => mo.MapFrom(src => src.LOAI_CHITIEU_ID_CHA))
+                .ForMember(des => des.RefTitleOfLOAI_CHITIEU_ID_CHA, mo => mo.MapFrom(src => src.C_LOAI_CHITIEU2.TEN_LOAI_CHITIEU))
+                .ForMember(des => des.MA_LOAI_CHITIEU, mo => mo.MapFrom(src => src.MA_LOAI_CHITIEU))
+                .ForMember(des => des.TEN_LOAI_CHITIEU, mo => mo.MapFrom(src => src.TEN_LOAI_CHITIEU))
+                .ForMember(des => des.GHICHU, mo => mo.MapFrom(src => src.GHICHU))
+                .ForMember(des => des.STT, mo => mo.MapFrom(src => src.STT))
+                .ForMember(des => des.TRANGTHAI, mo => mo.MapFrom(src => src.TRANGTHAI))
+                .ForMember(des => des.NGUOITAO_ID, mo => mo.MapFrom(src => src.NGUOITAO_ID))
+                .ForMember(des => des.RefTitleOfNGUOITAO_ID, mo => mo.MapFrom(src => src.S_NGUOIDUNG.TEN_NGUOI))
+                .ForMember(des => des.NGAYTAO, mo => mo.MapFrom(src => src.NGAYTAO));
+
+            // The reverse map writes foreign key IDs only. The RefTitleOf display names are not
+            // mapped back, so related names cannot be changed through the DTO.
+            Mapper.CreateMap<LoaiChiTieuChungDTO, C_LOAI_CHITIEU>()
+               .ForMember(des => des.ID, mo => mo.MapFrom(src => src.ID))
+                .ForMember(des => des.LOAI_DICHVU_ID, mo => mo.MapFrom(src => src.LOAI_DICHVU_ID))
+                .ForMember(des => des.NHOM_CHITIEU_ID, mo => mo.MapFrom(src => src.NHOM_CHITIEU_ID))
+                .ForMember(des => des.LOAI_CHITIEU_ID_CHA, mo => mo.MapFrom(src => src.LOAI_CHITIEU_ID_CHA))
+                .ForMember(des => des.MA_LOAI_CHITIEU, mo => mo.MapFrom(src => src.MA_LOAI_CHITIEU))
+                .ForMember(des => des.TEN_LOAI_CHITIEU, mo => mo.MapFrom(src => src.TEN_LOAI_CHITIEU))
+                .ForMember(des => des.GHICHU, mo => mo.MapFrom(src => src.GHICHU))
+                .ForMember(des => des.STT, mo => mo.MapFrom(src => src.STT))
+                .ForMember(des => des.TRANGTHAI, mo => mo.MapFrom(src => src.TRANGTHAI))
+                .ForMember(des => des.NGUOITAO_ID, mo => mo.MapFrom(src => src.NGUOITAO_ID))
+                .ForMember(des => des.NGAYTAO, mo => mo.MapFrom(src => src.NGAYTAO));
+
+        }
+    }
+}

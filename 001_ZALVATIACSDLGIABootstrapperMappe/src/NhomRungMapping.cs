@@ -1,0 +1,19 @@
+using AutoMapper;
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.CSDLGIA.Data.Dto;
+
+namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
+{
+    /// <summary>
+    /// Forest-group setup; registers no maps yet.
+    /// </summary>
+    public class NhomRungMapping
+    {
+        /// <summary>
+        /// Empty, so calling it has no effect.
+        /// </summary>
+        public static void NhomRungConfig()
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.CSDLGIA.Data.Dto;
+using ZALVATIA.Utils.Repository;
+using ZALVATIA.Utils.Service.Implementation;
+using AutoMapper;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Linq.Expressions;
+
+namespace ZALVATIA.CSDLGIA.Services
+{
+    /// <summary>
+    /// Goods reports, with the generic record handling only.
+    /// </summary>
+    public class ServiceBCHangHoa : GenericService<BC_HANG_HOA, int>, IServiceBCHangHoa
+    {
+        public ServiceBCHangHoa(IRepository<int> repository)
+            : base(repository)
+        {
+
+        }
+    }
+}

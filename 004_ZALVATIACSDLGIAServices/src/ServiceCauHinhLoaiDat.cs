@@ -1,0 +1,19 @@
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.Utils.Repository;
+using ZALVATIA.Utils.Service.Implementation;
+
+namespace ZALVATIA.CSDLGIA.Services
+{
+    /// <summary>
+    /// Adds nothing to the generic service; all access goes through the base class over the
+    /// int-keyed repository.
+    /// </summary>
+    public class ServiceCauHinhLoaiDat : GenericService<C_CAUHINH_LOAIDAT, int>, IServiceCauHinhLoaiDat
+
+    {
+        public ServiceCauHinhLoaiDat(IRepository<int> repository)
+         : base(repository)
+        {
+        }
+    }
+}

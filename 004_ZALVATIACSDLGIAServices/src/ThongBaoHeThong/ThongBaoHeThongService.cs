@@ -1,0 +1,74 @@
+using AutoMapper;
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.CSDLGIA.Data.Dto;
+using ZALVATIA.CSDLGIA.Data.Dto.HeThong.ChartDTO;
+using ZALVATIA.CSDLGIA.Services.ThongBaoHeThong;
+using ZALVATIA.Utils.Repository;
+using ZALVATIA.Utils.Service.Implementation;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace ZALVATIA.CSDLGIA.Services.ThongBaoHeThong
+{
+    public partial class ThongBaoHeThongService : GenericService<C_THONGBAO_HETHONG, int>, IThongBaoHeThongService
+    {
+        public ThongBaoHeThongService(IRepository<int> repository)
+            : base(repository)
+        {
+        }
+
+        public void CreateThongBaoHeThong(int ID)
+        {
+            try
+            {
+                var item = new ThongBaoHeThongDTO();
+                var _db = _repository.GetDbContext<CSDLGIA2Entities>();
+                item.BANGGIA_QUYETDINH_ID = ID;
+                item.NOI_DUNG = item.TEN_DICH_VU + "áp dụng từ" + item.HIEU_LUC_TU + "đến " + item.HIEU_LUC_DEN + "được ban hành kèm theo" + item.SO_QUYET_DINH + "ngày" + item.NGAY_TAO;
+                var model = Mapper.Map<C_THONGBAO_HETHONG>(item);
+                // The record is saved at once, one announcement per call.
+                _db.Set<C_THONGBAO_HETHONG>().Add(model);
+                _db.SaveChanges();
+            }
+            catch (System.Exception ex)
+            {
+                throw ex;
+            }
+
+        }
+
+        public async Task<List<ChartDTO>> getDataForChart(string maTinh, int loaiDat, string bangGiaDat)
+        {
+            List<ChartDTO> tmp = new List<ChartDTO>();
+            // The query is materialized first, so setting Data changes only these in-memory items.
+            tmp = getDataLinq(maTinh, loaiDat, bangGiaDat).ToList();
+            foreach(var item in tmp)
+            {
+                // Strings that fail to parse count as 0 and lower the average. An empty DataString
+                // makes Average throw InvalidOperationException.
+                var CC = item.DataString.Select(s => decimal.TryParse(s, out decimal d) ? d : 0).ToList();
+                // The average is rounded to a whole number before scaling, so the result can keep
+                // a fraction. For example, an average of 1000.4 rounds to 1000, and 1000 * 5 / 4 =
+                // 1250. Math.Round uses banker's rounding by default, so 2.5 becomes 2.
+                item.Data = System.Math.Round(CC.Average(), 0) * 5 / 4;
+            }
+            return tmp;
+        }
+
+        public async Task<List<ChartDTO>> getDataForChart1( int loaiDat, string bangGiaDat)
+        {
+            List<ChartDTO> tmp = new List<ChartDTO>();
+            tmp = getDataLinq1( loaiDat, bangGiaDat).ToList();
+            foreach (var item in tmp)
+            {
+                var CC = item.DataString.Select(s => decimal.TryParse(s, out decimal d) ? d : 0).ToList();
+                // Same averaging as getDataForChart, but without the five-quarters scaling.
+                item.Data = System.Math.Round(CC.Average(), 0);
+            }
+            return tmp;
+        }
+
+    }
+}
