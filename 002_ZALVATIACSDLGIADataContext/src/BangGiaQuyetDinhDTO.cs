@@ -78,6 +78,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         }
     
         public int HI_BANGGIA_QUYETDINH_ID { get; set; }
+        public Nullable<int> HI_BG_QUYETDINH_ID { get; set; }
         public Nullable<System.DateTime> NGAY_CAP_NHAT { get; set; }
         public Nullable<int> NGUOI_CAP_NHAT { get; set; }
         public Nullable<int> BANGGIA_QUYETDINH_ID { get; set; }
@@ -127,6 +128,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
     {
         public int ID { get; set; }
         public string TEN_HS_TRANGTHAI { get; set; }
+        public string MA { get; set; }
         public Nullable<bool> TRANGTHAI { get; set; }
         public Nullable<int> NGUOITAO_ID { get; set; }
         public Nullable<System.DateTime> NGAYTAO { get; set; }

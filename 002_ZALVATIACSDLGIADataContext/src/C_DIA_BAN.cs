@@ -58,6 +58,8 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         /// </summary>
         public Nullable<System.DateTime> AP_DUNG_TU_NGAY { get; set; }
         public Nullable<System.DateTime> AP_DUNG_DEN_NGAY { get; set; }
+        public bool RECORD_STATUS { get; set; }
+        public Nullable<int> CH_BANG_GIA_ID { get; set; }
     
         public virtual ICollection<C_DIA_BAN> C_DIA_BAN1 { get; set; }
         public virtual C_DIA_BAN C_DIA_BAN2 { get; set; }

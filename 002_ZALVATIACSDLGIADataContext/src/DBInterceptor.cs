@@ -1,4 +1,3 @@
-using ZALVATIA.Utils.Repository.Context;
 using Microsoft.AspNet.Identity;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;

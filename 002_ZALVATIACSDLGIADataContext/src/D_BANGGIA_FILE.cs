@@ -17,6 +17,8 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public Nullable<int> BANGGIA_QUYETDINH_ID { get; set; }
         public Nullable<int> BANGGIA_QUYETDINH_TDG_ID { get; set; }
         public Nullable<int> BANGGIA_QUYETDINH_TTMS_ID { get; set; }
+        public string FILE_NAME { get; set; }
+        public Nullable<long> FILE_SIZE { get; set; }
     
         public virtual D_BANGGIA_QUYETDINH_TTMS D_BANGGIA_QUYETDINH_TTMS { get; set; }
         public virtual D_BANGGIA_QUYETDINH D_BANGGIA_QUYETDINH { get; set; }

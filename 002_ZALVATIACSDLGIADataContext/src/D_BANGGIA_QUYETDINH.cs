@@ -101,6 +101,14 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public Nullable<int> LOAI_TAI_SAN_ID { get; set; }
         public Nullable<bool> IS_DON_VI_NHAP { get; set; }
         public Nullable<int> TRANG_THAI_TRUYEN_NHAN { get; set; }
+        public string MA_TINH { get; set; }
+        public string MA_HUYEN { get; set; }
+        public string MA_XA { get; set; }
+        public string TEN_DIA_BAN { get; set; }
+        public string TEN_DOANH_NGHIEP { get; set; }
+        public Nullable<System.DateTime> NGAY_BDAU_TINH_GIA { get; set; }
+        public Nullable<System.DateTime> NGAY_KTHUC_TINH_GIA { get; set; }
+        public Nullable<int> isCapNhat { get; set; }
     
         /// <summary>
         /// ASPNETUSER is the creator link. NGUOI_TAO is an int, so the mapping must join on an

@@ -36,8 +36,23 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         /// DON_VI_TD_ID is the appraising unit, reached through C_DON_VI.
         /// </summary>
         public Nullable<int> DON_VI_TD_ID { get; set; }
+        public string MA_DIA_BAN { get; set; }
+        public string MA_TINH { get; set; }
+        public string MA_HUYEN { get; set; }
+        public string MA_XA { get; set; }
+        public string TEN_DIA_BAN { get; set; }
+        public string TEN_DOANH_NGHIEP { get; set; }
+        public string UPDATED_BY { get; set; }
+        public string USER_NAME { get; set; }
+        public Nullable<System.DateTime> NGAY_BDAU_THUC_HIEN { get; set; }
+        public Nullable<System.DateTime> NGAY_GUI { get; set; }
+        public Nullable<System.DateTime> NGAY_DUYET { get; set; }
+        public Nullable<int> QUY { get; set; }
+        public Nullable<int> NAM { get; set; }
+        public THEODOIGIA_DOANHNGHIEP THEODOIGIA_DOANHNGHIEP { get; set; }
     
         public virtual C_DON_VI C_DON_VI { get; set; }
+        public virtual C_DIA_BAN C_DIA_BAN { get; set; }
         public virtual ICollection<D_BANGGIA_FILE> D_BANGGIA_FILE { get; set; }
         public virtual D_BANGGIA_QUYETDINH D_BANGGIA_QUYETDINH { get; set; }
         public virtual ICollection<D_DULIEU_BANGGIA_TDG> D_DULIEU_BANGGIA_TDG { get; set; }

@@ -35,6 +35,13 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public Nullable<decimal> HE_SO { get; set; }
         public string GIA_TRI_OLD { get; set; }
         public Nullable<int> CH_BANG_GIA_ID { get; set; }
+        public Nullable<int> DULIEU_BANGGIA_CAUHINH_ID { get; set; }
+        public Nullable<int> GP_UNITPRICE_ID { get; set; }
+        public Nullable<int> GP_UNITPRICE_MUCDO_ID { get; set; }
+        public Nullable<int> DVTINH_ID { get; set; }
+        public Nullable<int> SO_TAI_SAN { get; set; }
+        public Nullable<int> CREATED_BY { get; set; }
+        public Nullable<System.DateTime> CREATED_DATE { get; set; }
     
         public virtual C_PHAN_LOAI_DAT C_PHAN_LOAI_DAT { get; set; }
         public virtual CH_BANG_GIA_HANG CH_BANG_GIA_HANG { get; set; }

@@ -1,0 +1,24 @@
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    using System;
+
+    public class CH_BANG_GIA_HANG_DULIEU
+    {
+        public System.Guid HANG_DULIEU_ID { get; set; }
+        public Nullable<System.Guid> BANG_GIA_HANG_ID { get; set; }
+        public Nullable<System.Guid> COT_ID { get; set; }
+        public string GIA_TRI { get; set; }
+        public Nullable<int> NGUOI_TAO { get; set; }
+        public Nullable<System.DateTime> NGAY_TAO { get; set; }
+        public Nullable<int> CH_BANG_GIA_HANG_DULIEU_ID { get; set; }
+        public Nullable<int> CH_BANG_GIA_COT_ID { get; set; }
+        public Nullable<int> CH_BANG_GIA_HANG_MUC_ID { get; set; }
+        public string MA_TAI_SAN { get; set; }
+        public string TEN_TAI_SAN { get; set; }
+        public string QUYET_DINH_PD { get; set; }
+        public Nullable<decimal> GIA_QD_PD { get; set; }
+
+        public virtual CH_BANG_GIA_HANG CH_BANG_GIA_HANG { get; set; }
+        public virtual CH_COT CH_COT { get; set; }
+    }
+}

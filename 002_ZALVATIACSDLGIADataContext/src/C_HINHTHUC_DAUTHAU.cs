@@ -1,0 +1,17 @@
+using System;
+
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    public class C_HINHTHUC_DAUTHAU
+    {
+        public int ID { get; set; }
+        public string MA_HINH_THUC { get; set; }
+        public string TEN_HINH_THUC { get; set; }
+        public string MO_TA { get; set; }
+        public Nullable<int> TRANG_THAI { get; set; }
+        public Nullable<int> NGUOI_TAO { get; set; }
+        public Nullable<System.DateTime> NGAY_TAO { get; set; }
+
+        public virtual ASPNETUSER ASPNETUSER { get; set; }
+    }
+}

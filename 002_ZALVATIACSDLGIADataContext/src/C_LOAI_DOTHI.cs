@@ -1,0 +1,19 @@
+using System;
+
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    public class C_LOAI_DOTHI
+    {
+        public int LOAI_DOTHI_ID { get; set; }
+        public string MA_LOAI_DOTHI { get; set; }
+        public string TEN_LOAI_DOTHI { get; set; }
+        public string MO_TA { get; set; }
+        public Nullable<int> CAP { get; set; }
+        public Nullable<int> LOAI { get; set; }
+        public Nullable<int> TRANG_THAI { get; set; }
+        public Nullable<int> NGUOI_TAO { get; set; }
+        public Nullable<System.DateTime> NGAY_TAO { get; set; }
+
+        public virtual ASPNETUSER ASPNETUSER { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    public class C_TRANGTHAI_RUNG
+    {
+        public int TRANGTHAI_RUNG_ID { get; set; }
+        public string MA_TRANGTHAI_RUNG { get; set; }
+        public string TEN_TRANGTHAI_RUNG { get; set; }
+        public Nullable<System.Guid> NHOM_RUNG_ID { get; set; }
+        public string GHI_CHU { get; set; }
+        public Nullable<int> STT { get; set; }
+        public Nullable<int> TRANG_THAI { get; set; }
+        public Nullable<int> NGUOI_TAO { get; set; }
+        public Nullable<System.DateTime> NGAY_TAO { get; set; }
+
+        public virtual ASPNETUSER ASPNETUSER { get; set; }
+        public virtual C_NHOM_BANG_GIA C_NHOM_BANG_GIA { get; set; }
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Data.Entity.ModelConfiguration.Conventions;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    /// <summary>
+    /// Code-first form of the database model, in place of the missing EDMX: every entity maps the
+    /// table of its own name; its key is its first declared column; a reference navigation named
+    /// after its type (ASPNETUSER, ASPNETUSER1, ...) uses the foreign key column that carries the
+    /// principal's key name, or, towards ASPNETUSER, the n-th NGUOI_* / *USER* column, and pairs
+    /// with the collection named after the dependent (C_X, C_X1, ...) on the other side.
+    /// </summary>
+    public static class CodeFirstModel
+    {
+        public static void Configure(DbModelBuilder modelBuilder)
+        {
+            modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
+            modelBuilder.Conventions.Remove<OneToManyCascadeDeleteConvention>();
+            var entities = EntityTypes();
+            var paired = new HashSet<PropertyInfo>();
+            foreach (var e in entities)
+            {
+                var key = Scalars(e).First();
+                Call("Key", new[] { e, key.PropertyType }, modelBuilder, key);
+            }
+            foreach (var e in entities)
+            {
+                foreach (var nav in e.GetProperties().Where(p => entities.Contains(p.PropertyType)))
+                {
+                    var t = nav.PropertyType;
+                    var suffix = nav.Name.StartsWith(t.Name) ? nav.Name.Substring(t.Name.Length) : null;
+                    int index = suffix == "" ? 0 : int.TryParse(suffix, out var n) ? n : -1;
+                    var tKey = Scalars(t).First();
+                    var fk = index < 0 ? null : Scalars(e).Skip(1)
+                        .Where(p => Plain(p.PropertyType) == Plain(tKey.PropertyType))
+                        .Where(p => p.Name == tKey.Name || (t.Name == "ASPNETUSER" && (p.Name.StartsWith("NGUOI_") || p.Name.ToUpper().Contains("USER"))))
+                        .ElementAtOrDefault(index);
+                    var inverse = suffix == null ? null : t.GetProperty(e.Name + suffix);
+                    if (inverse != null && inverse.PropertyType != typeof(ICollection<>).MakeGenericType(e)) inverse = null;
+                    if (fk == null)
+                    {
+                        Call("Ignore", new[] { e, t }, modelBuilder, nav);
+                        continue;
+                    }
+                    if (inverse != null) paired.Add(inverse);
+                    Call("Relate", new[] { e, t, fk.PropertyType }, modelBuilder, nav, inverse, fk);
+                }
+            }
+            foreach (var t in entities)
+            {
+                foreach (var coll in t.GetProperties().Where(p => !paired.Contains(p) && p.PropertyType.IsGenericType
+                    && entities.Contains(p.PropertyType.GetGenericArguments()[0])))
+                {
+                    var e = coll.PropertyType.GetGenericArguments()[0];
+                    if (e.GetProperties().Any(p => p.PropertyType == t))
+                        Call("Ignore", new[] { t, coll.PropertyType }, modelBuilder, coll);
+                }
+            }
+        }
+
+        /// <summary>The DbSet entity types of the context and every entity they reach.</summary>
+        private static HashSet<Type> EntityTypes()
+        {
+            var found = new HashSet<Type>();
+            var todo = new Stack<Type>(typeof(CSDLGIA2Entities).GetProperties()
+                .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>))
+                .Select(p => p.PropertyType.GetGenericArguments()[0]));
+            while (todo.Count > 0)
+            {
+                var t = todo.Pop();
+                if (!found.Add(t)) continue;
+                foreach (var p in t.GetProperties())
+                {
+                    var r = p.PropertyType.IsGenericType && typeof(System.Collections.IEnumerable).IsAssignableFrom(p.PropertyType)
+                        ? p.PropertyType.GetGenericArguments()[0] : p.PropertyType;
+                    if (r.IsClass && r.Namespace == t.Namespace && p.GetGetMethod().IsVirtual) todo.Push(r);
+                }
+            }
+            return found;
+        }
+
+        private static IEnumerable<PropertyInfo> Scalars(Type t)
+        {
+            return t.GetProperties().Where(p => p.CanWrite && IsScalar(Plain(p.PropertyType)))
+                .OrderBy(p => p.MetadataToken);
+        }
+
+        private static Type Plain(Type t)
+        {
+            return Nullable.GetUnderlyingType(t) ?? t;
+        }
+
+        private static bool IsScalar(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)
+                || t == typeof(DateTimeOffset) || t == typeof(TimeSpan) || t == typeof(Guid) || t == typeof(byte[]);
+        }
+
+        private static void Call(string name, Type[] types, params object[] args)
+        {
+            typeof(CodeFirstModel).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(types).Invoke(null, args);
+        }
+
+        private static Expression<Func<TFrom, TTo>> Lambda<TFrom, TTo>(PropertyInfo property)
+        {
+            var x = Expression.Parameter(typeof(TFrom), "x");
+            return Expression.Lambda<Func<TFrom, TTo>>(Expression.Property(x, property), x);
+        }
+
+        private static void Key<E, TKey>(DbModelBuilder modelBuilder, PropertyInfo key) where E : class
+        {
+            modelBuilder.Entity<E>().HasKey(Lambda<E, TKey>(key));
+        }
+
+        private static void Ignore<E, TProperty>(DbModelBuilder modelBuilder, PropertyInfo property) where E : class
+        {
+            modelBuilder.Entity<E>().Ignore(Lambda<E, TProperty>(property));
+        }
+
+        private static void Relate<E, T, TKey>(DbModelBuilder modelBuilder, PropertyInfo nav, PropertyInfo inverse, PropertyInfo fk)
+            where E : class where T : class
+        {
+            var config = modelBuilder.Entity<E>();
+            if (Nullable.GetUnderlyingType(typeof(TKey)) == null && typeof(TKey).IsValueType)
+            {
+                var required = config.HasRequired(Lambda<E, T>(nav));
+                (inverse == null ? required.WithMany() : required.WithMany(Lambda<T, ICollection<E>>(inverse))).HasForeignKey(Lambda<E, TKey>(fk));
+            }
+            else
+            {
+                var optional = config.HasOptional(Lambda<E, T>(nav));
+                (inverse == null ? optional.WithMany() : optional.WithMany(Lambda<T, ICollection<E>>(inverse))).HasForeignKey(Lambda<E, TKey>(fk));
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALVATIA.CSDLGIA.Data.Context.Commons
+{
+    public enum TrangThaiKetQuaDauThau
+    {
+        DaCapNhat = 1
+    }
+}

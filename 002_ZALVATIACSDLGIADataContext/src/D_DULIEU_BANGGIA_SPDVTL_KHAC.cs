@@ -1,0 +1,18 @@
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    using System;
+
+    public class D_DULIEU_BANGGIA_SPDVTL_KHAC
+    {
+        public int DULIEU_BANGGIA_ID { get; set; }
+        public Nullable<int> BANGGIA_QUYETDINH_ID { get; set; }
+        public Nullable<int> DON_VI_TINH_ID { get; set; }
+        public Nullable<int> PP_CAP_NUOC { get; set; }
+        public string DT_DUNG_NUOC { get; set; }
+        public Nullable<decimal> GIA { get; set; }
+        public Nullable<int> NGUOI_TAO { get; set; }
+        public Nullable<System.DateTime> NGAY_TAO { get; set; }
+
+        public virtual D_BANGGIA_QUYETDINH D_BANGGIA_QUYETDINH { get; set; }
+    }
+}

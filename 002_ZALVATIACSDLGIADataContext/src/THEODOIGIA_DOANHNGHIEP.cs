@@ -1,0 +1,10 @@
+namespace ZALVATIA.CSDLGIA.Data.Context
+{
+    using System;
+
+    public class THEODOIGIA_DOANHNGHIEP
+    {
+        public string TEN_DOANHNGHIEP { get; set; }
+        public Nullable<System.DateTime> THOIGIAN_GUI_GIA { get; set; }
+    }
+}

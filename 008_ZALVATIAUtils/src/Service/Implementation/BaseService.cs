@@ -1,0 +1,116 @@
+using System;
+using System.Data.Entity;
+using System.Linq;
+using System.Linq.Dynamic;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using AutoMapper;
+using AutoMapper.QueryableExtensions;
+using ZALVATIA.Utils.Common;
+using ZALVATIA.Utils.Repository;
+using ZALVATIA.Utils.Service.Base;
+
+namespace ZALVATIA.Utils.Service.Implementation
+{
+    /// <summary>
+    /// Reads project TEntity rows to TDto with the static AutoMapper configuration; writes map the
+    /// DTO onto the entity and go through the repository with the user id, so they are audited.
+    /// </summary>
+    public class BaseService<TUserKey> : IBaseService<TUserKey> where TUserKey : struct
+    {
+        protected IRepository<TUserKey> _repository;
+
+        public BaseService(IRepository<TUserKey> repository)
+        {
+            _repository = repository;
+        }
+
+        public IQueryable<TDto> Filter<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
+        {
+            return _repository.All<TEntity>().ProjectTo<TDto>().WhereMany(predicates);
+        }
+
+        public TDto Find<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
+        {
+            return Filter<TEntity, TDto>(predicates).FirstOrDefault();
+        }
+
+        public Task<TDto> FindAsync<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
+        {
+            return Filter<TEntity, TDto>(predicates).FirstOrDefaultAsync();
+        }
+
+        public Task<int> CountAsync<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
+        {
+            return Filter<TEntity, TDto>(predicates).CountAsync();
+        }
+
+        /// <summary>
+        /// Filters, then sorts by SortExpression and skips StartingIndex rows (only when sorted, as
+        /// EF needs an order to skip), then takes PageSize rows when PageSize &gt; 0.
+        /// </summary>
+        public IQueryable<TDto> FilterPaged<TEntity, TDto>(PagingParams<TEntity, TDto> pagingParams) where TEntity : class
+        {
+            var query = Filter<TEntity, TDto>().WhereMany(pagingParams.Predicates);
+            if (!string.IsNullOrEmpty(pagingParams.SortExpression))
+            {
+                query = query.OrderBy(pagingParams.SortExpression);
+                if (pagingParams.StartingIndex > 0)
+                {
+                    query = query.Skip(pagingParams.StartingIndex);
+                }
+            }
+            if (pagingParams.PageSize > 0)
+            {
+                query = query.Take(pagingParams.PageSize);
+            }
+            return query;
+        }
+
+        public PagingResult<TDto> GetPaged<TEntity, TDto>(PagingParams<TEntity, TDto> pagingParams) where TEntity : class
+        {
+            return new PagingResult<TDto> { Items = FilterPaged(pagingParams).ToList() };
+        }
+
+        public async Task<PagingResult<TDto>> GetPagedAsync<TEntity, TDto>(PagingParams<TEntity, TDto> pagingParams) where TEntity : class
+        {
+            return new PagingResult<TDto> { Items = await FilterPaged(pagingParams).ToListAsync() };
+        }
+
+        /// <summary>
+        /// Inserts the DTO as a new TEntity and copies the stored entity (generated keys included)
+        /// back onto the DTO when an entity-to-DTO map exists; returns the same DTO.
+        /// </summary>
+        public async Task<TDto> CreateAsync<TEntity, TDto>(TUserKey userId, TDto dto) where TEntity : class
+        {
+            var entity = Mapper.Map<TDto, TEntity>(dto);
+            await _repository.CreateAsync(userId, entity);
+            return MapBack(entity, dto);
+        }
+
+        protected TDto MapBack<TEntity, TDto>(TEntity entity, TDto dto)
+        {
+            return Mapper.Configuration.FindTypeMapFor<TEntity, TDto>() != null ? Mapper.Map(entity, dto) : dto;
+        }
+
+        /// <summary>
+        /// Loads the entity with key id, maps the DTO onto it and saves it.
+        /// </summary>
+        public async Task<int> UpdateAsync<TEntity, TDto>(TUserKey userId, object id, TDto dto) where TEntity : class
+        {
+            var entity = await _repository.FindAsync<TEntity>(id);
+            Mapper.Map(dto, entity);
+            return await _repository.UpdateAsync(userId, entity);
+        }
+
+        public Task<int> DeleteAsync<TEntity, TKey>(TUserKey userId, TKey id) where TEntity : class
+        {
+            return _repository.DeleteAsync<TEntity, TKey>(userId, id);
+        }
+
+        public ITransaction BeginTransaction()
+        {
+            return _repository.BeginTransaction();
+        }
+    }
+}

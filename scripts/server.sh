@@ -1,0 +1,54 @@
+#!/usr/bin/env bash
+# Starts or stops the web API on this machine: memcached, fastcgi-mono-server4 with the web root
+# and nginx, all on 127.0.0.1.   server.sh start [PORT] | stop
+set -euo pipefail
+ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+WEB="${WEBROOT:-$ROOT/out/web}"
+RUN="${RUNDIR:-$ROOT/out/run}"
+PORT="${2:-${PORT:-8080}}"
+FCGI=$((PORT + 1)); MEMC=$((PORT + 2))
+export MONO_IOMAP=all
+
+stop() {
+  for p in nginx fastcgi memcached; do
+    [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+    rm -f "$RUN/$p.pid"
+  done
+}
+
+start() {
+  stop
+  mkdir -p "$RUN/tmp"
+  memcached -u root -d -l 127.0.0.1 -p "$MEMC" -U 0 -P "$RUN/memcached.pid"
+  sed -i "s#127\.0\.0\.1:[0-9]*\"#127.0.0.1:$MEMC\"#" "$WEB/Web.config" 2>/dev/null || true
+  nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI \
+    /loglevels=Standard /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
+  echo $! > "$RUN/fastcgi.pid"
+  cat > "$RUN/nginx.conf" <<NGINX
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 64; }
+http {
+  access_log $RUN/nginx-access.log;
+  client_body_temp_path $RUN/tmp/body; fastcgi_temp_path $RUN/tmp/fastcgi;
+  proxy_temp_path $RUN/tmp/proxy; uwsgi_temp_path $RUN/tmp/uwsgi; scgi_temp_path $RUN/tmp/scgi;
+  client_max_body_size 50m;
+  server {
+    listen 127.0.0.1:$PORT;
+    root $WEB;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_read_timeout 300;
+      fastcgi_pass 127.0.0.1:$FCGI;
+    }
+  }
+}
+NGINX
+  nginx -c "$RUN/nginx.conf"
+  echo "http://127.0.0.1:$PORT/"
+}
+
+case "${1:-start}" in start) start ;; stop) stop ;; *) echo "usage: $0 start [PORT] | stop" >&2; exit 2 ;; esac
