@@ -5,12 +5,13 @@ set -euo pipefail
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 WEB="${WEBROOT:-$ROOT/out/web}"
 RUN="${RUNDIR:-$ROOT/out/run}"
+DB="$ROOT/005_ZALVATIACSDLGIAServicesWebAPI/Database"
 PORT="${2:-${PORT:-8080}}"
-FCGI=$((PORT + 1)); MEMC=$((PORT + 2))
+FCGI=$((PORT + 1)); MEMC=$((PORT + 2)); EXCH=$((PORT + 3))
 export MONO_IOMAP=all
 
 stop() {
-  for p in nginx fastcgi memcached; do
+  for p in nginx fastcgi memcached exchange; do
     [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
     rm -f "$RUN/$p.pid"
   done
@@ -18,9 +19,17 @@ stop() {
 
 start() {
   stop
-  mkdir -p "$RUN/tmp"
+  [ -f "$WEB/bin/ZALVATIA.CSDLGIA.Services.WebAPI.dll" ] || dotnet build "$ROOT/CSDLGIA.slnx" -nologo -v q >&2
+  mkdir -p "$RUN/tmp" "$RUN/mail" "$WEB/App_Data"
+  rm -f "$WEB/App_Data/csdlgia.db"
+  cat "$DB/schema.sql" "$DB/seed.sql" | sqlite3 "$WEB/App_Data/csdlgia.db"
+  sed -i -e "s#key=\"MemcachedServer\" value=\"[^\"]*\"#key=\"MemcachedServer\" value=\"127.0.0.1:$MEMC\"#" \
+    -e "s#pickupDirectoryLocation=\"[^\"]*\"#pickupDirectoryLocation=\"$RUN/mail\"#" \
+    -e "s#key=\"urlDomainCSDLGIAQG\" value=\"[^\"]*\"#key=\"urlDomainCSDLGIAQG\" value=\"http://127.0.0.1:$EXCH/\"#" "$WEB/Web.config"
+  EXCH_PASSWORD="$(sed -n 's#.*key="PasswordDomainCSDLGIAQG" value="\([^"]*\)".*#\1#p' "$WEB/Web.config")"
+  nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" > "$RUN/exchange.out" 2>&1 &
+  echo $! > "$RUN/exchange.pid"
   memcached -u root -d -l 127.0.0.1 -p "$MEMC" -U 0 -P "$RUN/memcached.pid"
-  sed -i "s#127\.0\.0\.1:[0-9]*\"#127.0.0.1:$MEMC\"#" "$WEB/Web.config" 2>/dev/null || true
   nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI \
     /loglevels=Standard /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
   echo $! > "$RUN/fastcgi.pid"

@@ -26,11 +26,9 @@ namespace ZALVATIA.CSDLGIA.Data.Context
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            // The model comes only from the EDMX mapping named in the connection string, so this
-            // throws if Entity Framework ever tries to build the model from these classes. Code
-            // First migrations or database initializers aimed at this context therefore fail here
-            // rather than generating a schema.
-            throw new UnintentionalCodeFirstException();
+            // The EDMX mapping is not shipped: the model is configured code-first from these
+            // classes (CodeFirstModel); the database schema is created by Database/schema.sql.
+            CodeFirstModel.Configure(modelBuilder);
         }
     
         /// <summary>

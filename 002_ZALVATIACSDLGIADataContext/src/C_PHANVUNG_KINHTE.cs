@@ -11,6 +11,9 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public Nullable<int> TRANG_THAI { get; set; }
         public Nullable<int> NGUOI_TAO { get; set; }
         public Nullable<System.DateTime> NGAY_TAO { get; set; }
+        public Nullable<int> ID { get; set; }
+        public string GIA_TRI { get; set; }
+        public Nullable<int> GIA_TRI_SAP_XEP { get; set; }
 
         public virtual ASPNETUSER ASPNETUSER { get; set; }
     }

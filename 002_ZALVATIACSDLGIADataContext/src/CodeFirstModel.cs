@@ -5,18 +5,37 @@ using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace ZALVATIA.CSDLGIA.Data.Context
 {
     /// <summary>
     /// Code-first form of the database model, in place of the missing EDMX: every entity maps the
-    /// table of its own name; its key is its first declared column; a reference navigation named
-    /// after its type (ASPNETUSER, ASPNETUSER1, ...) uses the foreign key column that carries the
-    /// principal's key name, or, towards ASPNETUSER, the n-th NGUOI_* / *USER* column, and pairs
-    /// with the collection named after the dependent (C_X, C_X1, ...) on the other side.
+    /// table of its own name; its key is its first declared column; the n-th reference navigation
+    /// named after its type (ASPNETUSER, ASPNETUSER1, ...) uses the n-th column that carries the
+    /// principal's key name or its table's name + ID (towards the user tables: NGUOI* / *USER*
+    /// columns; towards the same table: the *CHA* column), and pairs with the collection named
+    /// after the dependent (C_X, C_X1, ...) on the other side.
     /// </summary>
     public static class CodeFirstModel
     {
+        /// <summary>Foreign keys whose names follow none of the rules above: "Entity.Navigation" to column.</summary>
+        private static readonly Dictionary<string, string> ForeignKeys = new Dictionary<string, string>
+        {
+            { "C_GIA_DAT.DAT_C_NHOM", "NHOM_DAT_ID" },
+            { "C_LOAI_RUNG.C_NHOM_BANG_GIA", "NHOM_RUNG_ID" },
+            { "C_TRANGTHAI_RUNG.C_NHOM_BANG_GIA", "NHOM_RUNG_ID" },
+            { "C_FILE.HOSO_VANBAN", "HSVB_ID" },
+            { "C_FILE.HOSO_VANBAN_QLNN", "HSVB_QLNN_ID" },
+            { "C_FILE.TAILIEU_HDSD", "TL_HDSD_ID" },
+            { "C_LOAI_GIA_TINH.C_CAUHINH_DANHMUC", "CAUHINH_ID" },
+            { "C_LOAI_GIA.C_DANHMUC", "DULIEU_REF_ID" },
+            { "CH_COT.C_VI_TRI", "VI_TRI_DAT_ID" },
+        };
+
+        /// <summary>Columns that hold an area code (C_DIA_BAN, C_DIA_BAN1, ... take them in this order).</summary>
+        private static readonly string[] AreaColumns = { "MA_DIA_BAN", "MA_TINH", "MA_HUYEN", "MA_XA", "TINH", "QUAN_HUYEN", "XA_PHUONG" };
+
         public static void Configure(DbModelBuilder modelBuilder)
         {
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
@@ -36,12 +55,17 @@ namespace ZALVATIA.CSDLGIA.Data.Context
                     var suffix = nav.Name.StartsWith(t.Name) ? nav.Name.Substring(t.Name.Length) : null;
                     int index = suffix == "" ? 0 : int.TryParse(suffix, out var n) ? n : -1;
                     var tKey = Scalars(t).First();
-                    var fk = index < 0 ? null : Scalars(e).Skip(1)
-                        .Where(p => Plain(p.PropertyType) == Plain(tKey.PropertyType))
-                        .Where(p => p.Name == tKey.Name || (t.Name == "ASPNETUSER" && (p.Name.StartsWith("NGUOI_") || p.Name.ToUpper().Contains("USER"))))
+                    var candidates = Scalars(e).Skip(1).Where(p => Plain(p.PropertyType) == Plain(tKey.PropertyType)).ToList();
+                    PropertyInfo fk;
+                    if (ForeignKeys.TryGetValue(e.Name + "." + nav.Name, out var name)) fk = e.GetProperty(name);
+                    else if (t == e) fk = candidates.FirstOrDefault(p => p.Name.Contains("CHA"));
+                    else if (t.Name == "C_DIA_BAN") fk = AreaColumns.Select(e.GetProperty).Where(p => p != null).ElementAtOrDefault(index);
+                    else fk = index < 0 ? null : candidates.Where(p => p.Name == tKey.Name || Flat(p.Name) == Flat(tKey.Name)
+                            || Flat(p.Name) == Flat(Regex.Replace(t.Name, "^([A-Z]+_)?C_", "")) + "ID"
+                            || ((t.Name == "ASPNETUSER" || t.Name == "S_NGUOIDUNG") && (p.Name.StartsWith("NGUOI") || p.Name.ToUpper().Contains("USER"))))
                         .ElementAtOrDefault(index);
-                    var inverse = suffix == null ? null : t.GetProperty(e.Name + suffix);
-                    if (inverse != null && inverse.PropertyType != typeof(ICollection<>).MakeGenericType(e)) inverse = null;
+                    var inverse = t == e ? e.GetProperties().SingleOrDefault(p => p.PropertyType == typeof(ICollection<>).MakeGenericType(e))
+                        : suffix == null ? null : t.GetProperty(e.Name + suffix);
                     if (fk == null)
                     {
                         Call("Ignore", new[] { e, t }, modelBuilder, nav);
@@ -88,6 +112,11 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         {
             return t.GetProperties().Where(p => p.CanWrite && IsScalar(Plain(p.PropertyType)))
                 .OrderBy(p => p.MetadataToken);
+        }
+
+        private static string Flat(string name)
+        {
+            return name.Replace("_", "").ToUpperInvariant();
         }
 
         private static Type Plain(Type t)

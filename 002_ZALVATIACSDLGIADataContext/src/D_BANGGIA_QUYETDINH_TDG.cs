@@ -49,10 +49,10 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public Nullable<System.DateTime> NGAY_DUYET { get; set; }
         public Nullable<int> QUY { get; set; }
         public Nullable<int> NAM { get; set; }
-        public THEODOIGIA_DOANHNGHIEP THEODOIGIA_DOANHNGHIEP { get; set; }
     
         public virtual C_DON_VI C_DON_VI { get; set; }
         public virtual C_DIA_BAN C_DIA_BAN { get; set; }
+        public virtual THEODOIGIA_DOANHNGHIEP THEODOIGIA_DOANHNGHIEP { get; set; }
         public virtual ICollection<D_BANGGIA_FILE> D_BANGGIA_FILE { get; set; }
         public virtual D_BANGGIA_QUYETDINH D_BANGGIA_QUYETDINH { get; set; }
         public virtual ICollection<D_DULIEU_BANGGIA_TDG> D_DULIEU_BANGGIA_TDG { get; set; }

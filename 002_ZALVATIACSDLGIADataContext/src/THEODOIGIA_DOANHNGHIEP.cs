@@ -4,6 +4,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
 
     public class THEODOIGIA_DOANHNGHIEP
     {
+        public int THEODOIGIA_DOANHNGHIEP_ID { get; set; }
         public string TEN_DOANHNGHIEP { get; set; }
         public Nullable<System.DateTime> THOIGIAN_GUI_GIA { get; set; }
     }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="ZALVATIA.CSDLGIA.Services.WebAPI.WebApiApplication" Language="C#" %>
