@@ -1,8 +1,6 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Dto.ViewModel;
-using ZALVATIA.CSDLGIA.Helper;
 using ZALVATIA.CSDLGIA.Services;
 using System.Linq;
 

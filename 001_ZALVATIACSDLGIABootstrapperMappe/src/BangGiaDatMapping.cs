@@ -6,7 +6,6 @@ using System.Text;
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.Utils.Constant;
 using System.Linq.Expressions;
 using ZALVATIA.CSDLGIA.Data.Dto.BangGiaQuyetDinh;
 #endregion

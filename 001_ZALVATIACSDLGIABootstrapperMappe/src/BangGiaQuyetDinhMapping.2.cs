@@ -9,7 +9,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
     /// Registers the AutoMapper maps for price decisions, price-data rows, files and price-table
     /// configuration. It uses the static Mapper API, so the maps are process-wide.
     /// </summary>
-    public class BangGiaQuyetDinhMapping
+    public partial class BangGiaQuyetDinhMapping
     {
         /// <summary>
         /// Each construction registers every map again on the static configuration. Construct this

@@ -9,7 +9,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
     /// <summary>
     /// Mapping rules for price-decision tables and their asset and land/real-estate appraisal rows.
     /// </summary>
-    public class BangGiaQuyetDinhMapping
+    public partial class BangGiaQuyetDinhMapping
     {
         /// <summary>
         /// Registers every mapping in this file on the static AutoMapper configuration. It has to

@@ -9,7 +9,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
     /// Registers AutoMapper maps from stored price-decision entities to their DTOs, using the
     /// static Mapper, so every map here is global to the process.
     /// </summary>
-    public class BangGiaQuyetDinhMapping
+    public partial class BangGiaQuyetDinhMapping
     {
         /// <summary>
         /// Must run once before any Mapper.Map call on these types; maps not listed here fall back

@@ -1,14 +1,13 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.StaticCategories.DataServices.ServiceConfig;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
 namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
 {
-    public class BangGiaQuyetDinhMapping
+    public partial class BangGiaQuyetDinhMapping
     {
         /// <summary>
         /// This registers every decision, appraisal, file, history and price-table map on the

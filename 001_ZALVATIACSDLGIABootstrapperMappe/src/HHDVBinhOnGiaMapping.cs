@@ -74,6 +74,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             // Reverse map for saving uses only same-name members; the flattened decision, company
             // and item fields set above are not written back.
             Mapper.CreateMap<HHDVBinhOnGiaDTO, D_DULIEU_BANGGIA_HHDV>();
+            // HHDVBinhOnGiaController created this map at request time under AutoMapper 4.
+            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>>();
         }
     }
 }

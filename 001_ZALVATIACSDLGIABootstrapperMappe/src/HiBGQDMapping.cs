@@ -1,6 +1,5 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
-using ZALVATIA.CSDLGIA.Data.Dto.BangGiaChiTiet;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.Utils.Repository;
 

@@ -1,7 +1,6 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.IService;
 
 namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
 {

@@ -27,6 +27,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             // Reverse map uses plain name matching, without the ignore-all step or the flattened
             // decision fields.
             Mapper.CreateMap<SPDVTLKhacDTO, D_DULIEU_BANGGIA_SPDVTL_KHAC>();
+            // SPDVTLController created these maps at request time under AutoMapper 4.
+            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO>>();
+            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>>();
         }
     }
 }

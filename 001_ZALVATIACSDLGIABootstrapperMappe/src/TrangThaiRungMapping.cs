@@ -1,6 +1,5 @@
 namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
 {
-    using AutoMapper;
     using ZALVATIA.CSDLGIA.Data.Context;
     using ZALVATIA.CSDLGIA.Data.Dto;
 

@@ -31,6 +31,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             // The reverse map uses AutoMapper's name matching with no IgnoreAll, so DTO-to-record
             // copies every member whose name matches.
             Mapper.CreateMap<XulyChatThaiDTO, D_DULIEU_BANGGIA_XLVCR>();
+            // XuLyChatThaiController created this map at request time under AutoMapper 4.
+            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>>();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;
 using ZALVATIA.CSDLGIA.Data.Context.Commons.BaoCaoTinhHinhGCTT;
-using ZALVATIA.CSDLGIA.Data.Context.SanPham;
 using ZALVATIA.CSDLGIA.Data.Context;
 namespace ZALVATIA.CSDLGIA.Data.Dto
 {

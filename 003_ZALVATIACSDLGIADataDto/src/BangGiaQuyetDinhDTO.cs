@@ -169,6 +169,27 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         [DataMemberAttribute()]
         public bool hasEdit { get; set; }
 
+        [DataMemberAttribute()]
+        public string UPDATED_BY { get; set; }
+        [DataMemberAttribute()]
+        public string USER_NAME { get; set; }
+        [DataMemberAttribute()]
+        public string LoaiDichVu { get; set; }
+        [DataMemberAttribute()]
+        public string TenDonVi { get; set; }
+        [DataMemberAttribute()]
+        public string DonViNhap { get; set; }
+        [DataMemberAttribute()]
+        public DateTime? ThoiDiemThamDinh { get; set; }
+        [DataMemberAttribute()]
+        public string SoVanBanThamDinh { get; set; }
+        [DataMemberAttribute()]
+        public int? TrangThaiTDG { get; set; }
+        [DataMemberAttribute()]
+        public int? TrangThaiPD { get; set; }
+        [DataMemberAttribute()]
+        public int? TrangThaiTruyenNhan { get; set; }
+
 
     }
 }

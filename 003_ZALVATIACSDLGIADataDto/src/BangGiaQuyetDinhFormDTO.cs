@@ -1,4 +1,3 @@
-using ZALVATIA.CSDLGIA.Data.DbModel;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

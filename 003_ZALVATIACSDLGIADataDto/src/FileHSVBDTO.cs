@@ -39,6 +39,13 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         /// Null means the change state is unknown, which is kept distinct from false.
         /// </summary>
         public bool? FILE_CHANGED { set; get; }
+        public int BANGGIA_FILE_ID { set; get; }
+        public string FILE_NAME { set; get; }
+        public long? FILE_SIZE { set; get; }
+        public int? FILE_TMP_ID { set; get; }
+        public int? QUYETDINH_TEMP_ID { set; get; }
+        public int BC_TINHHINH_GCTT_ID { set; get; }
+        public int BC_FILE_ID { set; get; }
     }
     public class FileHDSDDTO
     {

@@ -1,5 +1,4 @@
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
-using ZALVATIA.CSDLGIA.Data.Entity;
 using System;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;

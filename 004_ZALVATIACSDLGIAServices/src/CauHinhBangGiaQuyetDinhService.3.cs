@@ -12,9 +12,7 @@ using System.Text;
 using System.Web;
 using System.Data.Entity;
 using ZALVATIA.CSDLGIA.Data.Context;
-using ZALVATIA.Utils.Common.Constant;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Repository;
 namespace ZALVATIA.CSDLGIA.Services
 {
     public partial class CauHinhBangGiaQuyetDinhService : GenericService<CH_BANG_GIA, int>, ICauHinhBangGiaQuyetDinhService

@@ -1,11 +1,7 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Resources;
 using ZALVATIA.CSDLGIA.Services.Base;
-using ZALVATIA.Utils.Repository.EntityFramework.Mapping;
-using ZALVATIA.Utils.Repository.EntityFramework.Repository;
-using ZALVATIA.Utils.Repository.Extentions;
 using ZALVATIA.Utils.Service.Implementation;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace ZALVATIA.CSDLGIA.Services
 {
-    public class CauHinhBangGiaQuyetDinhService : GenericService<CH_BANG_GIA, int>, ICauHinhBangGiaQuyetDinhService
+    public partial class CauHinhBangGiaQuyetDinhService : GenericService<CH_BANG_GIA, int>, ICauHinhBangGiaQuyetDinhService
     {
         public CauHinhBangGiaQuyetDinhService(IRepository<int> repository) : base(repository) { }
 

@@ -3,7 +3,6 @@ using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Implementation;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using System;
-using ZALVATIA.Utils.Common.Dto.Kendoui;
 using AutoMapper;
 
 namespace ZALVATIA.CSDLGIA.Services

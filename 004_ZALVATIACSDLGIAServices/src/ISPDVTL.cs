@@ -1,6 +1,5 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.Giao;
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.Utils.Email;
 using ZALVATIA.Utils.Repository;

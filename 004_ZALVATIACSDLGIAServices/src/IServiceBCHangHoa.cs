@@ -1,6 +1,5 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Dto.Bus;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.Utils.Service.Base;

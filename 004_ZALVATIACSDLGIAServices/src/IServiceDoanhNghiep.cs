@@ -2,7 +2,6 @@ using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Services;
-using ZALVATIA.Utils.Repository.Interface;
 using ZALVATIA.Utils.Service.Base;
 using System;
 using System.Collections.Generic;

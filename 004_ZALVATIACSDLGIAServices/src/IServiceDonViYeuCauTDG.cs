@@ -2,8 +2,6 @@ using System;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.Utils.Service.Base;
-using ZALVATIA.Utils.Repository.Infrastructure;
-using ZALVATIA.Utils.Repository.Interface;
 
 namespace ZALVATIA.CSDLGIA.Services
 {

@@ -235,15 +235,4 @@ namespace ZALVATIA.CSDLGIA.Services
             }
         }
     }
-
-    public partial interface IServiceCHBangGia
-    {
-        Task CreateCHBangGia(int userId, CHBangGiaDTO model);
-
-        Task UpdateTrangThai(int id);
-
-        Task UpdateFormCot(int userId, CHBangGiaDTO model);
-
-        Task UpdateDuLieuHang(int id, int userId, CHBangGiaDTO model);
-    }
 }

@@ -4,7 +4,6 @@ using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Implementation;
-using ZALVATIA.Utils.Repository.Enum;
 using ZALVATIA.Utils.Service.Base;
 using System.Data.Entity;
 using System.Data.SqlClient;
@@ -29,10 +28,5 @@ namespace ZALVATIA.CSDLGIA.Services
             else
                 return false;
         }
-    }
-
-    public partial interface IServiceDichVuKhamChuaBenh
-    {
-        bool CheckDublicate(string ma);
     }
 }

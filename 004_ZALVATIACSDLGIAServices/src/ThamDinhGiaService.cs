@@ -655,6 +655,14 @@ namespace ZALVATIA.CSDLGIA.Services
         }
 
         /// <summary>
+        /// Tender results, projected from D_BANGGIA_QUYETDINH_TTMS through its KetQuaDauThauDTO map.
+        /// </summary>
+        public IQueryable<KetQuaDauThauDTO> GetAll()
+        {
+            return Filter<D_BANGGIA_QUYETDINH_TTMS, KetQuaDauThauDTO>();
+        }
+
+        /// <summary>
         /// This lists tender records with optional filters, sorting and paging over the base query,
         /// and returns an unexecuted query.
         /// </summary>

@@ -35,14 +35,14 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
             // same service type, type ThayThe) and this one is itself in state DaGui; both queries
             // must match loaiDichVu, so a mismatched service type yields false even if the rows
             // exist.
-            bool rs =await _repository.CountAsync(x => x.QUYETDINH_TTBS == id
+            bool rs =await _repository.CountAsync<D_BANGGIA_QUYETDINH>(x => x.QUYETDINH_TTBS == id
                                                        && x.LOAI_DICH_VU==loaiDichVu
                                                        && x.LOAI_QUYET_DINH == (decimal?)LoaiQuyetDinh.ThayThe) > 0 ;
             if(rs)
             {
                 // Only DaGui is tested here, so a decision already approved (state 2) without
                 // DaGui's value returns false despite the summary saying approved counts too.
-                rs = await _repository.CountAsync(x => x.BANGGIA_QUYETDINH_ID == id
+                rs = await _repository.CountAsync<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id
                                                        && x.LOAI_DICH_VU == loaiDichVu
                                                                && x.TRANG_THAI == (decimal?)TrangThai.DaGui) > 0;
             }

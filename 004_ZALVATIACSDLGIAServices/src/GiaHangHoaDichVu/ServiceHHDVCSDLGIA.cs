@@ -1,4 +1,3 @@
-using ZALVATIA.CSDLGIA.Data.Base;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.Utils.Repository;

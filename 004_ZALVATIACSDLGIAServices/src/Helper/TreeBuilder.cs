@@ -181,6 +181,48 @@ namespace ZALVATIA.CSDLGIA.Services.Helper
 
         #endregion
 
+        #region Cây lồng nhau
+
+        public static List<T> BuildTree<T>(List<T> data, int? root, int? expandLevel)
+            where T : DonViTreeNode
+        {
+            return Nest(data, x => x.Value, x => x.ParentId, root, (p, c) => p.Children.Add(c), (n, e) => n.IsExpanded = e, expandLevel ?? 0);
+        }
+
+        public static List<T> BuildTreeDiaBan<T>(List<T> data, string root, int? expandLevel = null)
+            where T : TreeNodeDataDiaBan
+        {
+            return Nest(data, x => x.Value, x => x.ParentId, root, (p, c) => p.Children.Add(c), (n, e) => n.IsExpanded = e, expandLevel ?? 0);
+        }
+
+        /// <summary>
+        /// Nests a flat list: a node whose key is root, or whose parent is not in the list, is a top
+        /// node; every other node goes under its parent. Levels above expandLevel are expanded.
+        /// </summary>
+        private static List<T> Nest<T>(List<T> data, Func<T, object> key, Func<T, object> parent, object root,
+            Action<T, T> addChild, Action<T, bool> expand, int expandLevel)
+        {
+            var tops = data.Where(x => Equals(key(x), root) || !data.Any(p => Equals(key(p), parent(x)))).ToList();
+            var level = tops;
+            for (int i = 0; level.Count > 0; i++)
+            {
+                var next = new List<T>();
+                foreach (var node in level)
+                {
+                    expand(node, i < expandLevel);
+                    foreach (var child in data.Where(x => !tops.Contains(x) && Equals(parent(x), key(node))))
+                    {
+                        addChild(node, child);
+                        next.Add(child);
+                    }
+                }
+                level = next;
+            }
+            return tops;
+        }
+
+        #endregion
+
         #region TreeNodeDataDiaBan
 
         public static Tuple<string, List<Tuple<string, string>>> BuildTreeTreeNodeDataDiaBan<T>(List<T> data, string parentOfRoot, string root)

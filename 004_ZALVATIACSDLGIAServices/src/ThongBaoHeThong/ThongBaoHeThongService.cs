@@ -70,5 +70,33 @@ namespace ZALVATIA.CSDLGIA.Services.ThongBaoHeThong
             return tmp;
         }
 
+        private List<ChartDTO> getDataLinq(string maTinh, int loaiDat, string bangGiaDat)
+        {
+            return ChartData(maTinh, loaiDat, bangGiaDat);
+        }
+
+        private List<ChartDTO> getDataLinq1(int loaiDat, string bangGiaDat)
+        {
+            return ChartData(null, loaiDat, bangGiaDat);
+        }
+
+        /// <summary>
+        /// Number cells of published decisions for land type loaiDat in the tables named bangGiaDat,
+        /// one point per district of province maTinh, or per province when maTinh is null.
+        /// </summary>
+        private List<ChartDTO> ChartData(string maTinh, int loaiDat, string bangGiaDat)
+        {
+            var cells = _repository.Filter<D_DULIEU_BANGGIA_CAUHINH>(x => x.LOAI_DAT_ID == loaiDat && x.GIA_TRI != null
+                    && x.CH_COT.KIEU_GIA_TRI == "number" && x.D_BANGGIA_QUYETDINH.TRANG_THAI_CONG_KHAI == true
+                    && x.CH_BANG_GIA_HANG.CH_BANG_GIA.TEN_BANG_GIA == bangGiaDat
+                    && (maTinh == null || x.CH_BANG_GIA_HANG.CH_BANG_GIA.MA_TINH == maTinh))
+                .Select(x => new { x.CH_BANG_GIA_HANG.CH_BANG_GIA.MA_TINH, x.CH_BANG_GIA_HANG.CH_BANG_GIA.MA_HUYEN, x.GIA_TRI }).ToList();
+            return cells.GroupBy(x => maTinh == null ? x.MA_TINH : (x.MA_HUYEN ?? x.MA_TINH)).Select(g => new ChartDTO
+            {
+                Label = _repository.Find<C_DIA_BAN>(d => d.MA_DIA_BAN == g.Key)?.TEN_DIA_BAN ?? g.Key,
+                Tinh = g.First().MA_TINH,
+                DataString = g.Select(x => x.GIA_TRI).ToList()
+            }).ToList();
+        }
     }
 }

@@ -2,7 +2,6 @@ using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Implementation;
-using ZALVATIA.Utils.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -137,6 +137,10 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
             // call here has nothing registered for it, so conversions for it have no configuration
             // to use.
             BatDongSanMapping.BatDongSanConfig();
+            global::AutoMapper.Mapper.Initialize(Mapper.Configuration);
         }
+
+        /// <summary>AutoMapper.Mapper.CreateMap in the mapping classes binds here.</summary>
+        public class Mapper : Bootstrapper.Mapper { }
     }
 }

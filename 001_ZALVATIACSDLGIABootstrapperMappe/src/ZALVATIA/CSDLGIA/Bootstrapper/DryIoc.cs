@@ -81,6 +81,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
             container.Register<Services.IServiceLoaiCay, Services.ServiceLoaiCay>(Reuse.InWebRequest);
             container.Register<Services.IServiceTrangThaiRung, Services.ServiceTrangThaiRung>(Reuse.InWebRequest);
             container.Register<Services.IServiceLoaiRung, Services.ServiceLoaiRung>(Reuse.InWebRequest);
+            container.Register<Services.IServiceNhomRung, Services.ServiceNhomRung>(Reuse.InWebRequest);
             container.Register<Services.IServiceTuoiCay, Services.ServiceTuoiCay>(Reuse.InWebRequest);
             container.Register<Services.IServiceDonViYeuCauTDG, Services.ServiceDonViYeuCauTDG>(Reuse.InWebRequest);
             container.Register<Services.IServicePhuongPhapTDG, Services.ServicePhuongPhapTDG>(Reuse.InWebRequest);
@@ -106,6 +107,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
             container.Register<Services.BangGiaQuyetDinh.IBangGiaQuyetDinhService, Services.BangGiaQuyetDinh.BangGiaQuyetDinhService>(Reuse.InWebRequest);
             container.Register<Services.IServiceDonViCongTac, Services.ServiceDonViCongTac>(Reuse.InWebRequest);
             container.Register<Services.IServiceGiaDat, Services.ServiceGiaDat>(Reuse.InWebRequest);
+            container.Register<Services.IServiceGiaDatGDTT, Services.ServiceGiaDatGDTT>(Reuse.InWebRequest);
             container.Register<Services.IHangHoaDichVuService, Services.HangHoaDichVuService>(Reuse.InWebRequest);
             container.Register<Services.GiaHangHoaDichVu.NuocSachSinhHoat.INuocSachSinhHoatService, Services.GiaHangHoaDichVu.NuocSachSinhHoat.NuocSachSinhHoatService>(Reuse.InWebRequest);
             container.Register<Services.GiaTaiSan.IHHDVBinhOnGiaService, Services.GiaTaiSan.HHDVBinhOnGiaService>(Reuse.InWebRequest);

@@ -19,13 +19,14 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
         {
             var sourceType = typeof(TSource);
             var destinationType = typeof(TDestination);
-            // First throws InvalidOperationException when no map for this source and destination
-            // pair has been registered with the static Mapper yet, so call this only after
-            // CreateMap for the same types.
-            foreach (var property in Mapper.GetAllTypeMaps().First(x => x.SourceType.Equals(sourceType) && x.DestinationType.Equals(destinationType)).GetUnmappedPropertyNames())
+            // AutoMapper 8 makes the type maps only when the configuration is built; the members
+            // still unmapped then are ignored.
+            Mapper.Configuration.ForAllMaps((map, mapExpression) =>
             {
-                expression.ForMember(property, opt => opt.Ignore());
-            }
+                if (map.SourceType.Equals(sourceType) && map.DestinationType.Equals(destinationType))
+                    foreach (var property in map.GetUnmappedPropertyNames())
+                        mapExpression.ForMember(property, opt => opt.Ignore());
+            });
 
             return expression;
         }
@@ -35,7 +36,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
         {
             // Turns off mapping for every destination member; any ForMember added afterwards can
             // still map selected members.
-            expression.ForAllMembers(x => x.Ignore());
+            expression.ForAllOtherMembers(x => x.Ignore());
             return expression;
         }
         /// <summary>

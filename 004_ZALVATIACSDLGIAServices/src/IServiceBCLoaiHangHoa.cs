@@ -1,0 +1,12 @@
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.Utils.Service.Base;
+
+namespace ZALVATIA.CSDLGIA.Services
+{
+    /// <summary>
+    /// Service for BC_LOAI_HANG_HOA rows; all behaviour comes from the generic service.
+    /// </summary>
+    public interface IServiceBCLoaiHangHoa : IGenericService<BC_LOAI_HANG_HOA, int>
+    {
+    }
+}

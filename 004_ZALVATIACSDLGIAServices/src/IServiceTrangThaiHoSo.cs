@@ -1,0 +1,12 @@
+using ZALVATIA.CSDLGIA.Data.Context;
+using ZALVATIA.Utils.Service.Base;
+
+namespace ZALVATIA.CSDLGIA.Services
+{
+    /// <summary>
+    /// Service for HOSO_C_TRANGTHAI rows; all behaviour comes from the generic service.
+    /// </summary>
+    public interface IServiceTrangThaiHoSo : IGenericService<HOSO_C_TRANGTHAI, int>
+    {
+    }
+}
