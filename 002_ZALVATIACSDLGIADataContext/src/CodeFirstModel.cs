@@ -40,6 +40,8 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         {
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
             modelBuilder.Conventions.Remove<OneToManyCascadeDeleteConvention>();
+            // ROWID names SQLite's own row id, which the provider reads back after an insert.
+            modelBuilder.Properties().Where(p => p.Name.ToUpperInvariant() == "ROWID").Configure(c => c.HasColumnName("ROWGUID"));
             var entities = EntityTypes();
             var paired = new HashSet<PropertyInfo>();
             foreach (var e in entities)

@@ -11,7 +11,7 @@ CREATE TABLE "ASPNETROLE" (
   "DeletedDate" datetime,
   "Name" nvarchar,
   "FullName" nvarchar,
-  "ROWID" uniqueidentifier,
+  "ROWGUID" uniqueidentifier,
   "RoleCode" nvarchar,
   "CreatedByUsername" nvarchar,
   "TRANG_THAI" int
@@ -43,7 +43,7 @@ CREATE TABLE "ASPNETUSER" (
   "OLD_PWD" nvarchar,
   "LowerUserName" nvarchar,
   "TRANG_THAI" int,
-  "ROWID" uniqueidentifier NOT NULL,
+  "ROWGUID" uniqueidentifier NOT NULL,
   "CanBoId" int,
   "NguoiTao" nvarchar,
   "ChucDanh" nvarchar,
@@ -71,7 +71,7 @@ CREATE TABLE "AUDITLOG" (
   "LOGBYUSERID" int NOT NULL,
   "ORIGIN" nvarchar,
   "GROUPNAME" nvarchar,
-  "ROWID" uniqueidentifier NOT NULL
+  "ROWGUID" uniqueidentifier NOT NULL
 );
 CREATE TABLE "BC_BANG_GIA_HANG_HOA" (
   "BC_BANG_GIA_ID" integer PRIMARY KEY AUTOINCREMENT,

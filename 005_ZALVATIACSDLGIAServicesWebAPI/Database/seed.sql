@@ -2,7 +2,7 @@
 -- its unit and area, the OAuth client, the system parameters the code reads and every permission.
 INSERT INTO C_DIA_BAN (MA_DIA_BAN, TEN_DIA_BAN, CAP, MA_PHAN_CAP, MA_TINH, RECORD_STATUS) VALUES ('01', 'Thành phố Hà Nội', 1, '01', '01', 1);
 INSERT INTO C_DON_VI (DON_VI_ID, MA_DON_VI, TEN_DON_VI, CAP, MA_PHAN_CAP, MA_DIA_BAN, LA_QUAN_LY) VALUES (1, '01', 'Sở Tài chính Hà Nội', 1, '01', '01', 1);
-INSERT INTO ASPNETUSER (Id, UserName, LowerUserName, FullName, Email, EmailConfirmed, PasswordHash, SecurityStamp, PhoneNumberConfirmed, TwoFactorEnabled, LockoutEnabled, AccessFailedCount, TRANG_THAI, DON_VI_ID, ROWID, CreatedDate)
+INSERT INTO ASPNETUSER (Id, UserName, LowerUserName, FullName, Email, EmailConfirmed, PasswordHash, SecurityStamp, PhoneNumberConfirmed, TwoFactorEnabled, LockoutEnabled, AccessFailedCount, TRANG_THAI, DON_VI_ID, ROWGUID, CreatedDate)
   VALUES (1, 'Administrator', 'administrator', 'Quản trị hệ thống', 'admin@localhost', 1, 'AMPgFty+6MYSFhzxDgs3696svPIriVH6e2SY9dXW5RT2x6dk1QTPNF6s/Zwy7E/JuQ==', 'seed', 0, 0, 0, 0, 1, 1, X'6F9619FF8B86D011B42D00C04FC964FF', '2026-01-01 00:00:00');
 INSERT INTO IDENTITY_CLIENT (Id, Description, SecretKey, ClientType, IsActive, RefreshTokenLifeTime, AllowedOrigin) VALUES ('csdlgia', 'Web client', NULL, 0, 1, 14400, '*');
 INSERT INTO SYSTEM_PARAMETERS ("KEY", VALUE) VALUES ('NHAT_KY_HE_THONG', 'ASPNETUSER,ASPNETROLE,SYSTEM_PARAMETERS,C_DON_VI,C_DIA_BAN');

@@ -146,6 +146,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Base
             
         }
 
+        protected BaseController(IRepository<int> repository)
+        {
+            _repository = repository;
+        }
+
         /// <summary>
         /// Hàm Dispose use case để dispose các kết nối (Context) với Database theo phạm vi kết nối của Controller,
         /// sẽ được gọi khi khỏi tạo 1 kết nối mới sau khi đã Dispose kết nối trước đó.

@@ -14,7 +14,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Base;
-using Core = ZALVATIA.Utils.Repository.Core;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -32,7 +31,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<PagingResult<BacHangDTO>> GetAllBacHang(PagingParams<ADVSearchBacHang, C_BAC_HANG, BacHangDTO> pagingParams)
         {
-            PagingResult<BacHangDTO> paging = await _svcBacHang.GetPaged(pagingParams.ToDtoPagingParams<BacHangDTO>());
+            PagingResult<BacHangDTO> paging = await _svcBacHang.GetPagedAsync(pagingParams.ToDtoPagingParams<BacHangDTO>());
             return paging;
         }
 

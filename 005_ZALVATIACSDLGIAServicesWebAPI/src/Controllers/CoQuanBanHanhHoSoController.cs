@@ -49,7 +49,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async System.Threading.Tasks.Task<CoQuanBanHanhHoSoDTO> GetCoQuanBanHanhHoSoById(int id)
         {
             // Returns the single entry whose ID equals id.
-            return await _svcCoQuanBanHanhHoSo.FindAsync(x => x.ID == id);
+            return await _svcCoQuanBanHanhHoSo.FindAsync<CoQuanBanHanhHoSoDTO>(x => x.ID == id);
         }
 		
         [HttpGet]

@@ -14,7 +14,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Base;
-using Core = ZALVATIA.Utils.Repository.Core;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -35,7 +34,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<PagingResult<CuLyDTO>> GetAllCuLy(PagingParams<ADVSearchCuLy, C_CU_LY, CuLyDTO> pagingParams)
         {
-            PagingResult<CuLyDTO> paging = await _svcCuLy.GetPaged(pagingParams.ToDtoPagingParams<CuLyDTO>());
+            PagingResult<CuLyDTO> paging = await _svcCuLy.GetPagedAsync(pagingParams.ToDtoPagingParams<CuLyDTO>());
             return paging;
         }
 

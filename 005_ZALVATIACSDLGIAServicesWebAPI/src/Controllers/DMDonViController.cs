@@ -12,7 +12,6 @@ using System.Data.Entity;
 using ZALVATIA.Utils.Common;
 using System.Collections.Generic;
 using ZALVATIA.CSDLGIA.Services.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Common;
 using System.Web.Http;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers

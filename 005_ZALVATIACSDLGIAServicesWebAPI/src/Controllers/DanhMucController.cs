@@ -14,7 +14,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Base;
-using Core = ZALVATIA.Utils.Repository.Core;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -34,7 +33,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         {
             // Paging always adds a filter for TRANG_THAI equal to 1 and COMPONENT_ONLY not true. A
             // null COMPONENT_ONLY still passes, because only true is excluded.
-            PagingResult<DanhMucDTO> paging = await _svcDanhMuc.GetPaged(pagingParams.ToDtoPagingParams<DanhMucDTO>(x => x.COMPONENT_ONLY != true && x.TRANG_THAI == 1));
+            PagingResult<DanhMucDTO> paging = await _svcDanhMuc.GetPagedAsync(pagingParams.ToDtoPagingParams<DanhMucDTO>(x => x.COMPONENT_ONLY != true && x.TRANG_THAI == 1));
             return paging;
         }
 

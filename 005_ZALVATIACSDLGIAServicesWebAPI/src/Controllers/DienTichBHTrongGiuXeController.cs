@@ -2,8 +2,6 @@ using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Context.Commons;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
-using ZALVATIA.CSDLGIA.Data.Dto.DacThu;
-using ZALVATIA.CSDLGIA.Data.Dto.Proposes;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia;

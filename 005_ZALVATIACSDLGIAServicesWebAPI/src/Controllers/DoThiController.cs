@@ -45,7 +45,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<LoaiDoThiDTO> GetDoThiById( int id)
         {
-            return await _svcDoThi.FindAsync(x => x.LOAI_DOTHI_ID == id);
+            return await _svcDoThi.FindAsync<LoaiDoThiDTO>(x => x.LOAI_DOTHI_ID == id);
         }
         /// <summary>
         /// AllowAnonymous lets this selection list be read without the class-level authorization.

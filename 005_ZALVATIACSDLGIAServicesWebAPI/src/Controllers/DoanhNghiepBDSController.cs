@@ -48,7 +48,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async System.Threading.Tasks.Task<DoanhNghiepBDSDTO> GetDoanhNghiepBDSById(int id)
         {
-            return await _svcDoanhNghiepBDS.FindAsync(x => x.ID == id);
+            return await _svcDoanhNghiepBDS.FindAsync<DoanhNghiepBDSDTO>(x => x.ID == id);
         }
 		
         [HttpGet]

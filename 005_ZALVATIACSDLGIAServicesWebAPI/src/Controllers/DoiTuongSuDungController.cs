@@ -14,7 +14,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Repository;
 using ZALVATIA.Utils.Service.Base;
-using Core = ZALVATIA.Utils.Repository.Core;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -32,7 +31,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<PagingResult<DoiTuongSuDungDTO>> GetAllDoiTuongSuDung(PagingParams<DoiTuongSuDungAdvanceSearch, C_DOITUONG_SUDUNG, DoiTuongSuDungDTO> pagingParams)
         {
-            PagingResult<DoiTuongSuDungDTO> paging = await _svcDoiTuongSuDung.GetPaged(pagingParams.ToDtoPagingParams<DoiTuongSuDungDTO>());
+            PagingResult<DoiTuongSuDungDTO> paging = await _svcDoiTuongSuDung.GetPagedAsync(pagingParams.ToDtoPagingParams<DoiTuongSuDungDTO>());
             return paging;
         }
         [HttpPost]

@@ -1,12 +1,6 @@
-using ZALVATIA.CSDLGIA.Bussiness.Services;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Dto.HuyenDungCung;
-using ZALVATIA.CSDLGIA.Data.Dto.QLCongBo;
-using ZALVATIA.CSDLGIA.Data.Enum;
-using ZALVATIA.CSDLGIA.Data.Report;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Util;
 using log4net;
 using OfficeOpenXml;
 using OfficeOpenXml.DataValidation;

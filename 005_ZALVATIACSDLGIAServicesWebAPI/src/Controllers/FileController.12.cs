@@ -312,58 +312,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
 
         /// <summary>
-        /// Opens a template under the upload folder and returns it as "result.xlsx" with a fixed
-        /// dropdown on B4 and a comment on D5. The template file on disk is left unchanged because
-        /// the package is never saved.
-        /// </summary>
-        public async Task<HttpResponseMessage> DownloadFileMau(string filePath)
-        {
-            var fileUploadPath = ConfigurationManager.AppSettings["FileUploadPath"];
-            if (!Path.IsPathRooted(fileUploadPath))
-            {
-                fileUploadPath = HttpContext.Current.Server.MapPath(fileUploadPath);
-            }
-            var templatePath = Path.Combine(fileUploadPath, filePath);
-            if (!IsInsideFolder(fileUploadPath, templatePath))
-            {
-                return Request.CreateResponse(HttpStatusCode.BadRequest);
-            }
-            FileInfo filestemp = new FileInfo(templatePath);
-            // ExcelPackage over an existing FileInfo loads that file; GetAsByteArray then
-            // serialises the in-memory copy including the edits below.
-            using (var package = new ExcelPackage(filestemp))
-            {
-                // EPPlus on .NET Framework indexes worksheets from 1 by default, so this is the
-                // first sheet of the template.
-                ExcelWorksheet worksheet = package.Workbook.Worksheets[1];
-                var oiL1 = worksheet.DataValidations.AddListValidation("B4");
-                oiL1.Formula.Values.Add("Test1");
-                oiL1.Formula.Values.Add("Test2");
-                oiL1.Formula.Values.Add("Test3");
-                oiL1.Formula.Values.Add("Test4");
-                oiL1.Formula.Values.Add("Test5");
-                oiL1.Formula.Values.Add("Test6");
-                oiL1.Formula.Values.Add("Test7");
-                oiL1.Formula.Values.Add("Test8");
-                oiL1.Formula.Values.Add("Test9");
-                oiL1.Formula.Values.Add("Test10");
-                worksheet.Cells["D5"].AddComment("abc", "author01");
-                oiL1.ShowErrorMessage = true;
-                oiL1.Error = "Select from List of Values ...";
-                var _fileName = $"result.xlsx";
-
-                var memoryStream = new MemoryStream(package.GetAsByteArray());
-                var httpResponseMessage = Request.CreateResponse(HttpStatusCode.OK);
-                httpResponseMessage.Content = new StreamContent(memoryStream);
-                httpResponseMessage.Content.Headers.ContentDisposition = new ContentDispositionHeaderValue("attachment");
-                httpResponseMessage.Content.Headers.ContentDisposition.FileName = _fileName;
-                httpResponseMessage.Content.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
-                package.Dispose();
-                return httpResponseMessage;
-            }
-        }
-
-        /// <summary>
         /// Returns true only when path resolves, after ".." and relative parts are collapsed, to
         /// somewhere under folder. A null or empty folder is treated as the current directory.
         /// </summary>

@@ -9,18 +9,12 @@ using System.Web.Http;
 
 using ZALVATIA.CSDLGIA.Data.Context.Commons;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.Interface;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.Utils.Repository;
-using ZALVATIA.Utils.Service.Utils.Excel;
 using OfficeOpenXml;
 using System.Configuration;
-using ZALVATIA.CSDLGIA.Data.Dto.Helper;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Helpers;
 using ZALVATIA.Utils.Common.Constants;
-using ZALVATIA.CSDLGIA.Constant;
 using ZALVATIA.CSDLGIA.Services.WebAPI.ActionFilters;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.QuanLyDacThu;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
     /// <summary>

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
-    public class FileController : BaseController
+    public partial class FileController : BaseController
     {
         public async Task<string> ImportDinhMucSuDung(string filePath)
         {

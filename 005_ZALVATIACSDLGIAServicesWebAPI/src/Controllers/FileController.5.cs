@@ -1,8 +1,5 @@
 using ZALVATIA.CSDLGIA.Data.Context;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Attributes;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.Utils.Common.CSDLGIA;
-using ZALVATIA.Utils.Service.Models;
 using OfficeOpenXml;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using AutoMapper;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Context.Commons;
-using ZALVATIA.CSDLGIA.Service.Core;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using System;
@@ -11,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
-using ZALVATIA.CSDLGIA.Service.Dto;
 using ZALVATIA.Utils.Common;
 using OfficeOpenXml;
 using log4net;

@@ -40,7 +40,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<GiaDatGDTTDTO> GetGiaDatGDTTById(int id)
         {
-            return await _svcGiaDatGDTT.FindAsync(x => x.Id == id);
+            return await _svcGiaDatGDTT.FindAsync<GiaDatGDTTDTO>(x => x.Id == id);
         }
 
 

@@ -70,7 +70,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             try
             {
                 var result = new GiaGiaoDichBDSDTO();
-                result = _svcGiaGiaoDichBDS.Find(x => x.DULIEU_BANGGIA_ID == id);
+                result = _svcGiaGiaoDichBDS.Find<GiaGiaoDichBDSDTO>(x => x.DULIEU_BANGGIA_ID == id);
 
 
                 var filedto = _svcGiaGiaoDichBDS.Find<ZALVATIA.CSDLGIA.Data.Context.C_FILE, ZALVATIA.CSDLGIA.Data.Dto.FileBDSDTO>(x => x.BANGGIA_GDBDS_ID == id);

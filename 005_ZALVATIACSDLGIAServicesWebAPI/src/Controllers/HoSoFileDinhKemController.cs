@@ -1,4 +1,3 @@
-using ZALVATIA.CSDLGIA.Bootstrapper.StartUp;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Services;

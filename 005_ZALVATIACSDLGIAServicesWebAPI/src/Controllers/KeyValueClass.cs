@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Http;
 using Microsoft.AspNet.Identity;
 using Microsoft.Owin.Security.OAuth;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Results;
 using Microsoft.Owin.Security;
 using System.Security.Claims;
 using System.Net.Http;

@@ -14,7 +14,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
     using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
     using Context = ZALVATIA.CSDLGIA.Data.Context;
     using CommonContext = ZALVATIA.TSNNTT.Data.Context;
-    using ZALVATIA.CSDLGIA.Services.WebAPI.Loggers;
     using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
     using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 	using ZALVATIA.Utils.Service.Base;

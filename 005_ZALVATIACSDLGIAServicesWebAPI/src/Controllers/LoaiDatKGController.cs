@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Services.Base;
-using ZALVATIA.CSDLGIA.Services.Base.Paging;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;

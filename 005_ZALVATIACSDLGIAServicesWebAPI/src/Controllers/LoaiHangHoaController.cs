@@ -14,8 +14,6 @@ using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.Utils.Service.Base;
 using ZALVATIA.Utils.Repository;
-using PagingTDG.Dto;
-using PagingTDG.Data;
 
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
@@ -48,7 +46,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<LoaiHangHoaDTO> GetLoaiHangHoaById(int id)
         {
-            return await _svcLoaiHangHoa.FindAsync(x => x.ID == id);
+            return await _svcLoaiHangHoa.FindAsync<LoaiHangHoaDTO>(x => x.ID == id);
         }
 
         [HttpGet]

@@ -48,7 +48,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<LoaiTaiSanTDGDTO> GetLoaiTaiSanTDGById( int id)
         {
-            return await _svcLoaiTaiSanTDG.FindAsync(x => x.TDG_LOAI_TAI_SAN_ID == id);
+            return await _svcLoaiTaiSanTDG.FindAsync<LoaiTaiSanTDGDTO>(x => x.TDG_LOAI_TAI_SAN_ID == id);
         }
 
         [HttpGet]

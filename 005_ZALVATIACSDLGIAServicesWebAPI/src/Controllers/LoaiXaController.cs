@@ -45,7 +45,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<LoaiXaDTO> GetLoaiXaById( int id)
         {
-            return await _svcLoaiXa.FindAsync(x => x.LOAI_XA_ID == id);
+            return await _svcLoaiXa.FindAsync<LoaiXaDTO>(x => x.LOAI_XA_ID == id);
         }
 
         [HttpGet]

@@ -13,7 +13,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Repository;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Models.Search;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -64,7 +63,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<NhanHieuDTO> GetNhanHieuById(string id)
         {
             // The lookup key is a string here, while the delete endpoints take an int.
-            return await _svcNhanHieu.FindAsync(x => x.Id == id);
+            return await _svcNhanHieu.FindAsync<NhanHieuDTO>(x => x.Id == id);
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Repository;
-using ZALVATIA.Utils.Service.AutoMapper;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

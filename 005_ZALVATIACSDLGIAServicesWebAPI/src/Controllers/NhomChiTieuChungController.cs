@@ -1,5 +1,4 @@
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Args;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
@@ -44,7 +43,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         {
             // Converts the client paging and search arguments into the DTO form the service pages
             // over.
-            return await _svcNhomChiTieuChung.GetPaged<NhomChiTieuChungDTO>(pagingParams.ToDtoPagingParams());
+            return await _svcNhomChiTieuChung.GetPagedAsync<NhomChiTieuChungDTO>(pagingParams.ToDtoPagingParams());
         }
         
         [HttpPost]

@@ -7,9 +7,7 @@ using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Common.Constants;
-using ZALVATIA.Utils.Common.ExceptionManagements;
 using ZALVATIA.Utils.Repository;
-using ZALVATIA.Utils.Service.Auth;
 using ZALVATIA.CSDLGIA.Bootstrapper;
 using System;
 using System.Collections;
@@ -19,11 +17,9 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Http;
-using ZALVATIA.Utils.Repository.UOW;
 using ZALVATIA.Utils.Service;
 using Newtonsoft.Json;
 using log4net;
-using ZALVATIA.QLNS.Bootstrapper.Utils;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using System.Net.Http.Headers;
 using System.Web.UI.WebControls;
@@ -53,7 +49,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<PagingResult<NhomDatDTO>> GetAllNhomDat(PagingParams<ADVSearchNhomDat, DAT_C_NHOM, NhomDatDTO> pagingParams)
         {
-            var resultDtos = await _svcNhomDat.GetPaged(pagingParams.ToDtoPagingParams<NhomDatDTO>());
+            var resultDtos = await _svcNhomDat.GetPagedAsync(pagingParams.ToDtoPagingParams<NhomDatDTO>());
             
             return resultDtos; ;
         }

@@ -13,7 +13,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Repository;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Models.Search;
 using Newtonsoft.Json;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
@@ -63,7 +62,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<NhomTaiSanDTO> GetNhomTaiSanById(int id)
         {
             // The lookup is by the numeric NHOM_TAI_SAN_ID key.
-            return await _svcNhomTaiSan.FindAsync(x => x.NHOM_TAI_SAN_ID == id);
+            return await _svcNhomTaiSan.FindAsync<NhomTaiSanDTO>(x => x.NHOM_TAI_SAN_ID == id);
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<PhanLoaiRungDTO> GetPhanLoaiRungById(int id)
         {
             // Returns whatever FindAsync gives when no row has this id.
-            return await _svcPhanLoaiRung.FindAsync(x => x.Id == id);
+            return await _svcPhanLoaiRung.FindAsync<PhanLoaiRungDTO>(x => x.Id == id);
         }
 
         [HttpGet]

@@ -13,7 +13,6 @@ using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Repository;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Models.Search;
 using Newtonsoft.Json;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
@@ -54,7 +53,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<PhanVungKinhTeDTO> GetPhanVungKinhTeById(int id)
         {
             // The lookup matches on the numeric PHANVUNG_KINHTE_ID.
-            return await _svcPhanVungKinhTe.FindAsync(x => x.PHANVUNG_KINHTE_ID == id);
+            return await _svcPhanVungKinhTe.FindAsync<PhanVungKinhTeDTO>(x => x.PHANVUNG_KINHTE_ID == id);
         }
 
         /// <summary>

@@ -10,13 +10,9 @@ using ZALVATIA.CSDLGIA.Data.Context;
 using System.Net;
 using System.Collections.Generic;
 using System.Linq;
-using ZALVATIA.CSDLGIA.Services.Md_Module;
 using System.Security.Principal;
-using ZALVATIA.TSNNTT.Data.Dto;
 using System.Net.Http.Headers;
-using ZALVATIA.CSDLGIA.Services.Md_Dmuc;
 using System;
-using PagingTDG.Dto;
 using System.Text;
 using OfficeOpenXml;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
@@ -129,7 +125,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<TaiLieuHDSDDTO> GetTaiLieuHDSDById(int id)
         {
             var data = new TaiLieuHDSDDTO();
-            data =  _svcTaiLieuHDSD.Find(x => x.Id == id);
+            data =  _svcTaiLieuHDSD.Find<TaiLieuHDSDDTO>(x => x.Id == id);
             var dataFile = _svcTaiLieuHDSD.Find<C_FILE, FileHDSDDTO>(x => x.TAILIEU_HDSD_ID == id);
             if (dataFile != null)
             {

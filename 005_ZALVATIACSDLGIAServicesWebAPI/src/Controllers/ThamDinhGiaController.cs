@@ -1,11 +1,9 @@
-using ZALVATIA.CSDLGIA.Data.Constant;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.Utils.Repository;
-using ZALVATIA.Utils.Service.Database;
 using Microsoft.Owin.Security.OAuth;
 using OfficeOpenXml;
 using OfficeOpenXml.DataValidation.Formulas.Contracts;
@@ -24,17 +22,14 @@ using System.Transactions;
 using System.Web;
 using System.Web.Http;
 using AutoMapper;
-using ZALVATIA.CSDLGIA.Data.SearchInput;
 using System.Data.Entity;
 using System.Linq.Expressions;
-using ZALVATIA.CSDLGIA.Services.Impl;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.Helper;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services.HeThong;
-using ZALVATIA.CSDLGIA.Data.Dto.LinhVucChuyenNganh;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {

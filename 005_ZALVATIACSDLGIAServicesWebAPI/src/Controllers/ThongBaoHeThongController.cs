@@ -1,12 +1,10 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong.ChartDTO;
-using ZALVATIA.CSDLGIA.Data.Dto.HeThong.Search;
 using ZALVATIA.CSDLGIA.Services.Base;
 using ZALVATIA.CSDLGIA.Services.ThongBaoHeThong;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Helpers;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Repository;

@@ -60,13 +60,13 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             if (CurrentUser.UserId == 0)
             {
                 dtoResult = await _svcThueDatMatNuoc.GetPagedAsync<ThueDatMatNuocDTO>
-                    (pagingParams.ToDtoPagingParams<ThueDatMatNuocAdvanceSearch, ThueDatMatNuocDTO>(x => x.TrangThaiCongKhai == true));
+                    (pagingParams.ToDtoPagingParams<ThueDatMatNuocDTO>(x => x.TrangThaiCongKhai == true));
             }
             else
             {
                 int ThuocTinhId = CurrentUser.DonViId;
                 dtoResult = await _svcThueDatMatNuoc.GetPagedAsync<ThueDatMatNuocDTO>
-                    (pagingParams.ToDtoPagingParams<ThueDatMatNuocAdvanceSearch, ThueDatMatNuocDTO>(x => (x.TrangThaiCongKhai == true) || ((x.TrangThaiCongKhai != true) && (x.DON_VI_ID == ThuocTinhId))));
+                    (pagingParams.ToDtoPagingParams<ThueDatMatNuocDTO>(x => (x.TrangThaiCongKhai == true) || ((x.TrangThaiCongKhai != true) && (x.DON_VI_ID == ThuocTinhId))));
             }
 
 

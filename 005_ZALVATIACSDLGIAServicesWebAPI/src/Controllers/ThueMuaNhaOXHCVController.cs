@@ -1,18 +1,14 @@
-using ZALVATIA.CSDLGIA.Data.Common;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
 using ZALVATIA.CSDLGIA.Services;
-using ZALVATIA.CSDLGIA.Services.BangGia;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.Helper;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Common;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.TSNNTT.Data.Context;
-using ZALVATIA.TSNNTT.Services;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Repository;
 using log4net;
@@ -23,7 +19,6 @@ using OfficeOpenXml.DataValidation;
 using OfficeOpenXml.DataValidation.Contracts;
 using OfficeOpenXml.DataValidation.Formulas;
 using OfficeOpenXml.DataValidation.Formulas.Contracts;
-using OfficeOpenXml.DataValidation.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,12 +31,8 @@ using System.Web.Http;
 using System.Configuration;
 using System.Web;
 using System.Web.Http.Results;
-using ZALVATIA.CSDLGIA.Data.Dto.Attachments;
-using ZALVATIA.CSDLGIA.Services.MapperProfile;
-using ZALVATIA.CSDLGIA.Data.Context.BaseDto;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
-using ZALVATIA.CSDLGIA.Services.HangHoaDichVu;
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
 {

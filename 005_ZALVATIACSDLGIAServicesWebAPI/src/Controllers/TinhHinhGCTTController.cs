@@ -6,7 +6,6 @@ using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services;
 using ZALVATIA.CSDLGIA.Services.Base;
 using ZALVATIA.CSDLGIA.Services.Helper;
-using ZALVATIA.CSDLGIA.Services.Services;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;

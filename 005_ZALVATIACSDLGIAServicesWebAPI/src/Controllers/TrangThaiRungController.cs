@@ -55,7 +55,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<TrangThaiRungDTO> GetTrangThaiRungById(int id)
         {
             // Returns whatever FindAsync gives when no row has this id.
-            return await _svcTrangThaiRung.FindAsync(x => x.Id == id);
+            return await _svcTrangThaiRung.FindAsync<TrangThaiRungDTO>(x => x.Id == id);
         }
 
         [HttpGet]

@@ -3,7 +3,6 @@ using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.Owin;
 using Microsoft.Owin.Security;
 using Microsoft.Owin.Security.OAuth;
 using Newtonsoft.Json;
@@ -23,16 +22,10 @@ using System.Text;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using ZALVATIA.Utils.Repository;
-using ZALVATIA.Utils.Repository.ML.Ext;
-using ZALVATIA.Utils.Repository.ML;
 using ZALVATIA.Utils.Common;
 using System.IO.Compression;
 using System.IO;
-using ZALVATIA.CSDLGIA.Services.TinhHinhGCTT;
-using ZALVATIA.CSDLGIA.Services.DoanhNghiep;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
-using ZALVATIA.CSDLGIA.Services.DonVi;
-using ZALVATIA.CSDLGIA.Services.HeThong.AspUser;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -257,7 +250,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         client.DefaultRequestHeaders.Add("TRAN_CODE", "");
                         client.DefaultRequestHeaders.Add("RECEIVER_CODE", "");
                         HttpContent content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json");
-                        HttpResponseMessage response = await client.PostAsync("https://api.ngsp.gov.vn/apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong", content);
+                        HttpResponseMessage response = await client.PostAsync("apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong", content);
                         var responseBody = await response.Content.ReadAsStringAsync();
                     }
                     return true;
@@ -293,7 +286,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     var somethingToSend = JsonConvert.SerializeObject(data);
                     var somethingToSend2 = "{ \"data\": " + somethingToSend + "}";
                     HttpContent content = new StringContent(somethingToSend2, Encoding.UTF8, "application/json");
-                    HttpResponseMessage response = await client.PostAsync("https://api.ngsp.gov.vn/apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong", content);
+                    HttpResponseMessage response = await client.PostAsync("apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong", content);
                     var responseBody = await response.Content.ReadAsStringAsync();
                     return response.IsSuccessStatusCode;
 
@@ -321,7 +314,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 if (bangGia != null)
                 {
                     bangGia.TRANG_THAI_TRUYEN_NHAN = 1;
-                    await _BangGiaQuyetDinhService.UpdateAsync(bangGia, bangGiaId);
+                    await _BangGiaQuyetDinhService.UpdateAsync(CurrentUser.UserId, bangGiaId, bangGia);
                 }
             }
         }
@@ -337,7 +330,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     if (tinhHinhgiaca != null)
                     {
                         tinhHinhgiaca.TRANG_THAI_TRUYEN_NHAN = 1;
-                        await _svcTinhHinhGCTT.UpdateAsync(tinhHinhgiaca, bcId);
+                        await _svcTinhHinhGCTT.UpdateAsync(CurrentUser.UserId, bcId, tinhHinhgiaca);
                     }
                 }
             }

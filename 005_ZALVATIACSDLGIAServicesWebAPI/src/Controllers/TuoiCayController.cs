@@ -53,7 +53,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async Task<TuoiCayDTO> GetTuoiCayById(int id)
         {
             // Returns whatever FindAsync gives when no row has this id.
-            return await _svcTuoiCay.FindAsync(x => x.Id == id);
+            return await _svcTuoiCay.FindAsync<TuoiCayDTO>(x => x.Id == id);
         }
 
         [HttpGet]

@@ -49,7 +49,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public async System.Threading.Tasks.Task<VungDatDTO> GetVungDatById(int id)
         {
             // Looks up by ID only. The result is whatever FindAsync returns when no row matches.
-            return await _svcVungDat.FindAsync(x => x.ID == id);
+            return await _svcVungDat.FindAsync<VungDatDTO>(x => x.ID == id);
         }
 		
         [HttpGet]

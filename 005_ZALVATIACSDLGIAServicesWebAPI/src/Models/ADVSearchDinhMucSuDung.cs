@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Models;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.Utils.Dto;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 {

@@ -1,5 +1,4 @@
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Entity;
 using ZALVATIA.Utils.Common;
 using ZALVATIA.Utils.Service;
 using System;

@@ -1,5 +1,4 @@
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Data.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

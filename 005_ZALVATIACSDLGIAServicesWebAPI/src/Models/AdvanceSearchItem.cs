@@ -12,13 +12,4 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
     {
         List<Expression<Func<TDto, bool>>> GetPredicates();
     }
-
-    public enum PredicateCondition
-    {
-        Contains,
-        Equals,
-        NotEquals,
-        StartsWith,
-        EndsWith
-    }
 }

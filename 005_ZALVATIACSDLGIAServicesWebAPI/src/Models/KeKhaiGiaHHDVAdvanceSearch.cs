@@ -5,7 +5,6 @@ using System.Web;
 using ZALVATIA.CSDLGIA.Data.Context;
 using System.Linq.Expressions;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.Utils.Extensions;
 using System.Linq.Dynamic;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models

@@ -98,6 +98,14 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
         }
 
         /// <summary>
+        /// The same as ToDtoPagingParams, for callers that name the DTO type.
+        /// </summary>
+        public ZALVATIA.Utils.Service.Base.PagingParams<TEntity, TDto> ToDtoPagingParams<TNamedDto>(params Expression<Func<TDto, bool>>[] additionalPredicates) where TNamedDto : TDto
+        {
+            return ToDtoPagingParams(additionalPredicates);
+        }
+
+        /// <summary>
         /// Copies paging settings onto another entity type; the predicate object is shared, not
         /// cloned.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Infrastructure;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 {

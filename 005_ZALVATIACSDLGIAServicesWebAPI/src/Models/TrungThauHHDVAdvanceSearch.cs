@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using ZALVATIA.CSDLGIA.Data.Dto;
-using ZALVATIA.CSDLGIA.Services.Outputs;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 {

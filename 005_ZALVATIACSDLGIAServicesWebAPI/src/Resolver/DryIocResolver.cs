@@ -43,8 +43,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Resolver
 
         public System.Web.Http.Dependencies.IDependencyScope BeginScope()
         {
-            _container.OpenScope(Reuse.WebRequestScopeName);
-            return new DryIocResolver(_container);
+            return new DryIocResolver(_container.OpenScope(Reuse.WebRequestScopeName));
         }
 
 

@@ -8,5 +8,7 @@ namespace ZALVATIA.Utils.Repository
     public class PagingResult<T>
     {
         public List<T> Items { get; set; } = new List<T>();
+
+        public int Count { get; set; }
     }
 }

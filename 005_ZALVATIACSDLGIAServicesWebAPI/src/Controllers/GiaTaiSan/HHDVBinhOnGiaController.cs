@@ -50,7 +50,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         public BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO> GetHHDVBinhOnGiabyId(int id)
         {
             var result = new BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>();
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>>();
             result = _BangGiaQuyetDinhService.Find<BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>>(x => x.BANGGIA_QUYETDINH_ID == id);
             if (result.DOANH_NGHIEP_ID != null)
             {
@@ -69,7 +68,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         public BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO> TongHopByListId(List<int> listId)
         {
             var result = new BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>();
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<HHDVBinhOnGiaDTO>>();
             // The first id in the list supplies the header data, both when one list is loaded and
             // when several are merged.
             int bangGiaQuyetDinhId = listId[0];

@@ -60,7 +60,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         public BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO> GetSPDVTLLuabyId(int id)
         {
             var result = new BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO>();
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO>>();
             result = _BangGiaQuyetDinhService.Find<BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO>>(x => x.BANGGIA_QUYETDINH_ID == id);
             if (result.DOANH_NGHIEP_ID != null)
             {
@@ -196,7 +195,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         public BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO, SPDVTLKhacDTO> GetSPDVTLbyId(int id)
         {
             var result = new BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>();
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>>();
             result = _BangGiaQuyetDinhService.Find<BangGiaQuyetDinhFormDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>>(x => x.BANGGIA_QUYETDINH_ID == id);
             if (result.DOANH_NGHIEP_ID != null)
             {

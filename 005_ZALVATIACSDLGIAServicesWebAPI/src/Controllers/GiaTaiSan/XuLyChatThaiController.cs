@@ -30,10 +30,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
     using OfficeOpenXml;
     using OfficeOpenXml.DataValidation.Formulas.Contracts;
     using OfficeOpenXml.DataValidation.Contracts;
-    using ZALVATIA.Utils.Common.Message;
     using System.Web.Script.Serialization;
     using ZALVATIA.CSDLGIA.Data.Dto;
-    using ZALVATIA.Utils.Exceptions;
     using ZALVATIA.CSDLGIA.Services;
     using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
     using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
@@ -41,13 +39,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
     using OfficeOpenXml;
     using AutoMapper;
     using JsonSerializer = Newtonsoft.Json.JsonSerializer;
-    using ZALVATIA.CSDLGIA.Services.GiaHaHGia;
     using System.Web.Http.Description;
     using System.Threading.Tasks;
     using DryIoc.WebApi;
-    using ZALVATIA.CSDLGIA.Data.Dto.GiaDoanhNghiep;
     using OfficeOpenXml.Style;
-    [Authorization.CustomAuthorize()]
+    [CustomAuthorize()]
     public class XuLyChatThaiController : BaseController
     {
         private readonly IThongKeTruyCapService _ThongKeTruyCapService;
@@ -69,7 +65,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
             var result = new BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>();
             // The AutoMapper map is registered before Find, on every call, because Find projects
             // into the form DTO.
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>>();
             result = _BangGiaQuyetDinhService.Find<BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>>(x => x.BANGGIA_QUYETDINH_ID == id);
             // Find is assumed to return a result. If it returns null for an unknown id, this line
             // throws.
@@ -157,7 +152,6 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         public BangGiaQuyetDinhFormDTO<XulyChatThaiDTO> GetSPDVTLbyId(int id)
         {
             var result = new BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>();
-            Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>>();
             result = _BangGiaQuyetDinhService.Find<BangGiaQuyetDinhFormDTO<XulyChatThaiDTO>>(x => x.BANGGIA_QUYETDINH_ID == id);
             if (result.DOANH_NGHIEP_ID.HasValue)
                 result.TEN_DOANH_NGHIEP = Repository.Find<C_DOANH_NGHIEP>(x => x.ID == result.DOANH_NGHIEP_ID).TEN_DOANH_NGHIEP;

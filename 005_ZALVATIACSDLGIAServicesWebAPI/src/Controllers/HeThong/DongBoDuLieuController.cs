@@ -5,7 +5,6 @@ using ZALVATIA.CSDLGIA.Services.Base;
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Feature;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Predicates;
 using ZALVATIA.TSNNTT.Data.Context;

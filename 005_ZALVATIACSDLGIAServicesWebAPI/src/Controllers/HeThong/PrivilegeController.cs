@@ -7,7 +7,6 @@ using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Predicates;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Feature;
 using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.CSDLGIA.Services.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Feature;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Predicates;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;

@@ -1,7 +1,6 @@
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Helpers;
 using System.Threading.Tasks;
 using System;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;

@@ -12,14 +12,17 @@ namespace ZALVATIA.Utils.Service.Base
     /// </summary>
     public interface IGenericService<TEntity, TUserKey> : IBaseService<TUserKey> where TEntity : class where TUserKey : struct
     {
+        IQueryable<TDto> All<TDto>();
         IQueryable<TEntity> Filter(params Expression<Func<TEntity, bool>>[] predicates);
         IQueryable<TDto> Filter<TDto>(params Expression<Func<TDto, bool>>[] predicates);
         IQueryable<TDto> FilterPaged<TDto>(PagingParams<TEntity, TDto> pagingParams);
         TEntity Find(params Expression<Func<TEntity, bool>>[] predicates);
         TDto Find<TDto>(params Expression<Func<TDto, bool>>[] predicates);
+        TDto Find<TDto>(params object[] keyValues);
         Task<TEntity> FindAsync(params Expression<Func<TEntity, bool>>[] predicates);
         Task<TDto> FindAsync<TDto>(params Expression<Func<TDto, bool>>[] predicates);
         Task<TDto> FindAsync<TDto>(params object[] keyValues);
+        int Count<TDto>(params Expression<Func<TDto, bool>>[] predicates);
         Task<int> CountAsync<TDto>(params Expression<Func<TDto, bool>>[] predicates);
         Task<bool> ContainAsync<TDto>(params Expression<Func<TDto, bool>>[] predicates);
         PagingResult<TDto> GetPaged<TDto>(PagingParams<TEntity, TDto> pagingParams);

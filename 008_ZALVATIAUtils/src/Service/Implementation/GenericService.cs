@@ -21,6 +21,11 @@ namespace ZALVATIA.Utils.Service.Implementation
         {
         }
 
+        public IQueryable<TDto> All<TDto>()
+        {
+            return Filter<TEntity, TDto>();
+        }
+
         public IQueryable<TEntity> Filter(params Expression<Func<TEntity, bool>>[] predicates)
         {
             return _repository.Filter(predicates);
@@ -46,6 +51,14 @@ namespace ZALVATIA.Utils.Service.Implementation
             return Find<TEntity, TDto>(predicates);
         }
 
+        /// <summary>
+        /// Finds the entity by primary key and maps it to TDto (default when there is none).
+        /// </summary>
+        public TDto Find<TDto>(params object[] keyValues)
+        {
+            return ToDto<TDto>(_repository.Find<TEntity>(keyValues));
+        }
+
         public Task<TEntity> FindAsync(params Expression<Func<TEntity, bool>>[] predicates)
         {
             return _repository.FindAsync(predicates);
@@ -56,13 +69,19 @@ namespace ZALVATIA.Utils.Service.Implementation
             return FindAsync<TEntity, TDto>(predicates);
         }
 
-        /// <summary>
-        /// Finds the entity by primary key and maps it to TDto (default when there is none).
-        /// </summary>
         public async Task<TDto> FindAsync<TDto>(params object[] keyValues)
         {
-            var entity = await _repository.FindAsync<TEntity>(keyValues);
+            return ToDto<TDto>(await _repository.FindAsync<TEntity>(keyValues));
+        }
+
+        private static TDto ToDto<TDto>(TEntity entity)
+        {
             return entity == null ? default(TDto) : Mapper.Map<TEntity, TDto>(entity);
+        }
+
+        public int Count<TDto>(params Expression<Func<TDto, bool>>[] predicates)
+        {
+            return Filter<TEntity, TDto>(predicates).Count();
         }
 
         public Task<int> CountAsync<TDto>(params Expression<Func<TDto, bool>>[] predicates)

@@ -1,5 +1,6 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
+using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
@@ -41,18 +42,18 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 if (CurrentUser.DonViId != 0)
                 {
                     int donViId = CurrentUser.DonViId;
-                    string maPhanCap = _donViService.Find(x => x.Id == donViId).MaPhanCap;
-                    int? DonViChaId = _donViService.Find(x => x.Id == donViId).DonViCha;
+                    string maPhanCap = _donViService.Find<DonViDTO>(x => x.Id == donViId).MaPhanCap;
+                    int? DonViChaId = _donViService.Find<DonViDTO>(x => x.Id == donViId).DonViCha;
 
                     if (DonViChaId.HasValue)
                     {
-                        var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id);
+                        var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id);
                         listDonViId.ToList();
                         result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && x.TRANG_THAI != null));
                     }
                     else
                     {
-                        var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
+                        var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
                         listDonViId.ToList();
                         result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && x.TRANG_THAI != null));
                     }
@@ -106,29 +107,29 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 if (CurrentUser.DonViId != 0)
                 {
                     int donViId = CurrentUser.DonViId;
-                    var donVi = this._donViService.Find(x => x.Id == donViId);
+                    var donVi = this._donViService.Find<DonViDTO>(x => x.Id == donViId);
                     string maPhanCap = donVi.MaPhanCap;
                     var DonViChaId = donVi.DonViCha;
                     var cap = donVi.Cap;
 
                     if (DonViChaId.HasValue)
                     {
-                        var listDonViIds = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id);
+                        var listDonViIds = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id);
                         listDonViIds.ToList();
-                        listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap) && x.Cap > cap).Select(x => x.Id).ToList();
+                        listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap) && x.Cap > cap).Select(x => x.Id).ToList();
                         result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViIds.Contains((int)x.DON_VI_ID) && x.TRANG_THAI != null));
                     }
                     else
                     {
-                        var listDonViIds = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
+                        var listDonViIds = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
                         listDonViIds.ToList();
-                        listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap) && x.Cap > cap).Select(x => x.Id).ToList();
+                        listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap) && x.Cap > cap).Select(x => x.Id).ToList();
                         result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViIds.Contains((int)x.DON_VI_ID) && x.TRANG_THAI != null));
                     }
                 }
                 else
                 {
-                    listDonViId = _donViService.Filter(x => true).Select(x => x.Id).ToList();
+                    listDonViId = _donViService.Filter<DonViDTO>(x => true).Select(x => x.Id).ToList();
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains(x.DON_VI_ID.Value) && x.TRANG_THAI != null));
                 }
                 string loaiDichVu = pagingParams.Predicate.AdvanceSearchInfo.LOAI_DICH_VU;
@@ -187,9 +188,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                     {
                         pagingParams.Predicate.AdvanceSearchInfo.MA_DIA_BAN = null;
                         int donViId = CurrentUser.DonViId;
-                        var donVi = _donViService.Find(x => x.Id == donViId);
+                        var donVi = _donViService.Find<DonViDTO>(x => x.Id == donViId);
                         string maPC = donVi != null ? donVi.MaPhanCap : "";
-                        var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPC)).Select(x => x.Id);
+                        var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPC)).Select(x => x.Id);
                         listDonViId.ToList();
                         result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI != 0 && listDonViId.Contains((int)x.DON_VI_ID)));
                     }
@@ -262,9 +263,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 if (CurrentUser.DonViId != 0)
                 {
                     int donViId = CurrentUser.DonViId;
-                    var donVi = _donViService.Find(x => x.Id == donViId);
+                    var donVi = _donViService.Find<DonViDTO>(x => x.Id == donViId);
                     string maPhanCap = donVi.MaPhanCap;
-                    var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
+                    var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
                     listDonViId.ToList();
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && (x.TRANG_THAI == 1 || x.TRANG_THAI == 2)));
 
@@ -306,9 +307,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 if (CurrentUser.DonViId != 0)
                 {
                     int donViId = CurrentUser.DonViId;
-                    var donVi = _donViService.Find(x => x.Id == donViId);
+                    var donVi = _donViService.Find<DonViDTO>(x => x.Id == donViId);
                     string maPhanCap = donVi.MaPhanCap;
-                    var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
+                    var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
                     listDonViId.ToList();
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && x.TRANG_THAI == 1));
                 }
@@ -329,8 +330,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 var result = new PagingResult<BangGiaQuyetDinhDTO>();
 
                 int donViId = CurrentUser.DonViId;
-                var maPhanCap = _donViService.Find(x => x.Id == donViId).MaPhanCap;
-                var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
+                var maPhanCap = _donViService.Find<DonViDTO>(x => x.Id == donViId).MaPhanCap;
+                var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
 
                 if (trangthai == 1)
                 {
@@ -429,18 +430,18 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
         public async Task<List<BangGiaQuyetDinhSelect>> GetAllQuyetDinhBangGia(string maDiaBan, string dichVuId, string linhVuc = null)
         {
             int donViId = CurrentUser.DonViId;
-            var donVi = this._donViService.Find(x => x.Id == donViId);
+            var donVi = this._donViService.Find<DonViDTO>(x => x.Id == donViId);
             string maPhanCap = donVi.MaPhanCap;
             var cap = donVi.Cap;
             int? DonViChaId = donVi.DonViCha;
             var listDonViId = new List<int>();
             if (DonViChaId.HasValue)
             {
-                listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id).ToList();
+                listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap) || x.DonViCha == DonViChaId).Select(x => x.Id).ToList();
             }
             else
             {
-                listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
+                listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
             }
             if (string.IsNullOrEmpty(linhVuc))
             {
@@ -512,9 +513,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                 if (CurrentUser.DonViId != 0)
                 {
                     int donViId = CurrentUser.DonViId;
-                    var donVi = _donViService.Find(x => x.Id == donViId);
+                    var donVi = _donViService.Find<DonViDTO>(x => x.Id == donViId);
                     string maPhanCap = donVi.MaPhanCap;
-                    var listDonViId = _donViService.Filter(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
+                    var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && x.TRANG_THAI == 1));
                     result.Items = result.Items.OrderByDescending(x => x.LOAI_DICH_VU).ToList();
                 }

@@ -5,10 +5,7 @@ using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.GiaRung;
 using System.Collections.Generic;
 using System.Web.Http;
 using ZALVATIA.CSDLGIA.Services;
-using ZALVATIA.CSDLGIA.Data.Dto.GiaDuocLieuThuoc;
 using ZALVATIA.TSNNTT.Data.Context;
-using ZALVATIA.CSDLGIA.Services.Bang_Gia_Quyet_Dinh;
-using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.GiaKyThuat;
 using ZALVATIA.Utils.Repository;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.GiaRung

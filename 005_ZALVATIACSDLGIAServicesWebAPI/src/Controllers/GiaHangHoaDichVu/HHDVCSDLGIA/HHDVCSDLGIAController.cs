@@ -7,7 +7,6 @@ using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.Helper;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Extensions;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.Utils.Repository;
 using OfficeOpenXml;

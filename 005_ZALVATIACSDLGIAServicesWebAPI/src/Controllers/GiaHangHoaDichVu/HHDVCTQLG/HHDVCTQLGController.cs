@@ -1,5 +1,4 @@
 using ZALVATIA.CSDLGIA.Data.Context;
-using ZALVATIA.CSDLGIA.Services.Authentication.Models;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVCTQLG;
@@ -7,7 +6,6 @@ using ZALVATIA.CSDLGIA.Services.Helper;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Utils;
 using ZALVATIA.Utils.Repository;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
-using ZALVATIA.CSDLGIA.Data.Dto.ExportExcel;
 using ZALVATIA.CSDLGIA.Services;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;

@@ -2,7 +2,6 @@ using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
-using ZALVATIA.CSDLGIA.Data.Dto.DauGiaDatDoThi;
 using ZALVATIA.CSDLGIA.Data.Dto.HeThong;
 using ZALVATIA.CSDLGIA.Services;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;

@@ -1,12 +1,8 @@
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
-using ZALVATIA.CSDLGIA.Data.Dto.GiaHangHoaDichVu;
-using ZALVATIA.CSDLGIA.Data.Dto.Report;
-using ZALVATIA.CSDLGIA.Data.Dto.Results;
 using ZALVATIA.CSDLGIA.Services;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
-using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinhService;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
 using ZALVATIA.CSDLGIA.Services.Helper;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
@@ -27,7 +23,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Http.Results;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.TrungThauHHDV

@@ -1,16 +1,12 @@
-using ZALVATIA.CSDLGIA.Data.Common;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Data.Dto;
 using ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh;
 using ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu;
-using ZALVATIA.CSDLGIA.Services.GiaTaiSan.BangGiaNiemYet;
 using ZALVATIA.CSDLGIA.Services.GiaTaiSan.KeKhaiGiaHHDV;
 using ZALVATIA.CSDLGIA.Services.HeThong;
 using ZALVATIA.CSDLGIA.Services.Helper;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Attributes;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Authorization;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
-using ZALVATIA.CSDLGIA.Services.WebAPI.Extentions;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Models;
 using ZALVATIA.TSNNTT.Data.Context;
 using ZALVATIA.Utils.Common;
