@@ -67,14 +67,25 @@ namespace ZALVATIA.Utils.Service.Implementation
             return query;
         }
 
+        /// <summary>
+        /// One page of rows; Count is the number of rows matching the predicates before paging.
+        /// </summary>
         public PagingResult<TDto> GetPaged<TEntity, TDto>(PagingParams<TEntity, TDto> pagingParams) where TEntity : class
         {
-            return new PagingResult<TDto> { Items = FilterPaged(pagingParams).ToList() };
+            return new PagingResult<TDto>
+            {
+                Count = Filter<TEntity, TDto>().WhereMany(pagingParams.Predicates).Count(),
+                Items = FilterPaged(pagingParams).ToList()
+            };
         }
 
         public async Task<PagingResult<TDto>> GetPagedAsync<TEntity, TDto>(PagingParams<TEntity, TDto> pagingParams) where TEntity : class
         {
-            return new PagingResult<TDto> { Items = await FilterPaged(pagingParams).ToListAsync() };
+            return new PagingResult<TDto>
+            {
+                Count = await Filter<TEntity, TDto>().WhereMany(pagingParams.Predicates).CountAsync(),
+                Items = await FilterPaged(pagingParams).ToListAsync()
+            };
         }
 
         /// <summary>
