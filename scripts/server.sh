@@ -30,6 +30,7 @@ start() {
   nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" > "$RUN/exchange.out" 2>&1 &
   echo $! > "$RUN/exchange.pid"
   memcached -u root -d -l 127.0.0.1 -p "$MEMC" -U 0 -P "$RUN/memcached.pid"
+  cd "$RUN"
   nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI \
     /loglevels=Standard /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
   echo $! > "$RUN/fastcgi.pid"

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -40,11 +41,9 @@ namespace CSDLGIA.Tests
             }
         }
 
-        private static string FindRoot()
+        private static string FindRoot([CallerFilePath] string source = "")
         {
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "CSDLGIA.slnx"))) dir = Path.GetDirectoryName(dir);
-            return dir;
+            return Path.GetDirectoryName(Path.GetDirectoryName(source));
         }
 
         /// <summary>Posts the OAuth form to /token and answers the status and JSON body.</summary>

@@ -20,8 +20,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             // several types the rest are dropped.
             Mapper.CreateMap<C_DOANH_NGHIEP, DoanhNghiepDTO>()
                 .ForMember(des => des.Id, mo => mo.MapFrom(src => src.ID))
-                .ForMember(des => des.LOAI_DOANH_NGHIEP, mo => mo.MapFrom(src => src.C_LOAI_DOANH_NGHIEP.FirstOrDefault().ID))
-                .ForMember(des => des.TEN_LOAI_DOANH_NGHIEP, mo => mo.MapFrom(src => src.C_LOAI_DOANH_NGHIEP.FirstOrDefault().TEN_LOAI_DOANH_NGHIEP));
+                .ForMember(des => des.LOAI_DOANH_NGHIEP, mo => mo.MapFrom(src => src.C_LOAI_DOANH_NGHIEP.Min(x => (byte?)x.ID)))
+                .ForMember(des => des.TEN_LOAI_DOANH_NGHIEP, mo => mo.MapFrom(src => src.C_LOAI_DOANH_NGHIEP.Min(x => x.TEN_LOAI_DOANH_NGHIEP)));
             // Reverse map relies on AutoMapper's same-name matching only; the renamed Id and the
             // first-type fields are not mapped back onto the entity.
             Mapper.CreateMap<DoanhNghiepDTO, C_DOANH_NGHIEP>();

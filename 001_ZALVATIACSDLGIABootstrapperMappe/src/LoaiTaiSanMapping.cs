@@ -13,7 +13,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
         {
             // Dropdown shape: lowercase id/text hold the key and name, and TRANG_THAI is passed
             // along as-is.
-            Mapper.CreateMap<C_LOAI_TAI_SAN, LoaiHangHoaDichVuDTOSelect>()
+            Mapper.CreateMap<C_LOAI_TAI_SAN, LoaiTaiSanDTOSelect>()
                 .ForMember(des => des.id, mo => mo.MapFrom(src => src.LOAI_TAI_SAN_ID)).ForMember(des => des.TRANG_THAI, mo => mo.MapFrom(src => src.TRANG_THAI))
                 .ForMember(des => des.text, mo => mo.MapFrom(src =>src.TEN_LOAI_TAI_SAN));
 

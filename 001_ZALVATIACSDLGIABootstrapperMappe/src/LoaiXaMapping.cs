@@ -11,8 +11,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             // Helpers.IgnoreAll is applied to the freshly created map before ForMember, so only
             // the members configured after it are filled. The trailing + "" turns a null
             // TEN_LOAI_XA into an empty text instead of null.
-            Helpers.IgnoreAll<C_LOAI_XA, LoaiXaDTOSelect>(Mapper.CreateMap<C_LOAI_XA, LoaiXaDTOSelect>())
-                    .ForMember(des => des.text, mo => mo.MapFrom(src => src.TEN_LOAI_XA + ""));
+            Helpers.IgnoreAll<C_LOAI_DOTHI, LoaiXaDTOSelect>(Mapper.CreateMap<C_LOAI_DOTHI, LoaiXaDTOSelect>()).ForMember(des => des.id, mo => mo.MapFrom(src => src.LOAI_DOTHI_ID))
+                    .ForMember(des => des.text, mo => mo.MapFrom(src => src.TEN_LOAI_DOTHI + ""));
             // Urban-area-type records are mapped onto the commune-type DTO, so LOAI_DOTHI_ID fills
             // both Id and LOAI_XA_ID. TEN_NGUOI_TAO reads through ASPNETUSER, so that navigation
             // must be loaded when the map runs.

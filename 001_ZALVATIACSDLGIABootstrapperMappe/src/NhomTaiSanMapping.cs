@@ -8,7 +8,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
     {
         public static void NhomTaiSanConfig()
         {
-            Mapper.CreateMap<C_NHOM_TAI_SAN, NhomTaiSanDTOSelect>();
+            Mapper.CreateMap<C_NHOM_TAI_SAN, NhomTaiSanDTOSelect>()
+                .ForMember(des => des.id, mo => mo.MapFrom(src => src.NHOM_TAI_SAN_ID))
+                .ForMember(des => des.text, mo => mo.MapFrom(src => src.TEN_NHOM_TAI_SAN));
 
             Mapper.CreateMap<C_NHOM_TAI_SAN, NhomTaiSanDTO>()
                 .ForMember(des => des.Id, mo => { mo.MapFrom(src => src.NHOM_TAI_SAN_ID); })

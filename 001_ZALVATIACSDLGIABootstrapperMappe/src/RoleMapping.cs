@@ -47,6 +47,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(des => des.CreatedUserId, mo => mo.MapFrom(src => src.CreateUserId))
                 .ForMember(des => des.CreatedByUsername, mo => mo.MapFrom(src => src.CreatedByUsername))
                 .ForMember(des => des.Description, mo => mo.MapFrom(src => src.Description ?? string.Empty));
+            Mapper.CreateMap<ASPNETROLE, RoleCreate>()
+                .IgnoreAll()
+                .ForMember(des => des.Id, mo => mo.MapFrom(src => src.Id));
 
             // Maps a role into RoleInDV, carrying its status and deletion fields, with Id renamed
             // to RoleId; the description and permissions are not copied.

@@ -544,7 +544,9 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         /// </summary>
         public virtual int Sinh_ma_phan_cap_DON_VI()
         {
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("Sinh_ma_phan_cap_DON_VI");
+            // SQLite: the procedure's work, each unit's MA_PHAN_CAP = its parent's + "." + MA_DON_VI.
+            return Database.ExecuteSqlCommand("WITH RECURSIVE T(ID, MPC) AS (SELECT DON_VI_ID, MA_DON_VI FROM C_DON_VI WHERE DON_VI_CHA_ID IS NULL UNION ALL SELECT C.DON_VI_ID, T.MPC || '.' || C.MA_DON_VI FROM C_DON_VI C JOIN T ON C.DON_VI_CHA_ID = T.ID) "
+                + "UPDATE C_DON_VI SET MA_PHAN_CAP = (SELECT MPC FROM T WHERE T.ID = C_DON_VI.DON_VI_ID) WHERE DON_VI_ID IN (SELECT ID FROM T)");
         }
     }
 }

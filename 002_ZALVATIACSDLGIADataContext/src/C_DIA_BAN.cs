@@ -7,7 +7,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
     /// Administrative area keyed by the string MA_DIA_BAN. MA_DIA_BAN_CHA names the parent area,
     /// and CAP and MA_PHAN_CAP hold its level in the hierarchy.
     /// </summary>
-    public class C_DIA_BAN
+    public partial class C_DIA_BAN
     {
         /// <summary>
         /// Every collection is created empty so navigation never returns null on a new instance.

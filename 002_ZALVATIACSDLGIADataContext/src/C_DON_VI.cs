@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace ZALVATIA.CSDLGIA.Data.Context
 {
-    public class C_DON_VI
+    public partial class C_DON_VI
     {
         public C_DON_VI()
         {

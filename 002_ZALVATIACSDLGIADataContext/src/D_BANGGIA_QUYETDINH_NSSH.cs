@@ -8,10 +8,10 @@ namespace ZALVATIA.CSDLGIA.Data.Context
     /// </summary>
     public class D_BANGGIA_QUYETDINH_NSSH
     {
+        public System.Guid ID { get; set; }
         public Nullable<int> D_BANGGIA_QUYETDINH_ID { get; set; }
         public string KHU_VUC_CAP_NUOC { get; set; }
         public string DON_VI_CAP_NUOC { get; set; }
-        public System.Guid ID { get; set; }
     
         public virtual D_BANGGIA_QUYETDINH D_BANGGIA_QUYETDINH { get; set; }
     }

@@ -7,7 +7,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         /// <summary>
         /// Unlike the other lookups, this key is a string and not an int.
         /// </summary>
-        public string ID { get; set; }
+        public int ID { get; set; }
         public string TEN_LOAI_HANGHOA { get; set; }
         public Nullable<bool> TRANGTHAI { get; set; }
         public Nullable<int> NGUOITAO_ID { get; set; }

@@ -39,7 +39,7 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public string TEN_LOAI_BDS { get; set; }
         /// <summary>TEN_TAI_SAN</summary>;
         [DataMemberAttribute()]
-        public int? TEN_TAI_SAN { get; set; }
+        public string TEN_TAI_SAN { get; set; }
         /// <summary>LOAI_GIA</summary>;
         [DataMemberAttribute()]
         public int? LOAI_GIA { get; set; }

@@ -6,9 +6,9 @@ using ZALVATIA.Utils.Service.Base;
 namespace ZALVATIA.CSDLGIA.Services
 {
     /// <summary>
-    /// Service for C_PHAN_LOAI_DAT_KG rows, adding a duplicate-code check.
+    /// Service for C_PHAN_LOAI_DAT rows, adding a duplicate-code check.
     /// </summary>
-    public interface IServiceLoaiDatKG : IGenericService<C_PHAN_LOAI_DAT_KG, Int32>
+    public interface IServiceLoaiDatKG : IGenericService<C_PHAN_LOAI_DAT, Int32>
     {
         bool CheckDublicate(string ma);
     }

@@ -33,6 +33,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 // The form is saved first so that FORM_NHAP_ID has its generated value before it
                 // is copied into each CH_FORM_NHAP_COT link below.
                 dbContext.SaveChanges();
+                model.FORM_NHAP_ID = formNhap.FORM_NHAP_ID;
 
                 // VI_TRI counts on across both lists with no reset, so display columns take 1..n
                 // and input columns follow from n+1. For example, 3 display and 2 input columns

@@ -108,7 +108,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<int> CreateDoanhNghiep(DoanhNghiepDTO _dtoDoanhNghiep)
         {
-            await _svcDoanhNghiep.CreateDoanhNghiep(CurrentUser.UserId, _dtoDoanhNghiep);
+            _dtoDoanhNghiep.Id = await _svcDoanhNghiep.CreateDoanhNghiep(CurrentUser.UserId, _dtoDoanhNghiep);
             return _dtoDoanhNghiep.Id;
         }
         [HttpPut]

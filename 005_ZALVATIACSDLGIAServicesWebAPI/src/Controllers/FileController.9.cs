@@ -436,6 +436,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// </summary>
         [AllowAnonymous]
         [HttpGet]
+        [NonAction]
         public async Task<System.Net.Http.HttpResponseMessage> GetFileTemplate(string loaiDanhMuc)
         {
             var result = Request.CreateResponse(System.Net.HttpStatusCode.OK);

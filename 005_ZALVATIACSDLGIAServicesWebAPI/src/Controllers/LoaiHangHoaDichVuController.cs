@@ -116,7 +116,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
 
         [HttpDelete]
-        public async Task DeleteHangHoaDichVu(int Id)
+        public async Task DeleteHangHoaDichVu(string Id)
         {
             await _svcHangHoaDichVu.DeleteAsync(CurrentUser.UserId, Id);
         }

@@ -115,7 +115,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         #region Xóa mềm 1 phần tử
 
         [HttpDelete]
-        public async Task DeleteNhanHieu(int id)
+        public async Task DeleteNhanHieu(string id)
         {
             await _svcNhanHieu.DeleteAsync(CurrentUser.UserId, id);
         }
@@ -134,7 +134,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             // loop, but ids already processed stay deleted.
             foreach (var objId in arrayIDs)
             {
-                await _svcNhanHieu.DeleteAsync(CurrentUser.UserId, int.Parse(objId));
+                await _svcNhanHieu.DeleteAsync(CurrentUser.UserId, objId);
             }
         }
 

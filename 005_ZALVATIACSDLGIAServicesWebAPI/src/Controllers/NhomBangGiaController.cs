@@ -141,9 +141,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
         [HttpDelete]
 
-        public async Task DeleteNhomBangGia(int id)
+        public async Task DeleteNhomBangGia(Guid id)
         {
-            await _svcNhomBangGia.DeleteAsync<int>(CurrentUser.UserId, id);
+            await _svcNhomBangGia.DeleteAsync<Guid>(CurrentUser.UserId, id);
         }
 
         [HttpDelete]
@@ -154,7 +154,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             string[] idss = ids.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string id in idss)
             {
-                await _svcNhomBangGia.DeleteAsync<int>(CurrentUser.UserId, int.Parse(id));
+                await _svcNhomBangGia.DeleteAsync<Guid>(CurrentUser.UserId, Guid.Parse(id));
             }
         }
     }

@@ -17,7 +17,7 @@ using ZALVATIA.TSNNTT.Data.Context;
 using System.IO;
 using ZALVATIA.CSDLGIA.Data.Dto.Common;
 using System.Threading.Tasks;
-using System.Data.OleDb;
+using Stubs.OleDb;
 using ZALVATIA.CSDLGIA.Services.Helper;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
@@ -148,6 +148,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
                     user.ListRoleId.Add(24);
                     user.ListRoleId.Add(23);
                     var roleids = roleid.Split(';').Select(x => int.Parse(x)).ToList();
+                    jouvee.Add(user);
                 } 
                 foreach (var item in jouvee)
                 {

@@ -99,6 +99,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper
             ThueDatMatNuocMapping.ThueDatMatNuocConfig();
             GiaThueMuaNhaOXHCVMapping.GiaThueMuaNhaOXHCVConfig();
             GiaGiaoDichDatMapping.GiaGiaoDichDatConfig();
+            GiaDatGDTTMapping.GiaDatGDTTConfig();
             DonViCongTacMapping.DonViCongTacConfig();
             DauGiaQSDDatMapping.DauGiaQSDDatConfig();
             DoanhNghiepMapping.DoanhNghiepconfig();
