@@ -12,7 +12,10 @@ export MONO_IOMAP=all
 
 stop() {
   for p in nginx fastcgi memcached exchange; do
-    [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+    if [ -f "$RUN/$p.pid" ]; then
+      pid="$(cat "$RUN/$p.pid")"; kill "$pid" 2>/dev/null || true
+      for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.1; done
+    fi
     rm -f "$RUN/$p.pid"
   done
 }

@@ -25,6 +25,18 @@ namespace CSDLGIA.Tests
         {
             var port = 18000 + new Random().Next(1000) * 3;
             BaseUrl = Script("start", port.ToString()).Trim().Split('\n').Last().Trim().TrimEnd('/');
+            for (var tries = 0; tries < 120; tries++)
+            {
+                try
+                {
+                    Token(("grant_type", "none"));
+                    return;
+                }
+                catch (Exception)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
         }
 
         public static string Script(params string[] args)

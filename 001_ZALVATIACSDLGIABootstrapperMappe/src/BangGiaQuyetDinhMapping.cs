@@ -41,10 +41,10 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(des => des.TEN_DIA_BAN, mo => mo.MapFrom(src => src.C_DIA_BAN.TEN_DIA_BAN))
                 .ForMember(des => des.TEN_DON_VI, mo => mo.MapFrom(src => src.C_DON_VI.TEN_DON_VI))
                 .ForMember(des => des.Ten_Don_Vi_TD, mo => mo.MapFrom(src => src.C_DON_VI.TEN_DON_VI))
-                .ForMember(des => des.THOI_DIEM_THAM_DINH, mo=> mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault() != null ? src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault().THOIDIEM_THAMDINH : null))
-                .ForMember(des => des.SO_VAN_BAN_TDG, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault() != null ? src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault().SO_VAN_BAN_TDG : null))
-                .ForMember(des => des.TRANG_THAI_TDG, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault() != null ? src.D_BANGGIA_QUYETDINH_TDG.FirstOrDefault().TRANG_THAI : null))
-                .ForMember(des => des.TRANG_THAI_KQDT, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TTMS.FirstOrDefault() != null ? src.D_BANGGIA_QUYETDINH_TTMS.FirstOrDefault().TRANG_THAI : null))
+                .ForMember(des => des.THOI_DIEM_THAM_DINH, mo=> mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.Take(1).Max(t => t.THOIDIEM_THAMDINH)))
+                .ForMember(des => des.SO_VAN_BAN_TDG, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.Take(1).Max(t => t.SO_VAN_BAN_TDG)))
+                .ForMember(des => des.TRANG_THAI_TDG, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TDG.Take(1).Max(t => t.TRANG_THAI)))
+                .ForMember(des => des.TRANG_THAI_KQDT, mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH_TTMS.Take(1).Max(t => t.TRANG_THAI)))
                 .ForMember(des => des.TRANG_THAI_TRUYEN_NHAN, mo => mo.MapFrom(src => src.TRANG_THAI_TRUYEN_NHAN != null? src.TRANG_THAI_TRUYEN_NHAN: (int?)0));
 
             Mapper.CreateMap<D_BANGGIA_QUYETDINH, BangGiaQuyetDinhSelect>()
@@ -205,6 +205,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
               .ForMember(des => des.LA_KHUNG_GIA, mo => mo.MapFrom(src => src.CH_FORM_NHAP.LA_KHUNG_GIA));
 
             Mapper.CreateMap<CH_BANG_GIA_COT, BangGiaCotDTO>()
+                .ForMember(des => des.BANG_GIA_COT_ID, mo => mo.MapFrom(src => src.CH_BANG_GIA_COT_ID))
                 .ForMember(des => des.TEN_COT, mo => mo.MapFrom(src => src.CH_COT.TEN_COT))
                 .ForMember(des => des.KIEU_GIA_TRI, mo => mo.MapFrom(src => src.CH_COT.KIEU_GIA_TRI))
                 .ForMember(des => des.COT_CHA_ID, mo => mo.MapFrom(src => src.CH_COT.COT_CHA_ID));
@@ -221,6 +222,14 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                .ForMember(des => des.COT_CHA_ID, mo => mo.MapFrom(src => src.CH_COT.COT_CHA_ID))
                .ForMember(des => des.LA_COT_GIA_TRI, mo => mo.MapFrom(src => src.CH_COT.KIEU_GIA_TRI == "label" ? 0 : 1))
                .ForMember(des=> des.COMPONENT_NAME, mo => mo.MapFrom(src => src.CH_COT.COMPONENT_NAME));
+
+            // Cell DTOs of CauHinhBangGiaQuyetDinhService.9: values to apply onto a cell, a cell
+            // written back to its table, and a cell shown in a row; BANGGIA_HANG_ID is the row.
+            Mapper.CreateMap<BangGiaQuyetDinhDto, BangGiaDuLieuDTO>();
+            Mapper.CreateMap<BangGiaDuLieuDTO, CH_BANG_GIA_HANG_DULIEU>()
+               .ForMember(des => des.CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA_ID, mo => mo.MapFrom(src => src.BANGGIA_HANG_ID));
+            Mapper.CreateMap<BangGiaDuLieuDTO, BangGiaDuLieuHang>()
+               .ForMember(des => des.BANG_GIA_HANG_ID, mo => mo.MapFrom(src => src.BANGGIA_HANG_ID));
 
             // IgnoreAll leaves every unlisted BangGiaDuLieuHang member at its default, so adding a
             // member here is required for it to be filled. The column name is mapped from

@@ -23,7 +23,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                    .ForMember(des => des.HSVB_ID_GOC, mo => mo.MapFrom(src => src.HSVB_ID_GOC))
                    .ForMember(des => des.RefTitleOfHSVB_ID_GOC, mo => mo.MapFrom(src => src.HOSO_VANBAN.TEN_HSVB))
                    .ForMember(des => des.HSVB_ID_LIENQUAN, mo => mo.MapFrom(src => src.HSVB_ID_LIENQUAN))
-                   .ForMember(des => des.RefTitleOfHSVB_ID_LIENQUAN, mo => mo.MapFrom(src => src.HOSO_VANBAN.TEN_HSVB));
+                   .ForMember(des => des.RefTitleOfHSVB_ID_LIENQUAN, mo => mo.MapFrom(src => src.HOSO_VANBAN1.TEN_HSVB));
 
             // Only the three key fields are set explicitly; the title fields in the DTO have no
             // counterpart to be written back to.

@@ -38,9 +38,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                    .ForMember(des => des.DON_VI_ID,
                               mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.DON_VI_ID))
                       .ForMember(des => des.DON_VI_CAP_NUOC,
-                              mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.D_BANGGIA_QUYETDINH_NSSH.FirstOrDefault().DON_VI_CAP_NUOC))
+                              mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.D_BANGGIA_QUYETDINH_NSSH.Max(n => n.DON_VI_CAP_NUOC)))
                       .ForMember(des => des.KHU_VUC_CAP_NUOC,
-                              mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.D_BANGGIA_QUYETDINH_NSSH.FirstOrDefault().KHU_VUC_CAP_NUOC))
+                              mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.D_BANGGIA_QUYETDINH_NSSH.Max(n => n.KHU_VUC_CAP_NUOC)))
                   .ForMember(des => des.TrangThaiCongKhai,
                               mo => mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.TRANG_THAI_CONG_KHAI))
                   .ForMember(des => des.HIEU_LUC_TU,

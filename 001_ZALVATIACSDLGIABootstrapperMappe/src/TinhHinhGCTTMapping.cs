@@ -41,9 +41,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                  .ForMember(des => des.TRANG_THAI_TRUYEN_NHAN, mo => { mo.MapFrom(src => src.TRANG_THAI_TRUYEN_NHAN != null ? src.TRANG_THAI_TRUYEN_NHAN : 0); });
 
 
-            // Reverse map from DTO to stored report. It sets neither the key BC_TINHHINH_GCTT_ID
-            // nor TRANG_THAI_TRUYEN_NHAN, so writing a DTO onto an existing record through this
-            // map changes neither of them.
+            // Reverse map from DTO to stored report. It does not set the key BC_TINHHINH_GCTT_ID,
+            // so writing a DTO onto an existing record through this map keeps it.
             Helpers.IgnoreAll<TinhHinhGCTTDTO, BC_TINHHINH_GIACA_TT>(Mapper.CreateMap<TinhHinhGCTTDTO, BC_TINHHINH_GIACA_TT>())
                  .ForMember(des => des.TEN_BAO_CAO, mo => { mo.MapFrom(src => src.TEN_BAO_CAO); })
                  .ForMember(des => des.KY_HIEU_TEP, mo => { mo.MapFrom(src => src.KY_HIEU_TEP); })
@@ -59,7 +58,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                  .ForMember(des => des.NGUOI_TAO, mo => { mo.MapFrom(src => src.NGUOI_TAO); })
                  .ForMember(des => des.HINH_THUC_TAO, mo => { mo.MapFrom(src => src.HINH_THUC_TAO); })
                  .ForMember(des => des.DON_VI_ID, mo => { mo.MapFrom(src => src.DON_VI_ID); })
-                 .ForMember(des => des.MA_LINHVUC_CHUYENNGANH, mo => { mo.MapFrom(src => src.MA_LINHVUC_CHUYENNGANH); });
+                 .ForMember(des => des.MA_LINHVUC_CHUYENNGANH, mo => { mo.MapFrom(src => src.MA_LINHVUC_CHUYENNGANH); })
+                 .ForMember(des => des.TRANG_THAI_TRUYEN_NHAN, mo => { mo.MapFrom(src => src.TRANG_THAI_TRUYEN_NHAN); });
 
             // Category record to DTO, read direction only. The DTO member named BC_LOAI_HANG_HOA
             // receives the category's key, BC_LOAI_HANG_HOA_ID, not a category object.

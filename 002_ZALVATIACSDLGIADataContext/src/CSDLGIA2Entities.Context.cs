@@ -105,6 +105,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         public virtual DbSet<C_PHAN_LOAI_DAT_KG> C_PHAN_LOAI_DAT_KG { get; set; }
         public virtual DbSet<CH_BANG_GIA_HANG> CH_BANG_GIA_HANG { get; set; }
         public virtual DbSet<CH_BANG_GIA_HANG_DULIEU> CH_BANG_GIA_HANG_DULIEU { get; set; }
+        public virtual DbSet<CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA> CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA { get; set; }
         public virtual DbSet<TDG_C_PHUONGPHAP> TDG_C_PHUONGPHAP { get; set; }
         public virtual DbSet<C_KIEU_LOAI> C_KIEU_LOAI { get; set; }
         public virtual DbSet<C_DONVI_CONGTAC> C_DONVI_CONGTAC { get; set; }

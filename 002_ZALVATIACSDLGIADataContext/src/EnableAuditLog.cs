@@ -4,13 +4,7 @@ using ZALVATIA.Utils.Repository.EntityFramework.Audit;
 
 namespace ZALVATIA.CSDLGIA.Data.Context
 {
-    /// <summary>
-    /// Entities whose create, update and delete write AUDITLOG rows (CSDLGIARepository keeps those named in NHAT_KY_HE_THONG).
-    /// </summary>
-    public abstract class EnableAuditLog : EnableAuditLogBase<CSDLGIA2Entities, ASPNETUSER, int, AUDITLOG>
-    {
-    }
-
+    // Entities whose create, update and delete write AUDITLOG rows (CSDLGIARepository keeps those named in NHAT_KY_HE_THONG).
     public partial class AUDITLOG : IAuditLog<ASPNETUSER, int>
     {
         int IAuditLog<ASPNETUSER, int>.LogType { get { return LOGTYPE; } set { LOGTYPE = value; } }
@@ -27,22 +21,22 @@ namespace ZALVATIA.CSDLGIA.Data.Context
     }
 
     [AuditLog(Description = "Người dùng", TextProperty = "UserName")]
-    public partial class ASPNETUSER : EnableAuditLog
+    public partial class ASPNETUSER : EnableAuditLogBase<CSDLGIA2Entities, ASPNETUSER, int, AUDITLOG>
     {
     }
 
     [AuditLog(Description = "Nhóm người dùng", TextProperty = "Name")]
-    public partial class ASPNETROLE : EnableAuditLog
+    public partial class ASPNETROLE : EnableAuditLogBase<CSDLGIA2Entities, ASPNETUSER, int, AUDITLOG>
     {
     }
 
     [AuditLog(Description = "Đơn vị", TextProperty = "TEN_DON_VI")]
-    public partial class C_DON_VI : EnableAuditLog
+    public partial class C_DON_VI : EnableAuditLogBase<CSDLGIA2Entities, ASPNETUSER, int, AUDITLOG>
     {
     }
 
     [AuditLog(Description = "Địa bàn", TextProperty = "TEN_DIA_BAN")]
-    public partial class C_DIA_BAN : EnableAuditLog
+    public partial class C_DIA_BAN : EnableAuditLogBase<CSDLGIA2Entities, ASPNETUSER, int, AUDITLOG>
     {
     }
 }

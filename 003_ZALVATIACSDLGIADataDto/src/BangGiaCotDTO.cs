@@ -1,4 +1,5 @@
 using System;
+using ZALVATIA.CSDLGIA.Data.Context;
 
 namespace ZALVATIA.CSDLGIA.Data.Dto
 {
@@ -38,5 +39,22 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public string KIEU_SEARCH { get; set; }
 
         public string COMPONENT_NAME { get; set; }
+
+        public int? SORT_ORDER { get; set; }
+
+        public string KIEU_COT { get; set; }
+
+        public BangGiaCotDTO() { }
+
+        public BangGiaCotDTO(CH_BANG_GIA_COT cot)
+        {
+            BANG_GIA_COT_ID = cot.CH_BANG_GIA_COT_ID;
+            CH_BANG_GIA_ID = cot.CH_BANG_GIA_ID;
+            COT_ID = cot.ID;
+            COT_CHA_ID = cot.CH_COT?.COT_CHA_ID;
+            SORT_ORDER = cot.SORT_ORDER;
+            TEN_COT = cot.TEN_COT;
+            KIEU_COT = cot.KIEU_COT;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ZALVATIA.CSDLGIA.Data.Context;
 
 namespace ZALVATIA.CSDLGIA.Data.Dto
 {
@@ -67,5 +68,44 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public bool isErrorBangGia { get; set; }
 
         public bool? TRANG_THAI_CONG_KHAI { get; set; }
+
+        // Members of one data cell (CH_BANG_GIA_HANG_DULIEU), when this DTO carries a cell.
+        public Guid ID { get; set; }
+        public Guid? HANG_DULIEU_ID { get; set; }
+        public Guid? BANGGIA_HANG_ID { get; set; }
+        public Guid? COT_ID { get; set; }
+        public Guid? COT_CHA_ID { get; set; }
+        public string GIA_TRI { get; set; }
+        public string KIEU_GIA_TRI { get; set; }
+        public int? LA_COT_GIA_TRI { get; set; }
+        public int? STT { get; set; }
+        public int? BIEU_MAU_ID { get; set; }
+        public bool? LA_CHA { get; set; }
+        public string GEOJSON { get; set; }
+
+        public BangGiaDuLieuDTO() { }
+
+        public BangGiaDuLieuDTO(CH_BANG_GIA_HANG_DULIEU cell)
+        {
+            ID = cell.ID ?? Guid.Empty;
+            HANG_DULIEU_ID = cell.HANG_DULIEU_ID;
+            BANGGIA_HANG_ID = cell.CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA_ID;
+            CH_BANG_GIA_ID = cell.CH_BANG_GIA_ID ?? 0;
+            NHOM_BANG_GIA_ID = cell.NHOM_BANG_GIA_ID;
+            COT_ID = cell.COT_ID;
+            COT_CHA_ID = cell.COT_CHA_ID;
+            GIA_TRI = cell.GIA_TRI;
+            KIEU_GIA_TRI = cell.KIEU_GIA_TRI;
+            TRANG_THAI = cell.TRANG_THAI;
+            MA_DIA_BAN = cell.MA_DIA_BAN;
+            LA_COT_GIA_TRI = cell.LA_COT_GIA_TRI;
+            STT = cell.STT;
+            BIEU_MAU_ID = cell.BIEU_MAU_ID;
+            LA_CHA = cell.LA_CHA;
+            VI_TRI = cell.VI_TRI;
+            GEOJSON = cell.GEOJSON;
+            NGUOI_TAO = cell.NGUOI_TAO;
+            NGAY_TAO = cell.NGAY_TAO;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ZALVATIA.CSDLGIA.Data.Context;
 
 namespace ZALVATIA.CSDLGIA.Data.Dto
 {
@@ -23,6 +24,8 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public string MA_DIA_BAN { get; set; }
         public List<BangGiaDuLieuHang> DuLieuBangGia { get; set; }
         public bool isError { get; set; }
+        public Guid BANGGIA_HANG_ID { get; set; }
+        public int? BANGGIA_ID { get; set; }
     }
 
     /// <summary>
@@ -52,5 +55,22 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public string COMPONENT_NAME { get; set; }
         public int? CH_BANG_GIA_ID { get; set; }
 
+        public BangGiaDuLieuHang() { }
+
+        public BangGiaDuLieuHang(CH_BANG_GIA_HANG_DULIEU cell)
+        {
+            HANG_DULIEU_ID = cell.HANG_DULIEU_ID;
+            BANG_GIA_HANG_ID = cell.BANG_GIA_HANG_ID;
+            COT_ID = cell.COT_ID;
+            COT_CHA_ID = cell.COT_CHA_ID;
+            LA_COT_GIA_TRI = cell.LA_COT_GIA_TRI;
+            GIA_TRI = cell.GIA_TRI;
+            NGAY_TAO = cell.NGAY_TAO;
+            NGUOI_TAO = cell.NGUOI_TAO;
+            KIEU_GIA_TRI = cell.KIEU_GIA_TRI;
+            VI_TRI = cell.VI_TRI;
+            LA_CHA = cell.LA_CHA;
+            CH_BANG_GIA_ID = cell.CH_BANG_GIA_ID;
+        }
     }
 }

@@ -22,6 +22,12 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         public int SoBanGhiLoi { get; set; }
         [DataMemberAttribute()]
         public int SoBanGhiThanhCong { get; set; }
+        [DataMemberAttribute()]
+        public List<BangGiaCotDTO> ColumDefinition { get; set; }
+        [DataMemberAttribute()]
+        public List<BangGiaCotDTO> ColumDefinition2 { get; set; }
+        [DataMemberAttribute()]
+        public List<BangGiaHangDTO> RowDefinition { get; set; }
     }
 
     [Serializable]

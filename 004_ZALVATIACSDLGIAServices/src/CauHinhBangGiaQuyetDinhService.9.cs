@@ -40,7 +40,7 @@ namespace ZALVATIA.CSDLGIA.Services
             {
                 // Cells typed "label" are left out of a row's data. The rest are ordered by VI_TRI
                 // so each cell lands in its grid position.
-                Hang.DuLieuBangGia = datafulls.Where(x => x.BANGGIA_HANG_ID== Hang.BANGGIA_HANG_ID && x.KIEU_GIA_TRI!="label").OrderBy(x=>x.VI_TRI).ToList();
+                Hang.DuLieuBangGia = datafulls.Where(x => x.BANGGIA_HANG_ID== Hang.BANGGIA_HANG_ID && x.KIEU_GIA_TRI!="label").OrderBy(x=>x.VI_TRI).Select(x => MappingEngine.Map<BangGiaDuLieuHang>(x)).ToList();
             });
 
             return output;
@@ -60,7 +60,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 .Select(x => new BangGiaCotDTO
                 {
                     COT_ID = x.ID,
-                    COT_CHA_ID = x.CH_BANG_GIA_COT_ID,
+                    COT_CHA_ID = x.CH_COT.COT_CHA_ID,
                     SORT_ORDER = x.SORT_ORDER,
                     TEN_COT = x.TEN_COT,
                     KIEU_COT = x.KIEU_COT
@@ -76,7 +76,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 .Select(x => new BangGiaCotDTO
                 {
                     COT_ID = x.ID,
-                    COT_CHA_ID = x.CH_BANG_GIA_COT_ID,
+                    COT_CHA_ID = x.CH_COT.COT_CHA_ID,
                     SORT_ORDER = x.SORT_ORDER,
                     TEN_COT = x.TEN_COT,
                     KIEU_COT = x.KIEU_COT
@@ -105,7 +105,7 @@ namespace ZALVATIA.CSDLGIA.Services
             output2.ForEach(Hang =>
             {
                 Hang.DuLieuBangGia = datafulls.Where(x => x.BANGGIA_HANG_ID == Hang.BANGGIA_HANG_ID
-                && x.KIEU_GIA_TRI != "label").OrderBy(x=>x.VI_TRI).ToList();
+                && x.KIEU_GIA_TRI != "label").OrderBy(x=>x.VI_TRI).Select(x => MappingEngine.Map<BangGiaDuLieuHang>(x)).ToList();
             });
 
             return new BangGiaQuyetDinhFormDTO<BangGiaDuLieuDTO>
@@ -139,7 +139,7 @@ namespace ZALVATIA.CSDLGIA.Services
                     LA_CHA = bg.LA_CHA,
                     VI_TRI = bg.VI_TRI,
                     GEOJSON = bg.GEOJSON,
-                    CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID,
+                    CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID ?? 0,
                     COT_ID = bg.COT_ID,
                     COT_CHA_ID = bg.COT_CHA_ID,
                     HANG_DULIEU_ID = bg.HANG_DULIEU_ID
@@ -180,7 +180,7 @@ namespace ZALVATIA.CSDLGIA.Services
                         LA_CHA = bg.LA_CHA,
                         VI_TRI = bg.VI_TRI,
                         GEOJSON = bg.GEOJSON,
-                        CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID,
+                        CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID ?? 0,
                         COT_ID = bg.COT_ID,
                         COT_CHA_ID = bg.COT_CHA_ID,
                         HANG_DULIEU_ID = bg.HANG_DULIEU_ID
@@ -209,7 +209,7 @@ namespace ZALVATIA.CSDLGIA.Services
                         LA_CHA = bg.LA_CHA,
                         VI_TRI = bg.VI_TRI,
                         GEOJSON = bg.GEOJSON,
-                        CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID,
+                        CH_BANG_GIA_ID = bg.CH_BANG_GIA_ID ?? 0,
                         COT_ID = bg.COT_ID,
                         COT_CHA_ID = bg.COT_CHA_ID,
                         HANG_DULIEU_ID = bg.HANG_DULIEU_ID
@@ -233,8 +233,8 @@ namespace ZALVATIA.CSDLGIA.Services
         /// </summary>
         public List<BangGiaDuLieuDTO> GetBangGiaDuLieuByGiaTri(BangGiaCotDTO Queryparams)
         {
-            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
-                .Select(x => new BangGiaDuLieuDTO(x)).ToList().FindAll(c => !string.IsNullOrEmpty(c.GIA_TRI)
+            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS == true && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
+                .AsEnumerable().Select(x => new BangGiaDuLieuDTO(x)).ToList().FindAll(c => !string.IsNullOrEmpty(c.GIA_TRI)
                     && c.GIA_TRI.ToLower().Trim().Contains(Queryparams.GIA_TRI_SEARCH.ToLower().Trim())
                     && c.COT_ID == Queryparams.COT_ID);
         }
@@ -250,9 +250,9 @@ namespace ZALVATIA.CSDLGIA.Services
             // Holds the TryParse output, which is thrown away. Parse then reads the same text
             // again.
             decimal nullableDecimal;
-            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS
+            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS == true
             && x.LA_COT_GIA_TRI == 1 && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
-                .Select(x => new BangGiaDuLieuHang(x)).ToList().FindAll(c =>
+                .AsEnumerable().Select(x => new BangGiaDuLieuHang(x)).ToList().FindAll(c =>
                          !string.IsNullOrEmpty(c.GIA_TRI) && c.COT_ID == Queryparams.COT_ID
                  && decimal.TryParse(c.GIA_TRI, out nullableDecimal) && decimal.Parse(c.GIA_TRI)
                  >= decimal.Parse(Queryparams.GIA_TRI_SEARCH_TU));
@@ -265,9 +265,9 @@ namespace ZALVATIA.CSDLGIA.Services
         public List<BangGiaDuLieuHang> GetBangGiaDuLieuByGiaTriLonNhat(BangGiaCotDTO Queryparams)
         {
             decimal nullableDecimal;
-            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS && x.LA_COT_GIA_TRI == 1 
+            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS == true && x.LA_COT_GIA_TRI == 1 
             && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
-                .Select(x => new BangGiaDuLieuHang(x)).ToList().FindAll(c => !string.IsNullOrEmpty(c.GIA_TRI) 
+                .AsEnumerable().Select(x => new BangGiaDuLieuHang(x)).ToList().FindAll(c => !string.IsNullOrEmpty(c.GIA_TRI) 
                 && c.COT_ID == Queryparams.COT_ID
                 && decimal.TryParse(c.GIA_TRI, out nullableDecimal)
                 && decimal.Parse(c.GIA_TRI) <= decimal.Parse(Queryparams.GIA_TRI_SEARCH_DEN));
@@ -282,13 +282,13 @@ namespace ZALVATIA.CSDLGIA.Services
         public List<BangGiaDuLieuHang> GetBangGiaDuLieuByBacHang(BangGiaCotDTO Queryparams)
         {
             Guid giaTriHesoBacHang = Guid.Empty;
-            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS &&
+            return ContextRepository.CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS == true &&
             x.CH_BANG_GIA.CH_BANG_GIA_ID == 0 && x.LA_COT_GIA_TRI == 1 && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
                 .Select(x => new
                 {
                     x.COT_ID,
                     x.GIA_TRI,
-                    ten_cot = ((x.COT != null) ? x.COT.TEN_COT : null),
+                    ten_cot = ((x.CH_COT != null) ? x.CH_COT.TEN_COT : null),
                     id_rowCha = (int?)4,
                     id_contCha = 1
                 })
@@ -301,8 +301,8 @@ namespace ZALVATIA.CSDLGIA.Services
                     HANG_DULIEU_ID = new Guid("11111111-1111-1111-1111-111111111111")
                 }).FindAll(c => !string.IsNullOrEmpty(c.GIA_TRI) &&
             (from x in ContextRepository
-               .CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS
-                && x.LA_COT_GIA_TRI == 1 && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
+               .CH_BANG_GIA_HANG_DULIEU.GetAll(x => x.RECORD_STATUS == true
+                && x.LA_COT_GIA_TRI == 1 && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID).AsEnumerable()
              join cot in ContextRepository
              .CH_BANG_GIA_COT.GetAll(x => x.LA_DIEU_KIEN_GIA == 1 && x.CH_BANG_GIA_ID == Queryparams.CH_BANG_GIA_ID)
                  on x.COT_ID equals cot.ID
@@ -359,14 +359,14 @@ namespace ZALVATIA.CSDLGIA.Services
                 if (item.ID == Guid.Empty)
                 {
                     BangGiaDuLieu.ID = Guid.NewGuid();
-                    ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(new CH_BANG_GIA_HANG_DULIEU(BangGiaDuLieu));
+                    ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(MappingEngine.Map(BangGiaDuLieu, new CH_BANG_GIA_HANG_DULIEU()));
                     // Changes are saved after each cell. A failure partway leaves the earlier
                     // cells already stored.
                     SaveChanges();
                 }
                 else
                 {
-                    ContextRepository.CH_BANG_GIA_HANG_DULIEU.Edit(new CH_BANG_GIA_HANG_DULIEU(BangGiaDuLieu));
+                    ContextRepository.CH_BANG_GIA_HANG_DULIEU.Edit(MappingEngine.Map(BangGiaDuLieu, new CH_BANG_GIA_HANG_DULIEU()));
                     SaveChanges();
                 }
             }
@@ -394,14 +394,14 @@ namespace ZALVATIA.CSDLGIA.Services
                     int? donViId2 = donViId;
                     if (!donViId2.HasValue)
                     {
-                        ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(new CH_BANG_GIA_HANG_DULIEU(BangGiaDuLieu));
+                        ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(MappingEngine.Map(BangGiaDuLieu, new CH_BANG_GIA_HANG_DULIEU()));
                     }
                     else
                     {
-                        ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(new CH_BANG_GIA_HANG_DULIEU(BangGiaDuLieu)
+                        ContextRepository.CH_BANG_GIA_HANG_DULIEU.Add(MappingEngine.Map(BangGiaDuLieu, new CH_BANG_GIA_HANG_DULIEU
                         {
                             DONVI_XAC_NHAN_ID = donViId2
-                        });
+                        }));
                     }
                     SaveChanges();
                     continue;
@@ -409,7 +409,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 // For an existing cell, the tracked entity is loaded and the new values are copied
                 // onto it with SetValues. This avoids attaching a second instance with the same
                 // key. If the ID is not found, nothing is written for that cell.
-                CH_BANG_GIA_HANG_DULIEU model = new CH_BANG_GIA_HANG_DULIEU(BangGiaDuLieu);
+                CH_BANG_GIA_HANG_DULIEU model = MappingEngine.Map(BangGiaDuLieu, new CH_BANG_GIA_HANG_DULIEU());
                 CH_BANG_GIA_HANG_DULIEU dbEntity = ContextRepository.CH_BANG_GIA_HANG_DULIEU.Context.CH_BANG_GIA_HANG_DULIEU.FirstOrDefault(a => a.ID == BangGiaDuLieu.ID);
                 if (dbEntity != null)
                 {
@@ -424,7 +424,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 ColumDefinition = ContextRepository.CH_BANG_GIA_COT.GetAll(x => x.CH_BANG_GIA_ID == giaDatIn.BANG_GIA_ID && (x.LA_DIEU_KIEN_GIA == 1) && (x.LA_HIEN_THI == 1)).OrderBy(x => x.SORT_ORDER).Select(x => new BangGiaCotDTO
                 {
                     COT_ID = x.ID,
-                    COT_CHA_ID = x.CH_BANG_GIA_COT_ID,
+                    COT_CHA_ID = x.CH_COT.COT_CHA_ID,
                     SORT_ORDER = x.SORT_ORDER,
                     TEN_COT = x.TEN_COT,
                     KIEU_COT = x.KIEU_COT
@@ -432,7 +432,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 ColumDefinition2 = ContextRepository.CH_BANG_GIA_COT.GetAll(x => x.CH_BANG_GIA_ID == giaDatIn.BANG_GIA_ID && (x.LA_DIEU_KIEN_GIA == 0) && (x.LA_HIEN_THI == 1)).OrderBy(x => x.SORT_ORDER).Select(x => new BangGiaCotDTO
                 {
                     COT_ID = x.ID,
-                    COT_CHA_ID = x.CH_BANG_GIA_COT_ID,
+                    COT_CHA_ID = x.CH_COT.COT_CHA_ID,
                     SORT_ORDER = x.SORT_ORDER,
                     TEN_COT = x.TEN_COT,
                     KIEU_COT = x.KIEU_COT
@@ -447,7 +447,7 @@ namespace ZALVATIA.CSDLGIA.Services
                     // Each row receives every value cell of the table that has a parent column,
                     // not only its own cells. All cells are reloaded once per row.
                     c.DuLieuBangGia = GetAllBangGiaDuLieus(c.BANGGIA_ID ?? 0, null)
-                    .Where(x => x.COT_CHA_ID != null).ToList();
+                    .Where(x => x.COT_CHA_ID != null).Select(x => MappingEngine.Map<BangGiaDuLieuHang>(x)).ToList();
                     return c;
                 })
             };

@@ -813,7 +813,13 @@ CREATE TABLE "CH_BANG_GIA_COT" (
   "COT_ID" uniqueidentifier,
   "GP_UNITPRICE_ID" int,
   "CREATED_BY" int,
-  "CREATE_DATE" datetime
+  "CREATE_DATE" datetime,
+  "ID" uniqueidentifier,
+  "LA_DIEU_KIEN_GIA" int,
+  "LA_HIEN_THI" int,
+  "SORT_ORDER" int,
+  "TEN_COT" nvarchar,
+  "KIEU_COT" nvarchar
 );
 CREATE TABLE "CH_BANG_GIA_HANG" (
   "BANG_GIA_HANG_ID" uniqueidentifier NOT NULL PRIMARY KEY,
@@ -838,7 +844,31 @@ CREATE TABLE "CH_BANG_GIA_HANG_DULIEU" (
   "MA_TAI_SAN" nvarchar,
   "TEN_TAI_SAN" nvarchar,
   "QUYET_DINH_PD" nvarchar,
-  "GIA_QD_PD" decimal
+  "GIA_QD_PD" decimal,
+  "ID" uniqueidentifier,
+  "KIEU_GIA_TRI" nvarchar,
+  "NHOM_BANG_GIA_ID" uniqueidentifier,
+  "CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA_ID" uniqueidentifier,
+  "TRANG_THAI" int,
+  "MA_DIA_BAN" nvarchar,
+  "LA_COT_GIA_TRI" int,
+  "STT" int,
+  "BIEU_MAU_ID" int,
+  "LA_CHA" bit,
+  "VI_TRI" int,
+  "GEOJSON" nvarchar,
+  "CH_BANG_GIA_ID" int,
+  "COT_CHA_ID" uniqueidentifier,
+  "RECORD_STATUS" bit,
+  "DONVI_XAC_NHAN_ID" int
+);
+CREATE TABLE "CH_CAU_HINH_GIA_DAT_HANG_NHOM_BANG_GIA" (
+  "ID" uniqueidentifier NOT NULL PRIMARY KEY,
+  "CH_BANG_GIA_ID" int,
+  "STT" int,
+  "HANG_DULIEU_ID" uniqueidentifier,
+  "BANGGIA_QUYETDINH_ID" int,
+  "RECORD_STATUS" bit NOT NULL
 );
 CREATE TABLE "CH_CONGKHAI_TUDONG" (
   "ID" integer PRIMARY KEY AUTOINCREMENT,

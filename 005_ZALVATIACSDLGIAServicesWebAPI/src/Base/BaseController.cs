@@ -201,12 +201,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Base
                 {
                     if (state.Value.Errors.Count > 0)
                     {
-                        // Assumes the error carries an Exception (a JSON parse error); an error
-                        // with only a message text has a null Exception here.
-                        var exception = state.Value.Errors[0].Exception.Message;
-                        // Cuts the text before ", line "; if that marker is absent IndexOf returns
-                        // -1 and Substring throws.
-                        exception = exception.Substring(0, exception.IndexOf(", line "));
+                        // A JSON parse error carries an Exception; a validation attribute's error
+                        // carries only its message text.
+                        var exception = state.Value.Errors[0].Exception?.Message ?? state.Value.Errors[0].ErrorMessage;
+                        // Cuts a parse error's text before ", line ".
+                        if (exception.IndexOf(", line ") >= 0) exception = exception.Substring(0, exception.IndexOf(", line "));
                         exception = exception.Replace(". Path ", " ở trường ");
                         exception = exception.Replace("Input string ", "");
                         exception = exception.Replace("is not a valid decimal", "không đúng kiểu decimal");

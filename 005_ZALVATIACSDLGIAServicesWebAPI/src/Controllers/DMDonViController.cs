@@ -153,7 +153,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
             else
             {
-                var listDonVi = await _donViService.Filter<C_DON_VI, DonViDTO>(x => x.DonViCha.ToString() == id)
+                // SQLite compares an int turned to text by EF (no CAST) as a number: compare the ids as numbers.
+                int donViChaId = Convert.ToInt32(id);
+                var listDonVi = await _donViService.Filter<C_DON_VI, DonViDTO>(x => x.DonViCha == donViChaId)
                     .OrderBy(x => x.MaDonVi)
                     .ToListAsync();
                 foreach (var donVi in listDonVi)

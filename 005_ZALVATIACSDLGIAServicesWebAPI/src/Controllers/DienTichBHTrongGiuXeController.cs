@@ -287,8 +287,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 string madiaban = CurrentUser.MaDiaBan;
                 // Row ids are assigned by counting up from the current highest id in each table.
                 // The same ids are later used when the rows are stored.
-                DULIEU_BANGGIA_ID_DTBH = db.D_DULIEU_BANGGIA_DTBH.Max(x => x.DULIEU_BANGGIA_ID);
-                DULIEU_BANGGIA_ID_TGX = db.D_DULIEU_BANGGIA_TGX.Max(x => x.DULIEU_BANGGIA_ID);
+                DULIEU_BANGGIA_ID_DTBH = db.D_DULIEU_BANGGIA_DTBH.Max(x => (int?)x.DULIEU_BANGGIA_ID) ?? 0;
+                DULIEU_BANGGIA_ID_TGX = db.D_DULIEU_BANGGIA_TGX.Max(x => (int?)x.DULIEU_BANGGIA_ID) ?? 0;
 
                 bool iserror_form = false;
                 // Cell F1 on each sheet marks the template. Sheet 1 must read "DTBH" and sheet 2

@@ -38,7 +38,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             _unitOfWork = new UnitOfWork(repository);
         }
         [HttpPost]
-        public async Task<PagingResult<ThongBaoHeThongDTO>> GetAllThongBaoHeThong(PagingParams<ADVSearchThongBaoHeThong, D_DULIEU_BANGGIA_GDBDS, ThongBaoHeThongDTO> pagingParams)
+        public async Task<PagingResult<ThongBaoHeThongDTO>> GetAllThongBaoHeThong(PagingParams<ADVSearchThongBaoHeThong, C_THONGBAO_HETHONG, ThongBaoHeThongDTO> pagingParams)
         {
             return await _svcThongBaoHeThong.GetPagedAsync(pagingParams.ToDtoPagingParams());
 

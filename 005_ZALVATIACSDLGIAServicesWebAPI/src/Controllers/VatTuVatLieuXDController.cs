@@ -299,7 +299,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 ExcelWorksheet worksheetA = package.Workbook.Worksheets[1];
                 var db = _repository.GetDbContext<CSDLGIA2Entities>();
                 int id = 0;
-                id = db.D_DULIEU_BANGGIA_VLXD.Max(x => x.DULIEU_BANGGIA_VLXD_ID);
+                id = db.D_DULIEU_BANGGIA_VLXD.Max(x => (int?)x.DULIEU_BANGGIA_VLXD_ID) ?? 0;
 
                 bool iserror = false;
                 // The import is accepted only if cell D1 holds exactly "VLXD". An empty D1 or any

@@ -271,7 +271,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.DichVuCo
                     var ws = package.Workbook.Worksheets[1];
                     var db = _repository.GetDbContext<CSDLGIA2Entities>();
                     var stt = 0;
-                    stt = db.D_DULIEU_BANGGIA_SPDV.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                    stt = db.D_DULIEU_BANGGIA_SPDV.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
                     bool iserror = false;
                     if (ws.Cells["Q50"].Value == null)
                     {

@@ -164,7 +164,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.NuocSach
                 var worksheet = xlPackage.Workbook.Worksheets[1];
 
                 var dBEntities = _repository.GetDbContext<CSDLGIA2Entities>();
-                maxId = dBEntities.D_DULIEU_BANGGIA_NSSH.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                maxId = dBEntities.D_DULIEU_BANGGIA_NSSH.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
 
                 var invalidForm = false;
                 if (worksheet.Cells["Q50"].Value == null)
