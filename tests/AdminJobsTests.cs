@@ -166,30 +166,11 @@ namespace CSDLGIA.Tests
             var u = "i" + U();
             var rows = new[] { new[] { "TEN_DANG_NHAP", "HO_TEN", "MAT_KHAU", "MA_VAI_TRO", "MA_DON_VI" },
                 new[] { u + "a", "Nhap A", "Imp@1", "1", "01" }, new[] { u + "b", "Nhap B", "Imp@2", "1;2", "01" }, new[] { "Administrator", "Trung", "x", "1", "01" } };
-            var result = _s.Call(HttpMethod.Put, "ImportData/ImportUser", new { FileName = "u.xlsx", FileData = Xlsx("DS_USER", rows) });
+            var result = _s.Call(HttpMethod.Put, "ImportData/ImportUser", new { FileName = "u.xlsx", FileData = ServerFixture.Xlsx("DS_USER", rows.SelectMany((r, i) => r.Select((v, j) => ((char)('A' + j) + (i + 1).ToString(), v))).ToArray()) });
             var list = JArray.Parse(result.Body);
             Assert.Equal("Tài khoản đã tồn tại trên hệ thống.", (string)list[0]["Content"]);
             Assert.Equal(new[] { 3, 2, 1 }, new[] { "FirstCount", "TotalDone", "TotalError" }.Select(k => (int)list.Last()[k]));
             Assert.True((bool)_s.Get($"User/CheckUsernameExisted?userId=&username={u}b"));
-        }
-
-        /// <summary>A plain .xlsx: one named sheet of inline strings, row by row.</summary>
-        private static string Xlsx(string sheet, string[][] rows)
-        {
-            const string R = "http://schemas.openxmlformats.org/", Rel = R + "package/2006/relationships", Doc = R + "officeDocument/2006/relationships/";
-            var ms = new MemoryStream();
-            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
-            {
-                Action<string, string> part = (path, xml) => { using (var w = new StreamWriter(zip.CreateEntry(path).Open())) w.Write(xml); };
-                part("[Content_Types].xml", $"<Types xmlns=\"{R}package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/s.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-                part("_rels/.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-                part("xl/workbook.xml", $"<workbook xmlns=\"{R}spreadsheetml/2006/main\" xmlns:r=\"{Doc.TrimEnd('/')}\"><sheets><sheet name=\"{sheet}\" sheetId=\"1\" r:id=\"r\"/></sheets></workbook>");
-                part("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}worksheet\" Target=\"s.xml\"/></Relationships>");
-                part("xl/s.xml", $"<worksheet xmlns=\"{R}spreadsheetml/2006/main\"><sheetData>"
-                    + string.Concat(rows.Select(r => "<row>" + string.Concat(r.Select(v => $"<c t=\"inlineStr\"><is><t>{SecurityElement.Escape(v)}</t></is></c>")) + "</row>"))
-                    + "</sheetData></worksheet>");
-            }
-            return Convert.ToBase64String(ms.ToArray());
         }
     }
 }

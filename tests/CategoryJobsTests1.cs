@@ -132,24 +132,6 @@ namespace CSDLGIA.Tests
             }
         }
 
-        /// <summary>A one-sheet workbook (inline strings) as the base64 an upload carries.</summary>
-        private static string Xlsx(params (string Cell, string Text)[] cells)
-        {
-            var d = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            void W(string p, string x) { Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(d, p))); File.WriteAllText(Path.Combine(d, p), x); }
-            const string S = "http://schemas.openxmlformats.org/", T = "application/vnd.openxmlformats-", Rel = "<Relationship Id=\"r1\" Type=\"" + S + "officeDocument/2006/relationships/";
-            string Rels(string x) => "<Relationships xmlns=\"" + S + "package/2006/relationships\">" + Rel + x + "</Relationships>";
-            W("[Content_Types].xml", "<Types xmlns=\"" + S + "package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"" + T + "package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/>"
-                + "<Override PartName=\"/xl/workbook.xml\" ContentType=\"" + T + "officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"" + T + "officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-            W("_rels/.rels", Rels("officeDocument\" Target=\"xl/workbook.xml\"/>"));
-            W("xl/_rels/workbook.xml.rels", Rels("worksheet\" Target=\"worksheets/sheet1.xml\"/>"));
-            W("xl/workbook.xml", "<workbook xmlns=\"" + S + "spreadsheetml/2006/main\" xmlns:r=\"" + S + "officeDocument/2006/relationships\"><sheets><sheet name=\"S\" sheetId=\"1\" r:id=\"r1\"/></sheets></workbook>");
-            W("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"" + S + "spreadsheetml/2006/main\"><sheetData>" + string.Concat(cells.GroupBy(c => c.Cell.Substring(1)).OrderBy(g => int.Parse(g.Key))
-                .Select(g => "<row r=\"" + g.Key + "\">" + string.Concat(g.Select(c => "<c r=\"" + c.Cell + "\" t=\"inlineStr\"><is><t>" + c.Text + "</t></is></c>")) + "</row>")) + "</sheetData></worksheet>");
-            ZipFile.CreateFromDirectory(d, d + ".xlsx");
-            return Convert.ToBase64String(File.ReadAllBytes(d + ".xlsx"));
-        }
-
         [Fact]
         public void ExcelImportsAddNewCodesRefuseTakenOnesAndTemplatesDownload()
         {
@@ -159,7 +141,7 @@ namespace CSDLGIA.Tests
             {
                 var u = U();
                 var before = total == null ? 0 : (int)_s.Post($"{c}/{total}", new JObject());
-                var answer = (string)_s.Post("File/ImportFile", new { FileName = "t.xlsx", Loai = loai, FileData = Xlsx((marker, loai),
+                var answer = (string)_s.Post("File/ImportFile", new { FileName = "t.xlsx", Loai = loai, FileData = ServerFixture.Xlsx("S", (marker, loai),
                     ("B" + row, "I" + u), ("C" + row, "Ten " + u), ("B" + (row + 1), "I" + u), ("C" + (row + 1), "Lap " + u)) });
                 Assert.EndsWith("|@|1/2", answer);
                 if (total != null) Assert.Equal(before + 1, (int)_s.Post($"{c}/{total}", new JObject()));

@@ -119,28 +119,9 @@ namespace CSDLGIA.Tests
         {
             for (int i = 0; i < cells.Length; i += 2)
                 if (cells[i][0] == (loai == "PVKT" ? 'A' : 'B')) cells[i + 1] = prefix + cells[i + 1];
-            var result = (string)_server.Post("File/ImportFile", new { FileName = loai + ".xlsx", Loai = loai, FileData = Xlsx(cells) });
+            var result = (string)_server.Post("File/ImportFile", new { FileName = loai + ".xlsx", Loai = loai, FileData = ServerFixture.Xlsx("S", Enumerable.Range(0, cells.Length / 2).Select(i => (cells[2 * i], cells[2 * i + 1])).ToArray()) });
             Assert.Equal(answer, result.Substring(result.IndexOf("|@|") + 3));
             Assert.Equal(rows, (int)_server.Post(c + "/GetTotal" + c, new { advanceSearchInfo = new JObject { [code] = prefix } }));
-        }
-
-        /// <summary>The plainest .xlsx: one sheet of inline strings.</summary>
-        private static string Xlsx(string[] cells)
-        {
-            const string R = "http://schemas.openxmlformats.org/", Rel = R + "package/2006/relationships", Doc = R + "officeDocument/2006/relationships/";
-            var ms = new MemoryStream();
-            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
-            {
-                Action<string, string> part = (path, xml) => { using (var w = new StreamWriter(zip.CreateEntry(path).Open())) w.Write(xml); };
-                part("[Content_Types].xml", $"<Types xmlns=\"{R}package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/s.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-                part("_rels/.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-                part("xl/workbook.xml", $"<workbook xmlns=\"{R}spreadsheetml/2006/main\" xmlns:r=\"{Doc.TrimEnd('/')}\"><sheets><sheet name=\"S\" sheetId=\"1\" r:id=\"r\"/></sheets></workbook>");
-                part("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}worksheet\" Target=\"s.xml\"/></Relationships>");
-                part("xl/s.xml", $"<worksheet xmlns=\"{R}spreadsheetml/2006/main\"><sheetData><row>"
-                    + string.Concat(Enumerable.Range(0, cells.Length / 2).Select(i => $"<c r=\"{cells[2 * i]}\" t=\"inlineStr\"><is><t>{SecurityElement.Escape(cells[2 * i + 1])}</t></is></c>"))
-                    + "</row></sheetData></worksheet>");
-            }
-            return Convert.ToBase64String(ms.ToArray());
         }
     }
 }

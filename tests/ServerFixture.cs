@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
+using System.Security;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -102,6 +104,26 @@ namespace CSDLGIA.Tests
             var (status, body) = Call(HttpMethod.Get, path);
             Assert.True(status == 200, path + " answered " + status + ": " + body);
             return JToken.Parse(body);
+        }
+
+        /// <summary>A one-sheet .xlsx of inline strings (cells such as ("B4", "text")), as the base64 an upload carries.</summary>
+        public static string Xlsx(string sheet, params (string Cell, string Text)[] cells)
+        {
+            const string R = "http://schemas.openxmlformats.org/", Rel = R + "package/2006/relationships", Doc = R + "officeDocument/2006/relationships/";
+            var ms = new MemoryStream();
+            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
+            {
+                Action<string, string> part = (path, xml) => { using (var w = new StreamWriter(zip.CreateEntry(path).Open())) w.Write(xml); };
+                part("[Content_Types].xml", $"<Types xmlns=\"{R}package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/s.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+                part("_rels/.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+                part("xl/workbook.xml", $"<workbook xmlns=\"{R}spreadsheetml/2006/main\" xmlns:r=\"{Doc.TrimEnd('/')}\"><sheets><sheet name=\"{sheet}\" sheetId=\"1\" r:id=\"r\"/></sheets></workbook>");
+                part("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{Rel}\"><Relationship Id=\"r\" Type=\"{Doc}worksheet\" Target=\"s.xml\"/></Relationships>");
+                part("xl/s.xml", $"<worksheet xmlns=\"{R}spreadsheetml/2006/main\"><sheetData>" + string.Concat(cells
+                    .GroupBy(c => int.Parse(new string(c.Cell.Where(char.IsDigit).ToArray()))).OrderBy(g => g.Key)
+                    .Select(g => $"<row r=\"{g.Key}\">" + string.Concat(g.Select(c => $"<c r=\"{c.Cell}\" t=\"inlineStr\"><is><t>{SecurityElement.Escape(c.Text)}</t></is></c>")) + "</row>"))
+                    + "</sheetData></worksheet>");
+            }
+            return Convert.ToBase64String(ms.ToArray());
         }
 
         public void Dispose()
