@@ -23,6 +23,12 @@ namespace ZALVATIA.CSDLGIA.Data.Context
         private static readonly Dictionary<string, string> ForeignKeys = new Dictionary<string, string>
         {
             { "C_GIA_DAT.DAT_C_NHOM", "NHOM_DAT_ID" },
+            { "D_BANGGIA_QUYETDINH_TDG.C_DON_VI", "DON_VI_TD_ID" },
+            { "D_DULIEU_BANGGIA_TDG.TDG_C_PHUONGPHAP", "PHUONGPHAP_THAMDINH_ID" },
+            { "D_DULIEU_BANGGIA_TDG.TDG_C_DONVI_YEUCAU", "DONVI_YEUCAU" },
+            { "CSTD_DU_LIEU_BANG_GIA.CSTD_BANG_GIA", "BANG_GIA_ID" },
+            { "CSTD_DU_LIEU_BANG_GIA.CSTD_DM_CHI_SO", "DM_CHI_SO_ID" },
+            { "CSTD_FILE.CSTD_BANG_GIA", "BANG_GIA_ID" },
             { "C_LOAI_RUNG.C_NHOM_BANG_GIA", "NHOM_RUNG_ID" },
             { "C_TRANGTHAI_RUNG.C_NHOM_BANG_GIA", "NHOM_RUNG_ID" },
             { "C_FILE.HOSO_VANBAN", "HSVB_ID" },

@@ -483,7 +483,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     string filename = FileHelper.SaveFile(model.DATA_FILE_IMPORT, tenFileImport, filePath);
                     // The name returned by SaveFile may differ from the uploaded one, so the saved
                     // file is located by that returned name.
-                    FileInfo fileExcel = new FileInfo(Path.Combine(filePath, Path.GetFileName(filename)));
+                    FileInfo fileExcel = new FileInfo(Path.Combine(filePath, filename));
                     if (fileExcel.Extension.Equals(".xlsx"))
                     {
                         // The sheet is read against a freshly loaded list of land groups, so it

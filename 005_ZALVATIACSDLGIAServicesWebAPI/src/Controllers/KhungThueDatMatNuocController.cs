@@ -146,7 +146,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 var ws = p.Workbook.Worksheets[1];
                 var objDbContext = _repository.GetDbContext<CSDLGIA2Entities>();
                 int maxBangGiaID = 0;
-                maxBangGiaID = objDbContext.D_DULIEU_BANGGIA_KGTDMN.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                maxBangGiaID = objDbContext.D_DULIEU_BANGGIA_KGTDMN.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
                 bool AsError = false;
                 if (ws.Cells["Q50"].Value == null)
                 {
