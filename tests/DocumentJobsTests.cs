@@ -149,6 +149,7 @@ namespace CSDLGIA.Tests
             Assert.Contains(_s.Get("TaiLieuHDSD/GetAllTaiLieu"), x => (int)x["Id"] == id);
             Assert.Equal("huong dan " + u, Encoding.ASCII.GetString(Bytes(HttpMethod.Get, $"TaiLieuHDSD/GetByFileId?fileId={id}").Body));
             var item = (JObject)_s.Get($"TaiLieuHDSD/GetTaiLieuHDSDById/{id}");
+            Assert.Equal(data, (string)item["FILE_DATA"]);
             item["TEN_TAILIEU"] = "Doi" + u;
             item["TRANGTHAI"] = 0;
             Assert.Equal(204, _s.Call(HttpMethod.Put, $"TaiLieuHDSD/UpdateTaiLieuHDSD/{id}", item).Status);

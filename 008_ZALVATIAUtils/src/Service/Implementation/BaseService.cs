@@ -30,14 +30,91 @@ namespace ZALVATIA.Utils.Service.Implementation
             return _repository.All<TEntity>().ProjectTo<TDto>().WhereMany(predicates);
         }
 
+        /// <summary>
+        /// A map with AfterMap actions (such as file contents) can't run inside a projection: then the
+        /// predicates are rewritten onto the entity and the one row found is mapped in memory.
+        /// </summary>
         public TDto Find<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
         {
-            return Filter<TEntity, TDto>(predicates).FirstOrDefault();
+            var typeMap = Mapper.Configuration.FindTypeMapFor<TEntity, TDto>();
+            var onEntity = typeMap != null && typeMap.AfterMapActions.Any() ? predicates.Select(p => OnEntity<TEntity, TDto>(typeMap, p)).ToList() : null;
+            if (onEntity == null || onEntity.Contains(null))
+                return Filter<TEntity, TDto>(predicates).FirstOrDefault();
+            var entity = _repository.All<TEntity>().WhereMany(onEntity).FirstOrDefault();
+            return entity == null ? default(TDto) : Mapper.Map<TDto>(entity);
         }
 
         public Task<TDto> FindAsync<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
         {
+            var typeMap = Mapper.Configuration.FindTypeMapFor<TEntity, TDto>();
+            if (typeMap != null && typeMap.AfterMapActions.Any())
+                return Task.FromResult(Find<TEntity, TDto>(predicates));
             return Filter<TEntity, TDto>(predicates).FirstOrDefaultAsync();
+        }
+
+        /// <summary>The predicate on TDto with each DTO member replaced by its source on TEntity; null when one has none.</summary>
+        private static Expression<Func<TEntity, bool>> OnEntity<TEntity, TDto>(TypeMap typeMap, Expression<Func<TDto, bool>> predicate)
+        {
+            var entity = Expression.Parameter(typeof(TEntity), "e");
+            var visitor = new SourceVisitor(predicate.Parameters[0], entity, typeMap);
+            try
+            {
+                var body = visitor.Visit(predicate.Body);
+                return visitor.Failed ? null : Expression.Lambda<Func<TEntity, bool>>(body, entity);
+            }
+            catch (ArgumentException)
+            {
+                return null; // a member of a nested DTO that the entity's type lacks
+            }
+        }
+
+        private class SourceVisitor : ExpressionVisitor
+        {
+            private readonly ParameterExpression _dto, _entity;
+            private readonly TypeMap _typeMap;
+            public bool Failed;
+
+            public SourceVisitor(ParameterExpression dto, ParameterExpression entity, TypeMap typeMap)
+            {
+                _dto = dto;
+                _entity = entity;
+                _typeMap = typeMap;
+            }
+
+            protected override Expression VisitMember(MemberExpression node)
+            {
+                if (node.Expression != _dto) return base.VisitMember(node);
+                var map = _typeMap.PropertyMaps.FirstOrDefault(p => p.DestinationName == node.Member.Name && !p.Ignored);
+                Expression source = null;
+                if (map?.CustomMapExpression != null)
+                    source = new Replace(map.CustomMapExpression.Parameters[0], _entity).Visit(map.CustomMapExpression.Body);
+                else if (map != null && map.SourceMembers.Any())
+                    source = map.SourceMembers.Aggregate((Expression)_entity, Expression.MakeMemberAccess);
+                if (source == null) Failed = true;
+                return source == null ? node : source.Type == node.Type ? source : Expression.Convert(source, node.Type);
+            }
+
+            protected override Expression VisitParameter(ParameterExpression node)
+            {
+                if (node == _dto) Failed = true;
+                return node;
+            }
+        }
+
+        private class Replace : ExpressionVisitor
+        {
+            private readonly Expression _from, _to;
+
+            public Replace(Expression from, Expression to)
+            {
+                _from = from;
+                _to = to;
+            }
+
+            public override Expression Visit(Expression node)
+            {
+                return node == _from ? _to : base.Visit(node);
+            }
         }
 
         public Task<int> CountAsync<TEntity, TDto>(params Expression<Func<TDto, bool>>[] predicates) where TEntity : class
