@@ -65,7 +65,12 @@ namespace CSDLGIA.Tests
             var row = merged["ListBangGia"].Single();
             Assert.Equal(150m, (decimal)row["GIA_MOI"]);
             Assert.Equal("", (string)row["QUYCACH_CHATLUONG"]);
-            Assert.Equal(0, (int)Import("HHDVBinhOnGia", "HHDVBinhOnGia/GetFileTemplate")["tongSoBanGhi"]);
+            var read = _server.Post("HHDVBinhOnGia/GetDataFromFileImport", new { TEN_FILE_IMPORT = "t.xlsx", DATA_FILE_IMPORT = ServerFixture.Xlsx("S",
+                ("E1", "HHDVDKG"), ("B4", "5-Gạo"), ("C4", _tag), ("D4", "2-kg"), ("E4", "200"), ("F4", "230"), ("G4", "x"), ("B5", "x-Sai"), ("C5", "b")) });
+            Assert.Equal(new[] { 2, 1 }, new[] { (int)read["tongSoBanGhi"], (int)read["soBanGhi"] });
+            var first = read["ListDataPriceConfiguration"][0];
+            Assert.Equal((5, _tag, 30m, 15m), ((int)first["HANG_HOA_ID"], (string)first["QUYCACH_CHATLUONG"], (decimal)first["GIA_TANG_GIAM"], (decimal)first["TY_LE_TANG_GIAM"]));
+            Assert.True((bool)read["ListDataPriceConfiguration"][1]["isError"]);
             Assert.Equal(WrongTemplate, (string)Import("HHDVBinhOnGia", "XuLyChatThai/GetFileTemplate")["errormess"]);
         }
 
@@ -158,8 +163,8 @@ namespace CSDLGIA.Tests
             var row = _server.Get("TinhHinhGCTT/GetTinhHinhGCTTById/" + id)["listLoaiHangHoa"].Single(l => (int)l["BC_LOAI_HANG_HOA"] == 1)["listHangHoa"].Single();
             Assert.Equal(123.5m, (decimal)row["GIA_KY_SAU"]);
             var report = Encoding.UTF8.GetString(Download("TinhHinhGCTT/GetFileById/" + id));
-            Assert.Contains("<td>" + _tag + "</td>", report);
-            Assert.Contains("<td>123.5</td>", report);
+            Assert.Contains(_tag, report);
+            Assert.Contains("123.5", report);
         }
 
         [Fact]

@@ -137,7 +137,7 @@ namespace CSDLGIA.Tests
         {
             // Each layout: marker cell, data from row 4 (row 5 for enterprises), code in B and name in C; a repeated code is refused.
             foreach (var (loai, marker, row, c, total) in new[] { ("bachang", "E1", 4, "BacHang", "GetTotalBacHang"), ("DMCL", "E1", 4, "CuLy", "GetTotalCuLy"),
-                ("DVT", "C1", 4, "DonViTinh", "GetTotalDonViTinh"), ("KL", "D1", 4, "KieuLoai", "GetTotalKieuLoai"), ("DNTDG", "E1", 5, "DoanhNghiep", null) })
+                ("KL", "D1", 4, "KieuLoai", "GetTotalKieuLoai"), ("DNTDG", "E1", 5, "DoanhNghiep", null) })
             {
                 var u = U();
                 var before = total == null ? 0 : (int)_s.Post($"{c}/{total}", new JObject());

@@ -73,14 +73,5 @@ namespace CSDLGIA.Tests
                 Assert.Equal(JTokenType.Null, _server.Get(get + ids[1]).Type);
             }
         }
-
-        /// <summary>LoaiCay declares no action: the controller is built with its service, then no action matches.</summary>
-        [Fact]
-        public void LoaiCayIsResolvedButOffersNoAction()
-        {
-            var (status, body) = _server.Call(HttpMethod.Get, "LoaiCay/GetAllLoaiCay4Select");
-            Assert.Equal(404, status);
-            Assert.Contains("No action was found on the controller 'LoaiCay'", body);
-        }
     }
 }

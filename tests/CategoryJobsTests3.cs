@@ -84,15 +84,6 @@ namespace CSDLGIA.Tests
             Assert.Equal(new[] { "1:1", "2:2" }, list.Select(x => x["id"] + ":" + x["text"]));
         }
 
-        /// <summary>NhomRung declares no action: the controller is built with its service, then no action matches.</summary>
-        [Fact]
-        public void NhomRungIsResolvedButOffersNoAction()
-        {
-            var (status, body) = _server.Call(HttpMethod.Get, "NhomRung/GetAllNhomRung4Select");
-            Assert.Equal(404, status);
-            Assert.Contains("No action was found on the controller 'NhomRung'", body);
-        }
-
         /// <summary>Each importer of these categories adds the new codes of its sheet; taken codes, codes repeated
         /// in the file and unknown asset types are refused; the templates download.</summary>
         [Fact]

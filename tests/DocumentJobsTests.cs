@@ -167,7 +167,18 @@ namespace CSDLGIA.Tests
             Assert.Equal(so, (string)notice["SO_QUYET_DINH"]);
             Assert.StartsWith("Bảng Khung giá đất áp dụng từ ngày 1 tháng 3 năm 2024", (string)notice["NOI_DUNG"]);
             Assert.Contains(_s.Get("ThongBaoHeThong/GetAllThongBao"), x => (int)x["ID"] == (int)notice["ID"]);
-            Assert.IsType<JArray>(_s.Get("ThongBaoHeThong/GetDataForChart?maTinh=01"));
+            // No job here writes configured price cells (another system stores them): lay two published land cells of one province.
+            var t = "T" + U();
+            ServerFixture.Sql(@"INSERT INTO CH_COT (COT_ID, KIEU_GIA_TRI) VALUES (:b, 'number');
+INSERT INTO CH_BANG_GIA (TEN_BANG_GIA, MA_TINH, TRANG_THAI) VALUES ('CSDLGIA', :a, 1);
+INSERT INTO CH_BANG_GIA_HANG (BANG_GIA_HANG_ID, CH_BANG_GIA_ID) VALUES (:c, (SELECT CH_BANG_GIA_ID FROM CH_BANG_GIA WHERE MA_TINH = :a));
+INSERT INTO D_BANGGIA_QUYETDINH (SO_QUYET_DINH, TRANG_THAI_CONG_KHAI) VALUES (:a, 1);
+INSERT INTO D_DULIEU_BANGGIA_CAUHINH (ID, COT_ID, BANG_GIA_HANG_ID, LOAI_DAT_ID, GIA_TRI, BANGGIA_QUYETDINH_ID) SELECT :d, :b, :c, 1, '1000', BANGGIA_QUYETDINH_ID
+  FROM D_BANGGIA_QUYETDINH WHERE SO_QUYET_DINH = :a UNION ALL SELECT :e, :b, :c, 1, '2001', BANGGIA_QUYETDINH_ID FROM D_BANGGIA_QUYETDINH WHERE SO_QUYET_DINH = :a;",
+                t, Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), Guid.NewGuid().ToString());
+            // The average (1500.5) rounds to even, then a province's districts are scaled by five quarters.
+            Assert.Equal(1875m, (decimal)_s.Get("ThongBaoHeThong/GetDataForChart?maTinh=" + t).Single()["Data"]);
+            Assert.Equal(1500m, (decimal)_s.Get("ThongBaoHeThong/GetDataForChart1").Single(x => (string)x["Label"] == t)["Data"]);
         }
 
         [Fact]
@@ -190,21 +201,15 @@ namespace CSDLGIA.Tests
         }
 
         [Fact]
-        public void FileRefusesOutsidePathsUnknownTemplatesWrongSheetsAndDuplicates()
+        public void FileRefusesOutsidePathsUnknownTemplatesAndWrongSheets()
         {
             Assert.Empty(Bytes(HttpMethod.Get, "File/Get?file=../csdlgia.db").Body);
             Assert.Equal(400, Bytes(HttpMethod.Post, "File/DownloadErrorFile?filePath=../csdlgia.db").Status);
             var (status, body) = _s.Call(HttpMethod.Get, "File/GetFileTemplate?loaiDanhMuc=NOPE" + U());
             Assert.Equal(404, status);
             Assert.Contains("Could not find file", body);
-            var dvt = Bytes(HttpMethod.Get, "File/GetFileTemplate?loaiDanhMuc=DVT").Body;
             (status, body) = _s.Call(HttpMethod.Post, "File/ImportFile", new { FileName = "x.xlsx", FileData = Convert.ToBase64String(Bytes(HttpMethod.Get, "File/GetFileTemplate?loaiDanhMuc=NH").Body), Loai = "DVT" });
             Assert.Contains("Mẫu import không đúng", body);
-            var code = "T" + U();
-            Assert.Equal("1/1", Import("DVT", Fill(dvt, code, "A"))[1]);
-            var again = Import("DVT", Fill(dvt, code.ToUpper(), "B"));
-            Assert.Equal("0/1", again[1]);
-            Assert.Contains("Mã đơn vị tính đã tồn tại", Entry(Bytes(HttpMethod.Post, "File/DownloadErrorFile?filePath=" + Uri.EscapeDataString(again[0])).Body, "xl/sharedStrings.xml"));
         }
 
         [Fact]

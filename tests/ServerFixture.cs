@@ -106,6 +106,22 @@ namespace CSDLGIA.Tests
             return JToken.Parse(body);
         }
 
+        /// <summary>Runs SQL on the started server's database, with values bound as the named parameters :a, :b, ...</summary>
+        public static void Sql(string sql, params string[] values)
+        {
+            var db = Path.Combine(Environment.GetEnvironmentVariable("WEBROOT") ?? Path.Combine(Root, "out", "web"), "App_Data", "csdlgia.db");
+            var psi = new ProcessStartInfo("sqlite3", "\"" + db + "\"") { RedirectStandardInput = true, RedirectStandardError = true, UseShellExecute = false };
+            using (var p = Process.Start(psi))
+            {
+                for (var i = 0; i < values.Length; i++) p.StandardInput.WriteLine($".parameter set :{(char)('a' + i)} '{values[i]}'");
+                p.StandardInput.WriteLine(sql);
+                p.StandardInput.Close();
+                var error = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0 && error == "", error);
+            }
+        }
+
         /// <summary>A one-sheet .xlsx of inline strings (cells such as ("B4", "text")), as the base64 an upload carries.</summary>
         public static string Xlsx(string sheet, params (string Cell, string Text)[] cells)
         {
