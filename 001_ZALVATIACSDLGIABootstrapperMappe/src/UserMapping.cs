@@ -76,6 +76,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(des => des.PhoneNumber, mo => mo.MapFrom(src => src.DienThoai))
                 .ForMember(des => des.LoaiTaiKhoan, mo => mo.MapFrom(src => src.LoaiTaiKhoan))
                 .ForMember(des => des.CreatedDate, mo => mo.MapFrom(src => src.NgayTao));
+            Mapper.CreateMap<ASPNETUSER, UserCreate>()
+                .IgnoreAll<ASPNETUSER, UserCreate>()
+                .ForMember(des => des.Id, mo => mo.MapFrom(src => src.Id));
             //Mapping for User Approve
             Mapper.CreateMap<UserApprove, ASPNETUSER>()
                 .IgnoreAll<UserApprove, ASPNETUSER>()

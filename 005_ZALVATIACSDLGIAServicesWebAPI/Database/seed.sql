@@ -83,6 +83,9 @@ INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('QTHT_009', 'Thiết lập th
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('TTDL_001', 'Trao đổi dữ liệu với ĐKTS');
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('KHA_001', 'Văn bản tài liệu');
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('BC_017', 'Báo cáo chuyên đề');
+-- Permissions that RegisterUser grants to registered businesses and the roles that ImportUser gives every imported user, with the ids the code names.
+INSERT INTO PERMISSION (ID, NAME, DESCRIPTION) VALUES (1302, 'DN_1302', 'Quyền 1302 của doanh nghiệp thẩm định giá'), (1303, 'DN_1303', 'Quyền 1303 của doanh nghiệp thẩm định giá'), (1318, 'DN_1318', 'Quyền 1318 của doanh nghiệp đăng ký');
+INSERT INTO ASPNETROLE (Id, Name, RoleCode, Description, TRANG_THAI) VALUES (23, 'Nhóm 23', 'NHOM_23', 'Nhóm gán cho người dùng nhập từ Excel', 1), (24, 'Nhóm 24', 'NHOM_24', 'Nhóm gán cho người dùng nhập từ Excel', 1);
 INSERT INTO PERMISSIONASPNETUSER (PERMISSION_ID, ASPNETUSER_Id) SELECT ID, 1 FROM PERMISSION;
 INSERT INTO C_PHAN_LOAI_GIA (MA_PHAN_LOAI_GIA, TEN_PHAN_LOAI_GIA, TRANG_THAI) VALUES ('HHDVNNDG', 'Hàng hóa, dịch vụ do Nhà nước định giá', 1);
 INSERT INTO C_LOAI_DICHVU (ID, TEN_LOAI_DICHVU, STT, MA_PHAN_LOAI_GIA, TRANG_THAI, TRANG_THAI_CAU_HINH) VALUES ('NUOC_SH', 'Giá nước sạch sinh hoạt', 1, 'HHDVNNDG', 1, 0), ('DV_CONG_ICH', 'Giá dịch vụ công ích', 2, 'HHDVNNDG', 1, 0);
