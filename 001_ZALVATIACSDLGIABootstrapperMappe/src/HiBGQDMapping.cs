@@ -20,6 +20,9 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(des => des.Username, mo => mo.MapFrom(src => src.ASPNETUSER.UserName))
                 .ForMember(des => des.LogDate, mo => mo.MapFrom(src => src.NGAY_CAP_NHAT))
                 .ForMember(des=>des.Description,mo=>mo.MapFrom(src=>src.NOI_DUNG))
+                .ForMember(des => des.GroupName, mo => mo.MapFrom(src => (string)null))
+                .ForMember(des => des.EntityName, mo => mo.MapFrom(src => (string)null))
+                .ForMember(des => des.LogType, mo => mo.MapFrom(src => 0))
                 ;
         }
     }
