@@ -286,8 +286,6 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
         /// <returns></returns>
         public async Task<BangGiaQuyetDinhDTO> UpdateBangGiaCongKhai(BangGiaQuyetDinhDTO bangGia)
         {
-            // A new context is created here, but the update goes through _repository, so which
-            // context's SaveChanges persists the change depends on whether both share the entity.
             using (CSDLGIA2Entities context = new CSDLGIA2Entities())
             {
                 //Change status public
@@ -299,7 +297,6 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 // so a partially filled DTO overwrites stored values; a missing decision gives
                 // null here.
                 Mapper.Map(bangGia, quyetDinhEdit);
-                _repository.Update<D_BANGGIA_QUYETDINH>(quyetDinhEdit);
                 context.SaveChanges();
             }
 
@@ -323,7 +320,6 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 var quyetDinhEdit = await context.D_BANGGIA_QUYETDINH.FirstOrDefaultAsync(x => x.BANGGIA_QUYETDINH_ID == bangGia.BANGGIA_QUYETDINH_ID);
 
                 Mapper.Map(bangGia, quyetDinhEdit);
-                _repository.Update<D_BANGGIA_QUYETDINH>(quyetDinhEdit);
                 context.SaveChanges();
             }
 
