@@ -3,7 +3,7 @@ using ZALVATIA.CSDLGIA.Data.Dto.Common;
 
 namespace ZALVATIA.CSDLGIA.Data.Dto.HeThong
 {
-    public class DonViSelect2Item : Select2Item<Guid>
+    public class DonViSelect2Item : Select2Item<int>
     {
         /// <summary>
         /// Display text is derived, for example code "01" and name "A" give "01 - A"; it has no

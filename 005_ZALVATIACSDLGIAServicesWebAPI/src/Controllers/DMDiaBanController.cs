@@ -51,7 +51,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 // The projection sets MaDiaBan from MaDiaBanCha, so each root item's MaDiaBan here
                 // is null. Children are counted only when the first item's Cap is set and below 4,
                 // and that first item stands for the whole list.
-                items = _diaBanService.Filter<C_DIA_BAN, DiaBanDTO>(x => x.MaDiaBanCha == null).OrderBy(x => x.MaDiaBan).Select(x => new DiaBanDTO()
+                items = _diaBanService.Filter<C_DIA_BAN, DiaBanDTO>(x => x.MaDiaBanCha == null).OrderBy(x => x.MaDiaBan).AsEnumerable().Select(x => new DiaBanDTO()
                 {
                     MaDiaBanCha = x.MaDiaBanCha,
                     MaDiaBan = x.MaDiaBanCha
@@ -421,7 +421,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
 
         [HttpGet]
-        public DiaBanDTO GetDiaBanById(int id)
+        public DiaBanDTO GetDiaBanById(string id)
         {
             return _diaBanService.Find<DiaBanDTO>(id);
         }

@@ -142,14 +142,15 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
             if (id == "undefined" || id == null)
             {
-                return await _donViService.Filter<C_DON_VI, DonViDTO>(x => x.DonViCha == null)
+                return (await _donViService.Filter<C_DON_VI, DonViDTO>(x => x.DonViCha == null)
                     .OrderBy(x => x.MaDonVi)
+                    .ToListAsync())
                     .Select(x => new DonViDTO
                     {
                         MaDonViCha = x.MaDonViCha,
                         MaDonVi = x.MaDonViCha
                     })
-                    .ToListAsync();
+                    .ToList();
             }
             else
             {
