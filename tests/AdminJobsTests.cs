@@ -86,6 +86,27 @@ namespace CSDLGIA.Tests
         }
 
         [Fact]
+        public void AnAppraisalBusinessRegistersAndGetsItsPermissions()
+        {
+            var u = "g" + U();
+            var dn = (int)_s.Post("DoanhNghiep/CreateDoanhNghiep", new { MA_SO_THUE = u, TEN_DOANH_NGHIEP = "Cong ty " + u, EMAIL = u + "@dn.vn", LOAI_DOANH_NGHIEP = 2 });
+            var (status, body) = _s.Call(HttpMethod.Post, "User/RegisterUser", new { Username = u, Password = "Pass@1", FullName = "DN " + u, ID_DN = dn }, signedIn: false);
+            Assert.Equal(200, status);
+            Assert.Equal(new[] { "DN_1302", "DN_1303", "DN_1318" }, _s.Get("User/GetUserById/" + body)["Privileges"].Select(x => (string)x).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void APendingPriceTableIsPublished()
+        {
+            var tag = new Random().Next(100000, 999999);
+            _s.Call(HttpMethod.Post, "NuocSachSinhHoat/CreateNuocSachSinhHoat", new { SO_QUYET_DINH = "QD-" + tag, HIEU_LUC_TU = "2024-01-01", DON_VI_ID = 1, TRANG_THAI = 1, LOAI_DICH_VU = "NUOC_SH", ListBangGia = new[] { new { DON_GIA = tag } } });
+            Func<JToken> row = () => _s.Post("NuocSachSinhHoat/GetPageTraCuuBangGia", new { page = 0, pageSize = 100000 })["Items"].Single(x => (int)x["DON_GIA"] == tag);
+            var table = new { BANGGIA_QUYETDINH_ID = (int)row()["BANGGIA_QUYETDINH_ID"], SO_QUYET_DINH = "QD-" + tag, LOAI_DICH_VU = "NUOC_SH", TRANG_THAI = 1, DON_VI_ID = 1 };
+            Assert.Equal("1", _s.Call(HttpMethod.Put, "CauHinhCongKhai/UpdateCongKhai", new[] { table }).Body);
+            Assert.True((bool)row()["TrangThaiCongKhai"]);
+        }
+
+        [Fact]
         public void RoleGetsPermissionsAndUsersAndPrivilegesAndModulesAreListed()
         {
             var u = "R" + U();
@@ -125,6 +146,8 @@ namespace CSDLGIA.Tests
             var u = U();
             _s.Post("DMDonVi/CreateDonVi", new { MaDonVi = "A" + u, TenDonVi = "Phong " + u, DonViCha = 1, MaDonViCha = "01", Cap = 2 });
             var parent = _s.Get($"DMDonVi/GetMaDonViCha?maDonVi=A{u}");
+            Assert.Equal((int)parent["Id"], (int)_s.Get($"DMDonVi/GetSelect2DonVi?filter=A{u}")["items"].Single()["id"]);
+            Assert.NotEmpty(_s.Get("DMDonVi/GetAllByMaDonViCha"));
             Assert.Equal("01.A" + u, (string)parent["MaPhanCap"]);
             _s.Post("DMDonVi/CreateDonVi", new { MaDonVi = "B" + u, TenDonVi = "To " + u, DonViCha = (int)parent["Id"], MaDonViCha = "A" + u, Cap = 3 });
             var child = (JObject)_s.Get($"DMDonVi/GetAllByMaDonViCha/{parent["Id"]}").Single();
@@ -141,6 +164,7 @@ namespace CSDLGIA.Tests
             Assert.Contains(log, x => (string)x["Description"] == $"Tài khoản \"Administrator\" đã thêm mới đơn vị \"Phong {u}\"");
             Assert.Contains(log, x => (string)x["Action"] == "Xóa" && ((string)x["Description"]).Contains("To doi " + u));
             Assert.True((int)_s.Post("NhatKyHeThong/GetTotalLogData", new { advanceSearchInfo = new { ToDate = today } }) >= 3);
+            Assert.True((int)_s.Post("NhatKyHeThong/GetTotalLogData", new { advanceSearchInfo = new { LogTable = "C_DON_VI", LogType = 4 } }) >= 1);
             Assert.Equal(0, (int)_s.Post("NhatKyHeThong/GetTotalLogData", new { advanceSearchInfo = new { ToDate = "2000-01-01" } }));
         }
 
@@ -158,6 +182,9 @@ namespace CSDLGIA.Tests
             Assert.Equal("Doi " + ma, (string)_s.Get($"DMDiaBan/GetTenDiaBanByMa?ma={ma}"));
             Assert.Equal("1", _s.Call(HttpMethod.Delete, $"DMDiaBan/DeleteDiaBan/{ma}1").Body);
             Assert.Equal(JTokenType.Null, _s.Get($"DMDiaBan/GetDiaBanByMaDiaBan?MaDiaBan={ma}1").Type);
+            Assert.Equal("Tỉnh Bắc Ninh", (string)_s.Post("DMDiaBan/GetAllDiaBan", new { page = 0, pageSize = 10 })["Items"].Single()["TenDiaBan"]);
+            Assert.Equal("Phường Vũ Ninh", (string)_s.Get("DMDiaBan/GetDiaBanById/09190")["TenDiaBan"]);
+            Assert.NotEmpty(_s.Get("DMDiaBan/GetAllByChaId"));
         }
 
         [Fact]
@@ -171,6 +198,8 @@ namespace CSDLGIA.Tests
             Assert.Equal("Tài khoản đã tồn tại trên hệ thống.", (string)list[0]["Content"]);
             Assert.Equal(new[] { 3, 2, 1 }, new[] { "FirstCount", "TotalDone", "TotalError" }.Select(k => (int)list.Last()[k]));
             Assert.True((bool)_s.Get($"User/CheckUsernameExisted?userId=&username={u}b"));
+            var id = (int)_s.Post("User/GetAllUsers", new { page = 0, pageSize = 100000 }).Single(x => (string)x["Username"] == u + "b")["Id"];
+            Assert.Equal(new[] { 23, 24 }, _s.Get($"User/GetUserById/{id}")["ListRoleId"].Select(x => (int)x).OrderBy(x => x));
         }
     }
 }
