@@ -1,7 +1,9 @@
 -- Seed rows the jobs need to begin: the administrator (user name Administrator, password Admin@123),
 -- its unit and area, the OAuth client, the system parameters the code reads and every permission.
 INSERT INTO C_DIA_BAN (MA_DIA_BAN, TEN_DIA_BAN, CAP, MA_PHAN_CAP, MA_TINH, RECORD_STATUS) VALUES ('01', 'Thành phố Hà Nội', 1, '01', '01', 1);
-INSERT INTO C_DON_VI (DON_VI_ID, MA_DON_VI, TEN_DON_VI, CAP, MA_PHAN_CAP, MA_DIA_BAN, LA_QUAN_LY) VALUES (1, '01', 'Sở Tài chính Hà Nội', 1, '01', '01', 1);
+-- Province 27, the one the code works in (area list, appraisal templates), with one district and two wards; the administrator's unit lies in it.
+INSERT INTO C_DIA_BAN (MA_DIA_BAN, TEN_DIA_BAN, MA_DIA_BAN_CHA, CAP, MA_PHAN_CAP, MA_TINH, MA_HUYEN, MA_XA, RECORD_STATUS) VALUES ('27', 'Tỉnh Bắc Ninh', NULL, 0, '27', '27', NULL, NULL, 1), ('256', 'Thành phố Bắc Ninh', '27', 1, '27001', '27', '256', NULL, 1), ('09190', 'Phường Vũ Ninh', '256', 2, '27001001', '27', '256', '09190', 1), ('09193', 'Phường Đáp Cầu', '256', 2, '27001002', '27', '256', '09193', 1);
+INSERT INTO C_DON_VI (DON_VI_ID, MA_DON_VI, TEN_DON_VI, CAP, MA_PHAN_CAP, MA_DIA_BAN, LA_QUAN_LY) VALUES (1, '01', 'Sở Tài chính Bắc Ninh', 1, '01', '27', 1);
 INSERT INTO ASPNETUSER (Id, UserName, LowerUserName, FullName, Email, EmailConfirmed, PasswordHash, SecurityStamp, PhoneNumberConfirmed, TwoFactorEnabled, LockoutEnabled, AccessFailedCount, TRANG_THAI, DON_VI_ID, ROWGUID, CreatedDate)
   VALUES (1, 'Administrator', 'administrator', 'Quản trị hệ thống', 'admin@localhost', 1, 'AMPgFty+6MYSFhzxDgs3696svPIriVH6e2SY9dXW5RT2x6dk1QTPNF6s/Zwy7E/JuQ==', 'seed', 0, 0, 0, 0, 1, 1, 'ff19966f-868b-11d0-b42d-00c04fc964ff', '2026-01-01 00:00:00');
 INSERT INTO IDENTITY_CLIENT (Id, Description, SecretKey, ClientType, IsActive, RefreshTokenLifeTime, AllowedOrigin) VALUES ('csdlgia', 'Web client', NULL, 0, 1, 14400, '*');
@@ -83,6 +85,9 @@ INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('QTHT_009', 'Thiết lập th
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('TTDL_001', 'Trao đổi dữ liệu với ĐKTS');
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('KHA_001', 'Văn bản tài liệu');
 INSERT INTO PERMISSION (NAME, DESCRIPTION) VALUES ('BC_017', 'Báo cáo chuyên đề');
+-- Permissions that RegisterUser grants to registered businesses and the roles that ImportUser gives every imported user, with the ids the code names.
+INSERT INTO PERMISSION (ID, NAME, DESCRIPTION) VALUES (1302, 'DN_1302', 'Quyền 1302 của doanh nghiệp thẩm định giá'), (1303, 'DN_1303', 'Quyền 1303 của doanh nghiệp thẩm định giá'), (1318, 'DN_1318', 'Quyền 1318 của doanh nghiệp đăng ký');
+INSERT INTO ASPNETROLE (Id, Name, RoleCode, Description, TRANG_THAI) VALUES (23, 'Nhóm 23', 'NHOM_23', 'Nhóm gán cho người dùng nhập từ Excel', 1), (24, 'Nhóm 24', 'NHOM_24', 'Nhóm gán cho người dùng nhập từ Excel', 1);
 INSERT INTO PERMISSIONASPNETUSER (PERMISSION_ID, ASPNETUSER_Id) SELECT ID, 1 FROM PERMISSION;
 INSERT INTO C_PHAN_LOAI_GIA (MA_PHAN_LOAI_GIA, TEN_PHAN_LOAI_GIA, TRANG_THAI) VALUES ('HHDVNNDG', 'Hàng hóa, dịch vụ do Nhà nước định giá', 1);
 INSERT INTO C_LOAI_DICHVU (ID, TEN_LOAI_DICHVU, STT, MA_PHAN_LOAI_GIA, TRANG_THAI, TRANG_THAI_CAU_HINH) VALUES ('NUOC_SH', 'Giá nước sạch sinh hoạt', 1, 'HHDVNNDG', 1, 0), ('DV_CONG_ICH', 'Giá dịch vụ công ích', 2, 'HHDVNNDG', 1, 0);
@@ -99,6 +104,6 @@ INSERT INTO BC_LOAI_HANG_HOA (BC_LOAI_HANG_HOA_ID, BC_TEN_HANG_HOA, BC_MA_LOAI_H
 INSERT INTO BC_HANG_HOA (BC_HANG_HOA_ID, BC_MA_HANG_HOA, BC_TEN_HANG_HOA, BC_LOAI_HANG_HOA_ID, STT, CAP, DON_VI_TINH, MA_TINH) VALUES (1, 'GAO', 'Gạo tẻ thường', 1, '1', 2, 'đồng/kg', '01');
 INSERT INTO CH_BANG_GIA (CH_BANG_GIA_ID, MA_BANG_GIA, TEN_BANG_GIA, LOAI_DICH_VU, MA_TINH, TRANG_THAI) VALUES (2, 'BGD_79', 'Bảng giá đất', 'KGD', '79', 1), (3, 'BGD_79_CU', 'Bảng giá đất cũ', 'KGD', '79', 0);
 INSERT INTO C_LOAI_DICHVU (ID, TEN_LOAI_DICHVU, STT, TRANG_THAI, TRANG_THAI_CAU_HINH) VALUES ('DVCI', 'Giá sản phẩm, dịch vụ công ích', 30, 1, 0), ('GDDT', 'Giá dịch vụ giáo dục, đào tạo', 31, 1, 0), ('TTMS', 'Giá trúng thầu hàng hóa, dịch vụ', 32, 1, 0), ('PHI', 'Giá tính lệ phí trước bạ', 33, 1, 0), ('TCTG', 'Giá trợ giá, trợ cước', 34, 1, 0), ('CTKC', 'Giá cho thuê công trình kết cấu hạ tầng', 35, 1, 0), ('HHDVQDPL', 'Giá HHDV theo quy định pháp luật', 36, 1, 0), ('HHDVCSDLGIA', 'Giá HHDV thuộc CSDL giá', 37, 1, 0), ('HHDVCTQLG', 'Giá HHDV cần theo dõi quản lý giá', 38, 1, 0), ('VLXD', 'Giá vật liệu xây dựng', 39, 1, 0), ('DTBH', 'Giá diện tích bán hàng, trông giữ xe', 40, 1, 0), ('KCB', 'Giá dịch vụ khám chữa bệnh', 41, 1, 0);
-INSERT INTO CH_BANG_GIA (MA_BANG_GIA, TEN_BANG_GIA, LOAI_DICH_VU, MA_DIA_BAN, MA_TINH, VI_TRI, TRANG_THAI) VALUES ('KCB_01', 'Giá dịch vụ khám chữa bệnh', 'KCB', '01', '01', 1, 1);
+INSERT INTO CH_BANG_GIA (MA_BANG_GIA, TEN_BANG_GIA, LOAI_DICH_VU, MA_DIA_BAN, MA_TINH, VI_TRI, TRANG_THAI) VALUES ('KCB_01', 'Giá dịch vụ khám chữa bệnh', 'KCB', '27', '27', 1, 1);
 -- Land groups of the government land price framework (KhungGiaDatCP's template and form list them).
 INSERT INTO C_PHAN_LOAI_DAT_KG (LOAI_DAT_ID, MA_LOAI_DAT, TEN_LOAI_DAT, CAP, LOAI_KHUNG_GIA) VALUES (1, 'NN', 'Nhóm đất nông nghiệp', 0, NULL), (2, 'CHN', 'Đất trồng cây hàng năm', 1, 'THEO_PHAN_VUNG_KINH_TE');
