@@ -79,7 +79,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.HHDVCTQL
             var ThongKeTruyCap = _ThongKeTruyCapService.Find<TK_LUOT_TRUY_CAP, ThongKeTruyCapDTO>(x => x.LOAI_DICH_VU == "HHDVCTQLG");
             if (ThongKeTruyCap == null)
             {
-                _ThongKeTruyCapService.CreateThongKeTruyCap("HHDVCSDLGIA", ThongKeTruyCap);
+                _ThongKeTruyCapService.CreateThongKeTruyCap("HHDVCTQLG", ThongKeTruyCap);
             }
             else
             {
