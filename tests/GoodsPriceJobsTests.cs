@@ -171,9 +171,9 @@ namespace CSDLGIA.Tests
         }
 
         [Theory]
-        [InlineData("KhamChuaBenh/getBangGiaKhamChuaBenh"), InlineData("GiaRung/getBangGiaGiaRung")]
-        public void PriceTableLayoutsOfTheUsersAreaAreOffered(string path) =>
-            Assert.Contains(_server.Get(path), t => (string)t["MA_BANG_GIA"] == "KCB_01");
+        [InlineData("KhamChuaBenh/getBangGiaKhamChuaBenh", true), InlineData("GiaRung/getBangGiaGiaRung", false)]
+        public void PriceTableLayoutsOfTheUsersAreaAreOfferedToTheirOwnService(string path, bool medical) =>
+            Assert.Equal(medical, _server.Get(path).Any(t => (string)t["MA_BANG_GIA"] == "KCB_01"));
 
         [Theory]
         [InlineData("DichVuCongIch"), InlineData("DichVuDaoTao"), InlineData("HHDVCSDLGIA"), InlineData("HHDVCTQLG"), InlineData("HHDVQDPL"),

@@ -34,7 +34,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.GiaRung
         {
             // Price tables are fetched for the caller's own area only, taken from the signed-in
             // user rather than from the request.
-            return _cauHinhBangGiaQuyetDinhService.getBangGiaDuLieu("KCB", CurrentUser.MaDiaBan);
+            return _cauHinhBangGiaQuyetDinhService.getBangGiaDuLieu("RUNG", CurrentUser.MaDiaBan);
         }
 
         [HttpGet]
