@@ -175,6 +175,25 @@ namespace CSDLGIA.Tests
         public void PriceTableLayoutsOfTheUsersAreaAreOfferedToTheirOwnService(string path, bool medical) =>
             Assert.Equal(medical, _server.Get(path).Any(t => (string)t["MA_BANG_GIA"] == "KCB_01"));
 
+        [Fact]
+        public void AppraisalApprovalAndRefusalAreLabelledFilteredAndListedAsStored()
+        {
+            Func<object, JToken> page = search => _server.Post("BangGiaQuyetDinh/GetPageBangGiaQuyetDinhThamDinh", new { page = 0, pageSize = 100000, predicate = new { advanceSearchInfo = search } })["Items"];
+            var ids = new[] { "A", "R" }.Select(s =>
+            {
+                Send(HttpMethod.Post, "ThamDinhGia/CreateThamDinhGia", new { SO_QUYET_DINH = Qd + s, MA_DIA_BAN = "01", DON_VI_ID = 1, TRANG_THAI = 1, ListBangGia = new object[0] });
+                return (int)page(new { SO_QUYET_DINH = Qd + s }).Single()["BANGGIA_QUYETDINH_ID"];
+            }).ToArray();
+            Send(HttpMethod.Put, "BangGiaQuyetDinh/PheDuyet/" + ids[0] + "?donViID=1", null);
+            Send(HttpMethod.Put, "BangGiaQuyetDinh/TuChoi/" + ids[1] + "?donViID=1", null);
+            Assert.Equal(new[] { "Đã thẩm định", "Từ chối" }, page(new { SO_QUYET_DINH = Qd }).OrderBy(i => (int)i["BANGGIA_QUYETDINH_ID"]).Select(i => (string)i["TRANG_THAI_MEGER"]));
+            Assert.Equal(ids[0], (int)page(new { SO_QUYET_DINH = Qd, LOAI_DICH_VU = "TDG", TRANG_THAI = 3 }).Single()["BANGGIA_QUYETDINH_ID"]);
+            Assert.Equal(ids[1], (int)page(new { SO_QUYET_DINH = Qd, LOAI_DICH_VU = "TDG", TRANG_THAI = 4 }).Single()["BANGGIA_QUYETDINH_ID"]);
+            var appraised = _server.Post("KetQuaDauThau/GetPageBangGiaQuyetDinhThamDinh", new { page = 0, pageSize = 100000 })["Items"].Select(i => (int)i["BANGGIA_QUYETDINH_ID"]).ToList();
+            Assert.Contains(ids[0], appraised);
+            Assert.DoesNotContain(ids[1], appraised);
+        }
+
         [Theory]
         [InlineData("DichVuCongIch"), InlineData("DichVuDaoTao"), InlineData("HHDVCSDLGIA"), InlineData("HHDVCTQLG"), InlineData("HHDVQDPL"),
          InlineData("NuocSachSinhHoat"), InlineData("ThueCongTrinhKCHT"), InlineData("TrungThauHHDV"), InlineData("VatTuVatLieuXD"), InlineData("DienTichBHTrongGiuXe")]

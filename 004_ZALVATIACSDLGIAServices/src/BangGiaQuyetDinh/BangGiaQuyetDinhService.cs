@@ -353,7 +353,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     // instead of adding a second row.
                     if (tdg != null)
                     {
-                        tdg.TRANG_THAI = 2;
+                        tdg.TRANG_THAI = 1;
                         tdg.DON_VI_TD_ID = DonViID;
                     }
                     else
@@ -364,7 +364,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                         {
                             BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                             NGAY_TAO = DateTime.Now,
-                            TRANG_THAI = 2,
+                            TRANG_THAI = 1,
                             LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                             DON_VI_TD_ID = DonViID
                         };
@@ -390,7 +390,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
         /// <returns></returns>
         public async Task Duyet(int id,int DonViID)
         {
-            // Unlike DuyetAll, this sets only the TDG row to 2 and leaves the decision's own
+            // Unlike DuyetAll, this sets only the TDG row to 1 and leaves the decision's own
             // TRANG_THAI as it was.
             using (CSDLGIA2Entities context = _repository.GetDbContext<CSDLGIA2Entities>())
             {
@@ -399,7 +399,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                 if (tdg != null)
                 {
-                    tdg.TRANG_THAI = 2;
+                    tdg.TRANG_THAI = 1;
                     tdg.DON_VI_TD_ID = DonViID;
                 }
                 else
@@ -408,7 +408,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     {
                         BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                         NGAY_TAO = DateTime.Now,
-                        TRANG_THAI = 2,
+                        TRANG_THAI = 1,
                         LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                         DON_VI_TD_ID = DonViID
                     };
@@ -433,8 +433,8 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                     if (tdg != null)
                     {
-                        // State 3 marks rejection on both the TDG row and the decision.
-                        tdg.TRANG_THAI = 3;
+                        // State 2 marks rejection on the TDG row, 3 on the decision.
+                        tdg.TRANG_THAI = 2;
                         tdg.DON_VI_TD_ID = DonViID;
                     }
                     else
@@ -443,7 +443,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                         {
                             BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                             NGAY_TAO = DateTime.Now,
-                            TRANG_THAI = 3,
+                            TRANG_THAI = 2,
                             LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                             DON_VI_TD_ID = DonViID
                         };
@@ -466,7 +466,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
         /// <returns></returns>
         public async Task TuChoi(int id, int DonViID)
         {
-            // Unlike TuChoiAll, only the TDG row is set to 3; the decision's TRANG_THAI is
+            // Unlike TuChoiAll, only the TDG row is set to 2; the decision's TRANG_THAI is
             // unchanged.
             using (CSDLGIA2Entities context = _repository.GetDbContext<CSDLGIA2Entities>())
             {
@@ -474,7 +474,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                 if (tdg != null)
                 {
-                    tdg.TRANG_THAI = 3;
+                    tdg.TRANG_THAI = 2;
                     tdg.DON_VI_TD_ID = DonViID;
                 }
                 else
@@ -483,7 +483,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     {
                         BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                         NGAY_TAO = DateTime.Now,
-                        TRANG_THAI = 3,
+                        TRANG_THAI = 2,
                         LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                         DON_VI_TD_ID = DonViID
                     };
