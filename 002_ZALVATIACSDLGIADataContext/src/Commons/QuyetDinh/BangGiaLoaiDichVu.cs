@@ -2,7 +2,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context.Commons.QuyetDinh
 {
     public static class BangGiaLoaiDichVu
     {
-        public const string NSSH = "NSSH";
+        public const string NSSH = "NUOC_SH";
         public const string TGTC = "TGTC";
         public const string KCB = "KCB";
         public const string RUNG = "RUNG";
@@ -26,7 +26,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context.Commons.QuyetDinh
         public const string HHDVCTQLG = "HHDVCTQLG";
         public const string HHDVQDPL = "HHDVQDPL";
         public const string HHDVCSDLGIA = "HHDVCSDLGIA";
-        public const string DTBHTGX = "DTBHTGX";
+        public const string DTBHTGX = "DTBH";
         public const string VLXD = "VLXD";
         public const string VLXDTP = "VLXDTP";
         public const string VLXDNSX = "VLXDNSX";
