@@ -71,13 +71,25 @@ namespace CSDLGIA.Tests
         }
 
         [Fact]
-        public void GiaGiaoDichBDSServesItsAttachedFile()
+        public void GiaGiaoDichDatBulkDeleteTakesFileAndHistoryAlong()
+        {
+            Send("GiaGiaoDichDat/CreateGiaGiaoDichDat", new { MA_TINH = "01", TEN_TAI_SAN = "Lô " + _code, TRANG_THAI = 1, FILE_NAME = "b.txt", FILE_DATA = "abc" });
+            var id = (int)_server.Post("GiaGiaoDichDat/GetAllGiaGiaoDichDat", Page(new { TEN_TAI_SAN = _code }))["Items"].Single()["Id"];
+            Assert.Equal(204, _server.Call(HttpMethod.Delete, "GiaGiaoDichDat/DeletesGiaGiaoDichDat?ids=" + id + ",").Status);
+            Assert.Equal(JTokenType.Null, _server.Get("GiaGiaoDichDat/GetGiaGiaoDichDatById/" + id).Type);
+            Assert.Empty(_server.Post("GiaGiaoDichDat/GetPageLichSuQuyetDinh?id=" + id, Page(null))["Items"]);
+        }
+
+        [Fact]
+        public void GiaGiaoDichBDSServesItsAttachedFileUntilBulkDeleted()
         {
             Send("GiaGiaoDichBDS/CreateGiaGiaoDichBDS", new { MA_TINH = "01", NOI_DUNG = "Căn hộ " + _code, TRANG_THAI = 1, FILE_NAME = "hd.txt", FILE_DATA = "data:text/plain;base64,aGVsbG8=" });
             var id = (int)_server.Post("GiaGiaoDichBDS/GetAllGiaGiaoDichBDS", Page(null))["Items"].Single(i => (string)i["NOI_DUNG"] == "Căn hộ " + _code)["Id"];
             var file = _server.Http.GetAsync(_server.BaseUrl + "/api/GiaGiaoDichBDS/GetByFileId?fileId=" + id).Result;
             Assert.Equal("hello", file.Content.ReadAsStringAsync().Result);
             Assert.Equal("hd.txt", file.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(204, _server.Call(HttpMethod.Delete, "GiaGiaoDichBDS/DeletesGiaGiaoDichBDS?ids=" + id).Status);
+            Assert.Equal("", _server.Http.GetAsync(_server.BaseUrl + "/api/GiaGiaoDichBDS/GetByFileId?fileId=" + id).Result.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -154,7 +154,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             var splitIds = ids.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             foreach (var item in splitIds)
             {
-                await _svcGiaGiaoDichBDS.DeleteAsync(CurrentUser.UserId, int.Parse(item));
+                _svcGiaGiaoDichBDS.DeleteBDSById(int.Parse(item), CurrentUser.UserId);
             }
         }
     }

@@ -147,9 +147,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
             foreach (var item in arrayIds)
             {
-                // Each id is deleted and awaited in order, one at a time, with the same current
+                // Each id is deleted in order, one at a time, with the same current
                 // user.
-                await _svcGiaGiaoDichDat.DeleteAsync(CurrentUser.UserId, int.Parse(item));
+                _svcGiaGiaoDichDat.DeleteGiaGiaoDichDatById(int.Parse(item), CurrentUser.UserId);
             }
         }
     }
