@@ -194,6 +194,18 @@ namespace CSDLGIA.Tests
             Assert.DoesNotContain(ids[1], appraised);
         }
 
+        [Fact]
+        public void SeededCataloguesFeedTheServiceAndGoodsSelectsAndTheOlderMaterialImport()
+        {
+            Assert.Contains(_server.Get("LoaiDichVu/GetAllLoaiDichVu4Select?cauHinh=1"), t => (string)t["id"] == "KCB");
+            Assert.Contains(_server.Get("LoaiDichVu/GetAllLoaiDichVu4Select?cauHinh=2"), t => (string)t["id"] == "NUOC_SH");
+            Assert.Equal(new[] { "0013" }, _server.Get("LoaiHangHoaDichVu/GetLoaiHangHoaDichVuSelectByLoaiDichVu?dichVu=NL").Select(t => (string)t["id"]));
+            Assert.Equal(new[] { "0010", "0016" }, _server.Get("LoaiHangHoaDichVu/GetLoaiHangHoaDichVuSelectByLoaiDichVu?dichVu=KCB").Select(t => (string)t["id"]).OrderBy(c => c));
+            var code = (string)_server.Get("VatTuVatLieuXD/GetAllVatLieuXDByMa?ma=" + _server.Get("VatTuVatLieuXD/GetAllLoaiVatLieuXD").First()["id"]).First()["MA_PHAN_CAP"];
+            var import = _server.Post("VatTuVatLieuXD/GetDataFromFileImport", new { TEN_FILE_IMPORT = "v.xlsx", DATA_FILE_IMPORT = ServerFixture.Xlsx("S", ("D1", "VLXD"), ("B4", "1"), ("D4", _tag.ToString()), ("E4", code)) });
+            Assert.Equal(_tag, (decimal)import["ListDataPriceConfiguration"].Single(i => (string)i["MA_PHAN_CAP"] == code)["DON_GIA"]);
+        }
+
         [Theory]
         [InlineData("DichVuCongIch"), InlineData("DichVuDaoTao"), InlineData("HHDVCSDLGIA"), InlineData("HHDVCTQLG"), InlineData("HHDVQDPL"),
          InlineData("NuocSachSinhHoat"), InlineData("ThueCongTrinhKCHT"), InlineData("TrungThauHHDV"), InlineData("VatTuVatLieuXD"), InlineData("DienTichBHTrongGiuXe")]

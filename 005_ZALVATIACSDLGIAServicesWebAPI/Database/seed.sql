@@ -102,3 +102,7 @@ INSERT INTO C_LOAI_DICHVU (ID, TEN_LOAI_DICHVU, STT, TRANG_THAI, TRANG_THAI_CAU_
 INSERT INTO CH_BANG_GIA (MA_BANG_GIA, TEN_BANG_GIA, LOAI_DICH_VU, MA_DIA_BAN, MA_TINH, VI_TRI, TRANG_THAI) VALUES ('KCB_01', 'Giá dịch vụ khám chữa bệnh', 'KCB', '01', '01', 1, 1);
 -- Land groups of the government land price framework (KhungGiaDatCP's template and form list them).
 INSERT INTO C_PHAN_LOAI_DAT_KG (LOAI_DAT_ID, MA_LOAI_DAT, TEN_LOAI_DAT, CAP, LOAI_KHUNG_GIA) VALUES (1, 'NN', 'Nhóm đất nông nghiệp', 0, NULL), (2, 'CHN', 'Đất trồng cây hàng năm', 1, 'THEO_PHAN_VUNG_KINH_TE');
+-- Catalogues the goods jobs read: configured service types (LoaiDichVu/GetAllLoaiDichVu4Select), NL/KCB goods types, one building material group.
+UPDATE C_LOAI_DICHVU SET THEO_CAU_HINH = ID IN ('KCB', 'PHI');
+INSERT INTO C_LOAI_HANG_HOA_DK_KK (MA_LOAI_HANG_HOA, TEN_LOAI_HANG_HOA, TRANG_THAI) VALUES ('0010', 'Dịch vụ khám bệnh, chữa bệnh tư nhân', 1), ('0013', 'Xăng dầu', 1), ('0016', 'Dịch vụ khám bệnh, chữa bệnh nhà nước', 1);
+INSERT INTO C_LOAI_VAT_LIEU_XD (LOAI_VAT_LIEU_XD_ID, TEN_VAT_LIEU, LOAI_CHA_ID, MA_PHAN_CAP, LA_CAP_NHO_NHAT) VALUES (1, 'Xi măng', NULL, '01', 0), (2, 'Xi măng PCB40', 1, '0101', 1);
