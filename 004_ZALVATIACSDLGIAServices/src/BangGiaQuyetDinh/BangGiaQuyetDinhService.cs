@@ -349,7 +349,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     // instead of adding a second row.
                     if (tdg != null)
                     {
-                        tdg.TRANG_THAI = 2;
+                        tdg.TRANG_THAI = 1;
                         tdg.DON_VI_TD_ID = DonViID;
                     }
                     else
@@ -360,7 +360,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                         {
                             BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                             NGAY_TAO = DateTime.Now,
-                            TRANG_THAI = 2,
+                            TRANG_THAI = 1,
                             LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                             DON_VI_TD_ID = DonViID
                         };
@@ -386,7 +386,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
         /// <returns></returns>
         public async Task Duyet(int id,int DonViID)
         {
-            // Unlike DuyetAll, this sets only the TDG row to 2 and leaves the decision's own
+            // Unlike DuyetAll, this sets only the TDG row to 1 and leaves the decision's own
             // TRANG_THAI as it was.
             using (CSDLGIA2Entities context = _repository.GetDbContext<CSDLGIA2Entities>())
             {
@@ -395,7 +395,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                 if (tdg != null)
                 {
-                    tdg.TRANG_THAI = 2;
+                    tdg.TRANG_THAI = 1;
                     tdg.DON_VI_TD_ID = DonViID;
                 }
                 else
@@ -404,7 +404,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     {
                         BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                         NGAY_TAO = DateTime.Now,
-                        TRANG_THAI = 2,
+                        TRANG_THAI = 1,
                         LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                         DON_VI_TD_ID = DonViID
                     };
@@ -429,8 +429,8 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                     if (tdg != null)
                     {
-                        // State 3 marks rejection on both the TDG row and the decision.
-                        tdg.TRANG_THAI = 3;
+                        // State 2 marks rejection on the TDG row, 3 on the decision.
+                        tdg.TRANG_THAI = 2;
                         tdg.DON_VI_TD_ID = DonViID;
                     }
                     else
@@ -439,7 +439,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                         {
                             BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                             NGAY_TAO = DateTime.Now,
-                            TRANG_THAI = 3,
+                            TRANG_THAI = 2,
                             LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                             DON_VI_TD_ID = DonViID
                         };
@@ -462,7 +462,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
         /// <returns></returns>
         public async Task TuChoi(int id, int DonViID)
         {
-            // Unlike TuChoiAll, only the TDG row is set to 3; the decision's TRANG_THAI is
+            // Unlike TuChoiAll, only the TDG row is set to 2; the decision's TRANG_THAI is
             // unchanged.
             using (CSDLGIA2Entities context = _repository.GetDbContext<CSDLGIA2Entities>())
             {
@@ -470,7 +470,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                 var tdg = context.D_BANGGIA_QUYETDINH_TDG.Where(x => x.BANGGIA_QUYETDINH_ID == id).SingleOrDefault();
                 if (tdg != null)
                 {
-                    tdg.TRANG_THAI = 3;
+                    tdg.TRANG_THAI = 2;
                     tdg.DON_VI_TD_ID = DonViID;
                 }
                 else
@@ -479,7 +479,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaQuyetDinh
                     {
                         BANGGIA_QUYETDINH_ID = quyetDinhEdit.BANGGIA_QUYETDINH_ID,
                         NGAY_TAO = DateTime.Now,
-                        TRANG_THAI = 3,
+                        TRANG_THAI = 2,
                         LOAI_TAI_SAN_ID = quyetDinhEdit.LOAI_TAI_SAN_ID,
                         DON_VI_TD_ID = DonViID
                     };
