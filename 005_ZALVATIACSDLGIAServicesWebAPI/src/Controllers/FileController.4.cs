@@ -179,7 +179,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             FileInfo excel = new FileInfo(filePath);
             List<string> checkdoithi = await (db.C_HANG_HOA_DK_KK.Select(x => x.MA_HANG_HOA.Trim().ToLower())).ToListAsync();
             List<string> checkdoithi2 = Repository.Filter<C_LOAI_HANG_HOA_DK_KK>(x => x.TRANG_THAI == 1).Select(x => x.MA_LOAI_HANG_HOA.Trim()).ToList<string>();
-            bool check = int.TryParse(Repository.Filter<C_HANG_HOA_DK_KK>().OrderByDescending(x => x.ID).FirstOrDefault().MA_HANG_HOA, out int i);
+            bool check = int.TryParse(Repository.Filter<C_HANG_HOA_DK_KK>().OrderByDescending(x => x.ID).FirstOrDefault()?.MA_HANG_HOA ?? "0", out int i);
             using (ExcelPackage excelPackage = new ExcelPackage(excel))
             {
                 ExcelWorksheet workSheet = excelPackage.Workbook.Worksheets.First();

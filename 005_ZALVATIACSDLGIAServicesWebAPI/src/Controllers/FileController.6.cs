@@ -111,11 +111,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 }
                 excelPackage.Save();
                 var ListBacHangDaCo1 = await db.C_LOAI_TAI_SAN_TDG.Select(x => x.TDG_MA_LOAI_TAI_SAN).ToListAsync();
-                // Rows are re-filtered against a fresh, case-sensitive read of existing codes, but
-                // the check tests the name column, TDG_TEN_LOAI_TAI_SAN, against codes; the
-                // case-insensitive check in the loop is what actually drops existing codes.
+                // Rows are re-filtered against a fresh, case-sensitive read of existing codes; the
+                // case-insensitive check in the loop already dropped them.
                 // Reverse() inserts rows in the opposite order from the sheet.
-                ListBacHang = ListBacHang.Where(x => !ListBacHangDaCo1.Contains(x.TDG_TEN_LOAI_TAI_SAN) && !String.IsNullOrEmpty(x.TDG_MA_LOAI_TAI_SAN)).Reverse().ToList();
+                ListBacHang = ListBacHang.Where(x => !ListBacHangDaCo1.Contains(x.TDG_MA_LOAI_TAI_SAN) && !String.IsNullOrEmpty(x.TDG_MA_LOAI_TAI_SAN)).Reverse().ToList();
                 db.C_LOAI_TAI_SAN_TDG.AddRange(ListBacHang);
                 await db.SaveChangesAsync();
                 return dongThanhCong.ToString() + "/" + tongSoDong.ToString();

@@ -35,7 +35,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
             List<string> ListNRDaCo = await db.C_NHOM_BANG_GIA.Select(x => x.MA_NHOM).ToListAsync();
 
-            List<string> ListPLRDaCo = await db.C_PHANLOAI_RUNG.Select(x => x.MA_PHANLOAI_RUNG).ToListAsync();
+            List<string> ListPLRDaCo = (await db.C_PHANLOAI_RUNG.Select(x => x.PHANLOAI_RUNG_ID).ToListAsync()).Select(x => x.ToString()).ToList();
+
+            List<string> ListLRIdDaCo = (await db.C_LOAI_RUNG.Select(x => x.LOAI_RUNG_ID).ToListAsync()).Select(x => x.ToString()).ToList();
 
             #endregion
             using (ExcelPackage package = new ExcelPackage(excel))
@@ -134,7 +136,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                                 }
                                 if (worksheet.Cells[i, 4].Value != null && worksheet.Cells[i, 4].Value.ToString().Trim() != "")
                                 {
-                                    if (ListLRDaCo.Contains<object>(worksheet.Cells[i, 4].Value) == true)
+                                    if (ListLRIdDaCo.Contains(worksheet.Cells[i, 4].Value.ToString().Trim().Split('-')[0]) == true)
                                     {
                                         string[] dt = worksheet.Cells[i, 4].Value.ToString().Trim().Split('-');
                                         loairung.LOAI_RUNG_CHA_ID = Convert.ToInt32(dt[0]);

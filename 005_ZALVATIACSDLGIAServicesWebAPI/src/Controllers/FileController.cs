@@ -135,9 +135,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 case "DMSD":
                     thongBao = await ImportDinhMucSuDung(file);
                     break;
-                // "NHOMDAT" runs the urban-area-type importer, the same as "LDT".
                 case "NHOMDAT":
-                    await ImportLoaiDoThi(file);
+                    await ImportNhomDat(file);
                     break;
                 case "NH":
                     thongBao = await ImportNhanHieu(file);

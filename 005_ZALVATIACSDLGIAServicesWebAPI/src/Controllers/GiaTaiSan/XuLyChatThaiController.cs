@@ -237,10 +237,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 int maxId = 0;
 
                 // Row ids for the import preview continue upward from the highest
-                // DULIEU_BANGGIA_ID in D_DULIEU_BANGGIA_SPDVTL_LUA. With a maximum of 100, sheet
-                // row 4 gets id 101 and row 5 gets id 102. Max() on an empty sequence of a
-                // non-nullable id throws, so an empty table fails the whole import.
-                maxId = db.D_DULIEU_BANGGIA_SPDVTL_LUA.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                // DULIEU_BANGGIA_ID in D_DULIEU_BANGGIA_XLVCR. With a maximum of 100, sheet
+                // row 4 gets id 101 and row 5 gets id 102; an empty table counts as 0.
+                maxId = db.D_DULIEU_BANGGIA_XLVCR.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
                 bool isError = false;
                 // Cell D1 carries the marker "XuLyChatThai" that GetFileTemplate writes into every
                 // template it hands out. Any other sheet is rejected before its rows are read.
