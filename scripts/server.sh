@@ -28,9 +28,10 @@ start() {
   cat "$DB/schema.sql" "$DB/seed.sql" | sqlite3 "$WEB/App_Data/csdlgia.db"
   sed -i -e "s#key=\"MemcachedServer\" value=\"[^\"]*\"#key=\"MemcachedServer\" value=\"127.0.0.1:$MEMC\"#" \
     -e "s#pickupDirectoryLocation=\"[^\"]*\"#pickupDirectoryLocation=\"$RUN/mail\"#" \
-    -e "s#key=\"urlDomainCSDLGIAQG\" value=\"[^\"]*\"#key=\"urlDomainCSDLGIAQG\" value=\"http://127.0.0.1:$EXCH/\"#" "$WEB/Web.config"
+    -e "s#key=\"urlDomainCSDLGIAQG\" value=\"[^\"]*\"#key=\"urlDomainCSDLGIAQG\" value=\"http://127.0.0.1:$EXCH/\"#" \
+    -e "s#key=\"MediaServerHost\" value=\"[^\"]*\"#key=\"MediaServerHost\" value=\"http://127.0.0.1:$EXCH\"#" "$WEB/Web.config"
   EXCH_PASSWORD="$(sed -n 's#.*key="PasswordDomainCSDLGIAQG" value="\([^"]*\)".*#\1#p' "$WEB/Web.config")"
-  nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" > "$RUN/exchange.out" 2>&1 &
+  nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" "$WEB/App_Data/Uploads" > "$RUN/exchange.out" 2>&1 &
   echo $! > "$RUN/exchange.pid"
   memcached -u root -d -l 127.0.0.1 -p "$MEMC" -U 0 -P "$RUN/memcached.pid"
   cd "$RUN"
