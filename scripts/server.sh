@@ -1,17 +1,17 @@
 #!/usr/bin/env bash
-# Starts or stops the web API on this machine: memcached, fastcgi-mono-server4 with the web root
-# and nginx, all on 127.0.0.1.   server.sh start [PORT] | stop
+# Starts or stops the web API on this machine: memcached, fastcgi-mono-server4 with the web root,
+# nginx and the exchange and media stand-ins, all on 127.0.0.1 (ports PORT to PORT+4).   server.sh start [PORT] | stop
 set -euo pipefail
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 WEB="${WEBROOT:-$ROOT/out/web}"
 RUN="${RUNDIR:-$ROOT/out/run}"
 DB="$ROOT/005_ZALVATIACSDLGIAServicesWebAPI/Database"
 PORT="${2:-${PORT:-8080}}"
-FCGI=$((PORT + 1)); MEMC=$((PORT + 2)); EXCH=$((PORT + 3))
+FCGI=$((PORT + 1)); MEMC=$((PORT + 2)); EXCH=$((PORT + 3)); MEDIA=$((PORT + 4))
 export MONO_IOMAP=all
 
 stop() {
-  for p in nginx fastcgi memcached exchange; do
+  for p in nginx fastcgi memcached exchange media; do
     if [ -f "$RUN/$p.pid" ]; then
       pid="$(cat "$RUN/$p.pid")"; kill "$pid" 2>/dev/null || true
       for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.1; done
@@ -29,10 +29,12 @@ start() {
   sed -i -e "s#key=\"MemcachedServer\" value=\"[^\"]*\"#key=\"MemcachedServer\" value=\"127.0.0.1:$MEMC\"#" \
     -e "s#pickupDirectoryLocation=\"[^\"]*\"#pickupDirectoryLocation=\"$RUN/mail\"#" \
     -e "s#key=\"urlDomainCSDLGIAQG\" value=\"[^\"]*\"#key=\"urlDomainCSDLGIAQG\" value=\"http://127.0.0.1:$EXCH/\"#" \
-    -e "s#key=\"MediaServerHost\" value=\"[^\"]*\"#key=\"MediaServerHost\" value=\"http://127.0.0.1:$EXCH\"#" "$WEB/Web.config"
+    -e "s#key=\"MediaServerHost\" value=\"[^\"]*\"#key=\"MediaServerHost\" value=\"http://127.0.0.1:$MEDIA\"#" "$WEB/Web.config"
   EXCH_PASSWORD="$(sed -n 's#.*key="PasswordDomainCSDLGIAQG" value="\([^"]*\)".*#\1#p' "$WEB/Web.config")"
-  nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" "$WEB/App_Data/Uploads" > "$RUN/exchange.out" 2>&1 &
+  nohup python3 "$ROOT/stubs/exchange_server.py" "$EXCH" "$EXCH_PASSWORD" "$RUN/exchange-received.jsonl" > "$RUN/exchange.out" 2>&1 &
   echo $! > "$RUN/exchange.pid"
+  nohup python3 "$ROOT/stubs/media_server.py" "$MEDIA" "$WEB/App_Data/Uploads" > "$RUN/media.out" 2>&1 &
+  echo $! > "$RUN/media.pid"
   memcached -u root -d -l 127.0.0.1 -p "$MEMC" -U 0 -P "$RUN/memcached.pid"
   cd "$RUN"
   nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI \

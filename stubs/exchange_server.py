@@ -4,13 +4,11 @@
 #   POST /  form grant_type=<password>   -> {"Success": true, "Data": "<token>"} or 401
 #   POST /apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong  with "Authorization: Bearer <token>"
 #        -> records the JSON body as one line of the received file, {"Success": true, "Data": <n>}; 401 without a valid token
-# It also stands in for the media server that FileController downloads through (appSetting MediaServerHost):
-#   GET /api/FileManager/GetFile?filePath=<path>  -> the bytes of <path> under UPLOAD_FOLDER, or 404
-# usage: exchange_server.py PORT PASSWORD RECEIVED_FILE UPLOAD_FOLDER
-import json, os, secrets, sys, urllib.parse
+# usage: exchange_server.py PORT PASSWORD RECEIVED_FILE
+import json, secrets, sys, urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-PORT, PASSWORD, RECEIVED, UPLOADS = int(sys.argv[1]), sys.argv[2], sys.argv[3], os.path.realpath(sys.argv[4])
+PORT, PASSWORD, RECEIVED = int(sys.argv[1]), sys.argv[2], sys.argv[3]
 TOKENS = set()
 
 
@@ -41,20 +39,6 @@ class Handler(BaseHTTPRequestHandler):
                 f.write(json.dumps(json.loads(body), ensure_ascii=False) + "\n")
             with open(RECEIVED, encoding="utf-8") as f:
                 return self.answer(200, {"Success": True, "Data": sum(1 for _ in f)})
-        self.answer(404, {"Success": False, "ErrorCode": "not_found"})
-
-    def do_GET(self):
-        url = urllib.parse.urlparse(self.path)
-        if url.path == "/api/FileManager/GetFile":
-            path = os.path.realpath(os.path.join(UPLOADS, urllib.parse.parse_qs(url.query).get("filePath", [""])[0]))
-            if path.startswith(UPLOADS + os.sep) and os.path.isfile(path):
-                with open(path, "rb") as f:
-                    data = f.read()
-                self.send_response(200)
-                self.send_header("Content-Type", "application/octet-stream")
-                self.send_header("Content-Length", str(len(data)))
-                self.end_headers()
-                return self.wfile.write(data)
         self.answer(404, {"Success": False, "ErrorCode": "not_found"})
 
     def log_message(self, *args):

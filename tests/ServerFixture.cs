@@ -25,7 +25,7 @@ namespace CSDLGIA.Tests
 
         public ServerFixture()
         {
-            var port = 18000 + new Random().Next(1000) * 4;
+            var port = 18000 + new Random().Next(1000) * 5;
             BaseUrl = Script("start", port.ToString()).Trim().Split('\n').Last().Trim().TrimEnd('/');
             for (var tries = 0; tries < 120; tries++)
             {

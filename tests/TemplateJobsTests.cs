@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CSDLGIA.Tests
@@ -48,7 +49,13 @@ namespace CSDLGIA.Tests
             Assert.Equal(204, _server.Call(HttpMethod.Post, "TraoDoiDuLieuGiaQG/CreateGiaTinhThueTN", new { SO_QUYET_DINH = "QD-" + _tag, TEN_FILE = _tag + ".txt", DATA_FILE = "abc" }).Status);
             var page = new { Page = 0, PageSize = 100000, Predicate = new { AdvanceSearchInfo = new { donvi = 1 } } };
             Assert.Equal(_tag + ".txt", (string)_server.Post("TraoDoiDuLieuGiaQG/GetPageGiaTaiNguyen", page)["Items"].Single(i => (string)i["SO_QUYET_DINH"] == "QD-" + _tag)["TEN_FILE"]);
-            Assert.NotNull(_server.Post("TraoDoiDuLieuGiaQG/GetPageDinhThamDinh", page)["Items"]);
+            // The appraisal page lists a decision of the user's units once it is appraised.
+            Assert.Equal(204, _server.Call(HttpMethod.Post, "ThamDinhGia/CreateThamDinhGia", new { SO_QUYET_DINH = "TD-" + _tag, DON_VI_ID = 1, TRANG_THAI = 1, ListBangGia = new object[0] }).Status);
+            Func<JToken> appraised = () => _server.Post("TraoDoiDuLieuGiaQG/GetPageDinhThamDinh", page)["Items"].SingleOrDefault(i => (string)i["SO_QUYET_DINH"] == "TD-" + _tag);
+            Assert.Null(appraised());
+            var id = (int)_server.Post("BangGiaQuyetDinh/GetPageBangGiaQuyetDinhThamDinh", new { page = 0, pageSize = 100000, predicate = new { advanceSearchInfo = new { SO_QUYET_DINH = "TD-" + _tag } } })["Items"].Single()["BANGGIA_QUYETDINH_ID"];
+            Assert.Equal(204, _server.Call(HttpMethod.Put, $"BangGiaQuyetDinh/PheDuyet/{id}?donViID=1").Status);
+            Assert.Equal("Đã thẩm định", (string)appraised()["TRANG_THAI_MEGER"]);
         }
     }
 }
