@@ -39,7 +39,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public int GetTotalBacHang(Predicate<ADVSearchBacHang, BacHangDTO> predicate)
         {
             int result = 0;
-            var list = predicate.GetLambdaExpressions<BacHangDTO>().ToList();
+            var list = predicate.GetLambdaExpressions().ToList();
             // Uses the same lambda filters as the search, so the count follows the same criteria.
             result = _svcBacHang.Filter<BacHangDTO>(list.ToArray()).Count();
             return result;

@@ -42,7 +42,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public int GetTotalCuLy(Predicate<ADVSearchCuLy, CuLyDTO> predicate)
         {
             int result = 0;
-            var list = predicate.GetLambdaExpressions<CuLyDTO>().ToList();
+            var list = predicate.GetLambdaExpressions().ToList();
             // Counts with the same lambda filters the search builds, so the total should match the
             // filtered result of the paged search.
             result = _svcCuLy.Filter<CuLyDTO>(list.ToArray()).Count();

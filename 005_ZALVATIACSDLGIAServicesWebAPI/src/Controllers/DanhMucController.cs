@@ -41,7 +41,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public int GetTotalDanhMuc(Predicate<ADVSearchDanhMuc, DanhMucDTO> predicate)
         {
             int result = 0;
-            var list = predicate.GetLambdaExpressions<DanhMucDTO>().ToList();
+            var list = predicate.GetLambdaExpressions().ToList();
             // The total does not apply the TRANG_THAI and COMPONENT_ONLY filters used by the paged
             // list, so it can exceed the number of rows that list shows.
             result = _svcDanhMuc.Filter<DanhMucDTO>(list.ToArray()).Count();

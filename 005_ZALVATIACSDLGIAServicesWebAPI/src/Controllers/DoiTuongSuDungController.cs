@@ -38,7 +38,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public int GetTotalDoiTuongSuDung(Predicate<DoiTuongSuDungAdvanceSearch, DoiTuongSuDungDTO> predicate)
         {
             int result = 0;
-            var list = predicate.GetLambdaExpressions<DoiTuongSuDungDTO>().ToList();
+            var list = predicate.GetLambdaExpressions().ToList();
             // Counts using the same lambda filters as the search.
             result = _svcDoiTuongSuDung.Filter<DoiTuongSuDungDTO>(list.ToArray()).Count();
             return result;
