@@ -24,11 +24,11 @@ namespace CSDLGIA.Tests
         [Theory]
         [InlineData("KieuLoaiXe", null, "{ID:0,TEN_KIEULOAIXE:'Ten #',TRANGTHAI:true}", "TEN_KIEULOAIXE", "TEN_KIEULOAIXE", "", null)]
         [InlineData("LinhVuc", null, "{MA_LINH_VUC:'#',TEN_LINH_VUC:'Ten #',TRANG_THAI:1}", "MA_LINH_VUC", "TEN_LINH_VUC", null, "CheckDublicate?ma=")]
-        [InlineData("LinhVucCongTrinhCKHT", null, "{ID:0,TEN_LINHVUC:'Ten #'}", "TEN_LINHVUC", "TEN_LINHVUC", null, null)]
+        [InlineData("LinhVucCongTrinhCKHT", null, "{ID:0,TEN_LINHVUC:'Ten #',TRANGTHAI:true}", "TEN_LINHVUC", "TEN_LINHVUC", null, null)]
         [InlineData("LoaiBatDongSan", null, "{MaLoai:'#',TenLoai:'Ten #',TRANG_THAI:1}", "MaLoai", "TenLoai", null, "checkCodeExisted?Id=&Code=", null, null, null, "LOAI_BAT_DONG_SAN_ID asc")]
         [InlineData("LoaiChiTieuChung", null, "{ID:0,LOAI_DICHVU_ID:'KGD',MA_LOAI_CHITIEU:'#',TEN_LOAI_CHITIEU:'Ten #',TRANGTHAI:true}", "MA_LOAI_CHITIEU", "TEN_LOAI_CHITIEU", null, null)]
         [InlineData("LoaiCongTrinh", null, "{MA_CONG_TRINH:'#',TEN_CONG_TRINH:'Ten #',TRANG_THAI:1}", "MA_CONG_TRINH", "TEN_CONG_TRINH", null, "CheckDublicate?ma=")]
-        [InlineData("LoaiCongTrinhKCHT", null, "{ID:0,TEN_LOAI_CONGTRINH:'Ten #'}", "TEN_LOAI_CONGTRINH", "TEN_LOAI_CONGTRINH", null, null)]
+        [InlineData("LoaiCongTrinhKCHT", null, "{ID:0,TEN_LOAI_CONGTRINH:'Ten #',TRANGTHAI:true}", "TEN_LOAI_CONGTRINH", "TEN_LOAI_CONGTRINH", null, null)]
         [InlineData("LoaiDat", null, "{NHOM_ID:'$NB',MA_LOAI:'#',TEN_LOAI:'Ten #',TRANGTHAI:1}", "MA_LOAI", "TEN_LOAI", null, "CheckDublicate?ma=")]
         [InlineData("LoaiDatKG", null, "{MA_LOAI:'#',TEN_LOAI:'Ten #',TRANGTHAI:1}", "MA_LOAI", "TEN_LOAI", null, "CheckDublicate?ma=")]
         [InlineData("LoaiDichVu", "C_LOAI_DICHVU", "{ID:'#',TEN_LOAI_DICHVU:'Ten #'}", "TEN_LOAI_DICHVU", "TEN_LOAI_DICHVU", null, null)]
@@ -56,6 +56,8 @@ namespace CSDLGIA.Tests
             Assert.Equal(2, count());
 
             var first = (JObject)_server.Get(get + ids[0]);
+            if (body.Contains("TRANGTHAI:true")) Assert.True((bool)first["TRANGTHAI"]);
+            if (first["NGAYTAO"] != null) Assert.NotEqual(JTokenType.Null, first["NGAYTAO"].Type);
             first[name] = "Sua " + code;
             Assert.Equal(204, _server.Call(HttpMethod.Put, $"{c}/{update ?? "Update" + n}/{ids[0]}", first).Status);
             Assert.Equal("Sua " + code, (string)_server.Get(get + ids[0])[name]);

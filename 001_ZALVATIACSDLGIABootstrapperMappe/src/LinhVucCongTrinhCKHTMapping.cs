@@ -20,12 +20,14 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             Mapper.CreateMap<C_LINHVUC_CTKC, LinhVucCongTrinhCKHTDTO>()
                 .ForMember(des => des.NGUOI_TAO, mo => mo.MapFrom(src => src.ASPNETUSER.UserName))
                 .ForMember(des => des.ID, mo => mo.MapFrom(src => src.ID))
+                .ForMember(des => des.TRANGTHAI, mo => mo.MapFrom(src => src.TRANG_THAI == null ? (bool?)null : src.TRANG_THAI == 1))
                 .ForMember(des => des.TEN_LINHVUC,
                     mo => mo.MapFrom(src => src.TEN_LINHVUC))
                 ;
             // Going back to the entity, NGUOI_TAO is not copied explicitly.
             Mapper.CreateMap<LinhVucCongTrinhCKHTDTO, C_LINHVUC_CTKC>()
                 .ForMember(des => des.ID, mo => mo.MapFrom(src => src.ID))
+                .ForMember(des => des.TRANG_THAI, mo => mo.MapFrom(src => src.TRANGTHAI))
                 .ForMember(des => des.TEN_LINHVUC,
                     mo => mo.MapFrom(src => src.TEN_LINHVUC))
                 ;

@@ -25,11 +25,13 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             Mapper.CreateMap<CTKC_C_LOAI_CONGTRINH, LoaiCongTrinhKCHTDTO>()
             .ForMember(des => des.NGUOI_TAO, mo => { mo.MapFrom(src => src.ASPNETUSER.UserName); })
             .ForMember(des => des.ID, mo => { mo.MapFrom(src => src.ID); })
+            .ForMember(des => des.TRANGTHAI, mo => { mo.MapFrom(src => src.TRANG_THAI == null ? (bool?)null : src.TRANG_THAI == 1); })
             .ForMember(des => des.TEN_LOAI_CONGTRINH, mo => { mo.MapFrom(src => src.TEN_LOAI_CONGTRINH); });
-            // Only ID and TEN_LOAI_CONGTRINH are mapped explicitly; other same-named members
+            // Only ID, TRANG_THAI and TEN_LOAI_CONGTRINH are mapped explicitly; other same-named members
             // follow AutoMapper's default matching.
             Mapper.CreateMap<LoaiCongTrinhKCHTDTO, CTKC_C_LOAI_CONGTRINH>()
             .ForMember(des => des.ID, mo => { mo.MapFrom(src => src.ID); })
+            .ForMember(des => des.TRANG_THAI, mo => { mo.MapFrom(src => src.TRANGTHAI); })
             .ForMember(des => des.TEN_LOAI_CONGTRINH, mo => { mo.MapFrom(src => src.TEN_LOAI_CONGTRINH); });
         }
     }

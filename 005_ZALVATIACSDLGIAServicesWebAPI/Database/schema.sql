@@ -950,8 +950,8 @@ CREATE TABLE "CTKC_C_LOAI_CONGTRINH" (
   "ID" integer PRIMARY KEY AUTOINCREMENT,
   "TEN_LOAI_CONGTRINH" nvarchar,
   "TRANG_THAI" int,
-  "NGUOI_TAO_ID" int,
-  "NGAY_TAO" datetime,
+  "NGUOITAO_ID" int,
+  "NGAYTAO" datetime,
   "MA_LOAI_CONGTRINH" nvarchar,
   "MO_TA" nvarchar
 );
