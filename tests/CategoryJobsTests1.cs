@@ -32,7 +32,7 @@ namespace CSDLGIA.Tests
             return id;
         }
 
-        /// <summary>Creates two items, finds the first by the advance search on its name, counts, reads,
+        /// <summary>Creates two items, finds and counts the first by the advance search on its name, reads,
         /// renames it, finds the second in the select list, deletes the second; answers the renamed item.</summary>
         private JObject Job(string c, string key, string name, string code = null, object extra = null,
             string select = null, string total = null, Action<JObject> beforeUpdate = null, bool readDeleted = true)
@@ -46,7 +46,7 @@ namespace CSDLGIA.Tests
             });
             Assert.Equal(ids[0], (int)page["Items"].Single()[key]);
             Assert.Equal(1, (int)page["Count"]);
-            if (total != "") Assert.True((int)_s.Post($"{c}/{total ?? "GetTotal" + c}", new JObject()) >= 2);
+            if (total != "") Assert.Equal(1, (int)_s.Post($"{c}/{total ?? "GetTotal" + c}", new JObject { ["advanceSearchInfo"] = new JObject { [name] = "Ten " + u + "0" } }));
             var item = (JObject)_s.Get($"{c}/Get{c}ById/{ids[0]}");
             if (code != null) Assert.Equal("M" + u + "0", (string)item[code]);
             item[name] = "Doi " + u;
@@ -93,14 +93,28 @@ namespace CSDLGIA.Tests
         [Fact]
         public void FormNhap()
         {
-            // A form is saved with its display and input columns; the update relinks new ones.
+            // A form is saved with its display and input columns; the update relinks new ones. The group's
+            // select list without a service type holds it.
             JArray Cols(string kind) => new JArray(new JObject { ["key"] = Guid.NewGuid().ToString(), ["title"] = kind, ["level"] = 1, ["datatype"] = "number" });
+            var nb = (string)_s.Post("NhomBangGia/CreateNhomBangGia", new { MA_NHOM = "N" + U(), TEN_NHOM = "N", TRANG_THAI = 1, LOAI_DICH_VU = "NUOC_SH" });
             var item = Job("FormNhap", "FORM_NHAP_ID", "TEN_FORM_NHAP", "MA_FORM_NHAP",
-                (Func<object>)(() => new { TRANG_THAI = 1, LOAI_DICH_VU = "NUOC_SH", ListCotHienThi = Cols("A"), ListCotNhapDuLieu = Cols("B") }),
+                (Func<object>)(() => new { TRANG_THAI = 1, LOAI_DICH_VU = "NUOC_SH", NHOM_BANG_GIA_ID = nb, ListCotHienThi = Cols("A"), ListCotNhapDuLieu = Cols("B") }),
                 beforeUpdate: x => { x["ListCotHienThi"] = Cols("C"); x["ListCotNhapDuLieu"] = Cols("D"); }, readDeleted: false);
             Assert.Equal("C", (string)item["ListCotHienThi"].Single()["title"]);
             Assert.Equal("D", (string)item["ListCotNhapDuLieu"].Single()["title"]);
             Assert.NotNull((string)item["TEN_LOAI_DICH_VU"]);
+            Assert.Equal((int)item["FORM_NHAP_ID"], (int)_s.Get($"FormNhap/GetAllFormNhap4Select?nhomBGId={nb}").Single()["id"]);
+        }
+
+        [Fact]
+        public void DonViSelectListsAnswerTheIdAsText()
+        {
+            // x.Id.ToString() in the projections: a unit is found by its id as text in each list.
+            var id = (JValue)_s.Get("DMDonVi/GetDonViAll").First()["id"];
+            Assert.Equal(JTokenType.String, id.Type);
+            var cap = (int)_s.Get($"DMDonVi/GetDonViById/{id}")["Cap"];
+            Assert.Contains(_s.Get($"DMDonVi/GetListDonViByCap?cap={cap + 1}"), x => x["id"].Equals(id));
+            Assert.Contains(_s.Get($"DMDonVi/GetDonViChaVaDonViCon?donViId={id}"), x => x["id"].Equals(id));
         }
 
         [Fact]

@@ -25,6 +25,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI
         {
             log4net.Config.XmlConfigurator.Configure();
             SQLiteFunction.RegisterFunction(typeof(TruncateTimeFunction));
+            SQLiteFunction.RegisterFunction(typeof(CharIndexFunction));
+            System.Data.Entity.Infrastructure.Interception.DbInterception.Add(new CastToTextInterceptor());
             var container = new Container(rules => rules.WithoutThrowOnRegisteringDisposableTransient());
             Bootstrapper.DryIoC.Configure(container);
             container.RegisterWebApiControllers(typeof(WebApiApplication).Assembly);
