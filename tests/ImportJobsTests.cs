@@ -113,7 +113,12 @@ namespace CSDLGIA.Tests
                 var t = Download(c + "/GetFileTemplate");
                 Assert.Contains("name=\"ListData\"", Entry(t, "xl/workbook.xml"));
                 Assert.StartsWith("3-", Cell(t, 2, "D4"));
-                if (c != "ThueMuaNhaOXHCV") continue;
+                if (c != "ThueMuaNhaOXHCV")
+                {
+                    var khung = _s.Post(c + "/GetDataFromFileImport", new { TEN_FILE_IMPORT = "t.xlsx", DATA_FILE_IMPORT = ServerFixture.Xlsx("S", ("Q50", "KGTMNOXH"), ("B4", _u), ("C4", "7")) });
+                    Assert.Equal(7m, (decimal)khung["ListDataPriceConfiguration"][0]["GIA_BAN_TU"]);
+                    continue;
+                }
                 var row = _s.Post(c + "/GetDataFromFileImport", new { TEN_FILE_IMPORT = "t.xlsx", DATA_FILE_IMPORT = ServerFixture.Xlsx("S", ("Q50", "TMNOXH"), ("A4", Cell(t, 2, "D3")), ("B4", _u), ("D4", "5")) });
                 Assert.Equal(5m, (decimal)row["ListDataPriceConfiguration"][0]["GIA_THUE"]);
             }

@@ -165,9 +165,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
                 CSDLGIA2Entities db = _repository.GetDbContext<CSDLGIA2Entities>();
                 int maxId = 0;
-                // Max over an empty table throws because DULIEU_BANGGIA_ID is a non-nullable int,
-                // so the import only works once at least one price row exists.
-                maxId = db.D_DULIEU_BANGGIA_KGTNOXH.Max(x => x.DULIEU_BANGGIA_ID);
+                // An empty table counts as 0.
+                maxId = db.D_DULIEU_BANGGIA_KGTNOXH.Max(x => (int?)x.DULIEU_BANGGIA_ID) ?? 0;
                 var template = false;
                 // The marker "KGTMNOXH" in Q50 is written only by GetFileTemplate; a workbook
                 // without it is rejected before any row is read, so the marker text and cell must
