@@ -29,13 +29,13 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
 
             // TEN_FILE becomes "" when null. DATA_FILE is set after mapping: an empty byte array
             // yields "", any other array is decoded as ASCII, so bytes above 127 come out as '?'.
-            // A null DATA_FILE is not handled by this check.
+            // A null DATA_FILE also yields "".
             Mapper.CreateMap<D_BANGGIA_FILE, FileDTO>()
                 .ForMember(mo => mo.BANGGIA_QUYETDINH_ID, mo => mo.MapFrom(src => src.BANGGIA_QUYETDINH_ID))
                 .ForMember(mo => mo.TEN_FILE, mo => mo.MapFrom(src => (src.TEN_FILE == null) ? "" : src.TEN_FILE))
                 .ForMember(mo => mo.BANGGIA_QUYETDINH_TDG_ID, mo => mo.MapFrom(src => src.BANGGIA_QUYETDINH_TDG_ID))
                 .ForMember(mo => mo.BANGGIA_QUYETDINH_TTMS_ID, mo => mo.MapFrom(src => src.BANGGIA_QUYETDINH_TTMS_ID))
-                .AfterMap((src, des) => des.DATA_FILE = (src.DATA_FILE.Length > 0) ? Encoding.ASCII.GetString(src.DATA_FILE) : "");
+                .AfterMap((src, des) => des.DATA_FILE = (src.DATA_FILE != null && src.DATA_FILE.Length > 0) ? Encoding.ASCII.GetString(src.DATA_FILE) : "");
 
             // ID and TEN_OBJECT are filled from the decision's own key and its decision number, so
             // lists can show the number as the display name.
@@ -56,7 +56,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
             .ForMember(mo => mo.TEN_FILE, mo => mo.MapFrom(src => (src.TEN_FILE == null) ? "" : src.TEN_FILE))
             .ForMember(mo => mo.BC_FILE_ID, mo => mo.MapFrom(src => src.BC_FILE_ID))
             .ForMember(mo => mo.IS_IMPORT, mo => mo.MapFrom(src => src.IS_IMPORT))
-            .AfterMap((src, des) => des.DATA_FILE = (src.DATA_FILE.Length > 0) ? Encoding.ASCII.GetString(src.DATA_FILE) : "");
+            .AfterMap((src, des) => des.DATA_FILE = (src.DATA_FILE != null && src.DATA_FILE.Length > 0) ? Encoding.ASCII.GetString(src.DATA_FILE) : "");
 
             // Unit and area names are flattened from related records; IS_KHUNG_GIA comes from the
             // entry form's LA_KHUNG_GIA flag.
