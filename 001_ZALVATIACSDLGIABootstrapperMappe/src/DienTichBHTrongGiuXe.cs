@@ -25,7 +25,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(
                     des => des.TrangThaiCongKhai,
                     mo => mo.MapFrom(
-                        src => src.D_BANGGIA_QUYETDINH2.TRANG_THAI_CONG_KHAI));
+                        src => src.TRANG_THAI_CONG_KHAI));
 
             //Dien Tich Ban Hang
             Mapper.CreateMap<D_DULIEU_BANGGIA_DTBH, DienTichBHTrongGiuXeDTO>()
