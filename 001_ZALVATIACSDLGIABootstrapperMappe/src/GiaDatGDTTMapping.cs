@@ -37,9 +37,10 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 .ForMember(des => des.TEN_NGUOITAO, mo => mo.MapFrom(src => src.ASPNETUSER.UserName));
 
 
-            // The reverse map has no member rules, so only properties with matching names are
-            // copied back to the entity.
-            Mapper.CreateMap<GiaDatGDTTDTO, D_DULIEU_BANGGIA_GDTTTT>();
+            // The reverse map carries Id back to the entity key; other properties are copied
+            // back to the entity only where their names match.
+            Mapper.CreateMap<GiaDatGDTTDTO, D_DULIEU_BANGGIA_GDTTTT>()
+                .ForMember(des => des.DULIEU_BANGGIA_ID, mo => mo.MapFrom(src => src.Id));
         }
     }
 }
