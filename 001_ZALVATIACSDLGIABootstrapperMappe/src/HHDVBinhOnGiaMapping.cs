@@ -19,9 +19,8 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                 })
                 .ForMember(des => des.TEN_DOANH_NGHIEP, mo =>
                 {
-                    // TEN_DOANH_NGHIEP receives the company ID here, not its name, so the display
-                    // field holds an identifier.
-                    mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.C_DOANH_NGHIEP.ID);
+                    // TEN_DOANH_NGHIEP receives the company's name for display.
+                    mo.MapFrom(src => src.D_BANGGIA_QUYETDINH.C_DOANH_NGHIEP.TEN_DOANH_NGHIEP);
                 })
                 .ForMember(des => des.TEN_HANG_HOA, mo =>
                 {
