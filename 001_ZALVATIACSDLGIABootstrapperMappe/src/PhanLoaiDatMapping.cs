@@ -8,10 +8,11 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
     {
         public static void PhanLoaiDatConfig()
         {
-            // Helpers.IgnoreAll is applied to the new map before the text rule is added, so text
-            // is the only member this map sets explicitly.
+            // Helpers.IgnoreAll is applied to the new map before the id and text rules are added, so
+            // id and text are the only members this map sets explicitly.
             Helpers.IgnoreAll<C_PHAN_LOAI_DAT, PhanLoaiDatDTOSelect>(
                    Mapper.CreateMap<C_PHAN_LOAI_DAT, PhanLoaiDatDTOSelect>())
+                   .ForMember(des => des.id, mo => { mo.MapFrom(src => src.LOAI_DAT_ID); })
                    .ForMember(des => des.text, mo =>
                    {
                        // Appending an empty string turns a null TEN_LOAI_DAT into "" rather than
