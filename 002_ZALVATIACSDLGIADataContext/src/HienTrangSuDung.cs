@@ -12,7 +12,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context {
         public static List<string> ChoThue = new List<string>() { "011", "004" };
         public static List<string> DeO = new List<string>() { "010", "003" };
         public static List<string> HoatDongSuNghiep = new List<string>() { "002", "009" };
-        public static List<string> SuDungKhac = new List<string>() { "007", "015" };
+        public static List<string> SuDungKhac = new List<string>() { "007", "014" };
 
         /// <summary>
         /// Lists are checked in this order and the first match wins, so a code placed in two lists
@@ -32,7 +32,7 @@ namespace ZALVATIA.CSDLGIA.Data.Context {
                 return "Cho thuê";
             }
             else if (DeO.Contains(ma)) {
-                return "Để không";
+                return "Để ở";
             }
             else if (HoatDongSuNghiep.Contains(ma)) {
                 return "Hoạt động sự nghiệp";
