@@ -7,7 +7,7 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
 {
     /// <summary>
     /// Goods line used while building a market price report. Its two name properties are computed
-    /// and have no setter.
+    /// and ignore any assigned value.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -62,8 +62,8 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
         [DataMember]
         public string TEN_DON_VI_TINH { get; set; }
         /// <summary>
-        /// Derived from LOAI_GIA_ID. It returns null when the id is absent, and it is read-only, so
-        /// deserialisation cannot set it.
+        /// Derived from LOAI_GIA_ID. It returns null when the id is absent, and it ignores any assigned
+        /// value, so deserialisation cannot set it.
         /// </summary>
         [DataMember]
         public string TEN_LOAI_GIA {
@@ -74,6 +74,7 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
                 }
                 return null;
             }
+            private set { }
         }
         /// <summary>
         /// Derived from NGUON_THONG_TIN in the same way. It returns null when no source id is set.
@@ -87,6 +88,7 @@ namespace ZALVATIA.CSDLGIA.Data.Dto
                 }
                 return null;
             }
+            private set { }
         }
         [DataMember]
         public string GHI_CHU { get; set; }
