@@ -89,8 +89,8 @@ namespace ZALVATIA.CSDLGIA.Services
                         if (listHhFollowByMaHH != null)
                         {
                             // tinh gia tb ki truoc va gia tb ki sau
-                            itemHangHoa.GIA_KY_TRUOC_TB = listBaoCaoCungKy.Count > 0 ? listHhFollowByMaHH.Select(x => x.GIA_KY_TRUOC).Sum()/listBaoCaoCungKy.Count : listHhFollowByMaHH.Select(x => x.GIA_KY_TRUOC).Sum();
-                            itemHangHoa.GIA_KY_SAU_TB = listBaoCaoCungKy.Count > 0 ? listHhFollowByMaHH.Select(x => x.GIA_KY_SAU).Sum()/listBaoCaoCungKy.Count : listHhFollowByMaHH.Select(x => x.GIA_KY_SAU).Sum();
+                            itemHangHoa.GIA_KY_TRUOC_TB = listHhFollowByMaHH.Count > 0 ? listHhFollowByMaHH.Select(x => x.GIA_KY_TRUOC).Sum()/listHhFollowByMaHH.Count : listHhFollowByMaHH.Select(x => x.GIA_KY_TRUOC).Sum();
+                            itemHangHoa.GIA_KY_SAU_TB = listHhFollowByMaHH.Count > 0 ? listHhFollowByMaHH.Select(x => x.GIA_KY_SAU).Sum()/listHhFollowByMaHH.Count : listHhFollowByMaHH.Select(x => x.GIA_KY_SAU).Sum();
                         }
                         // Find returns the first match, so the previous prices are taken from one
                         // same-period report only.
