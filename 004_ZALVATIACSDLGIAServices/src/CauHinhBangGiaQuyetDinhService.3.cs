@@ -55,6 +55,8 @@ namespace ZALVATIA.CSDLGIA.Services
                 bgqd.TRANG_THAI_CONG_KHAI = false;
             }
 
+            using (var transaction = context.Database.BeginTransaction())
+            {
             context.Set<D_BANGGIA_QUYETDINH>().Add(bgqd);
             // This save runs first so that bgqd gets its generated BANGGIA_QUYETDINH_ID, which the
             // file, link and cell rows below all copy.
@@ -176,7 +178,9 @@ namespace ZALVATIA.CSDLGIA.Services
             }
             // The history entry and notice are saved together in this final save.
             context.SaveChanges();
+            transaction.Commit();
             return 1;
+            }
         }
     }
 
