@@ -44,7 +44,7 @@ namespace ZALVATIA.CSDLGIA.Services
 
             if (dbContext.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == QuyetDinhId).Count() > 0)
             {
-                if (model.FILE_CHANGED == true)
+                if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                 {
                     _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == QuyetDinhId);
                     D_BANGGIA_FILE nFile = new D_BANGGIA_FILE
@@ -112,7 +112,7 @@ namespace ZALVATIA.CSDLGIA.Services
                         {
                             if (model.IS_CAPNHAT_HESO == 2)
                             {
-                                if (model.LOAI_DICH_VU == "DATUBNN" && hangDuLieu.KIEU_GIA_TRI == "number" && hangDuLieu.GIA_TRI != null)
+                                if (model.LOAI_DICH_VU == "DATUBNN" && hangDuLieu.KIEU_GIA_TRI == "number" && hangDuLieu.GIA_TRI != null && hangDuLieu.GIA_TRI_OLD != null)
                                 {
                                     Add.HE_SO = hangDuLieu.HE_SO;
                                     Add.GIA_TRI = (decimal.Parse(hangDuLieu.GIA_TRI_OLD) * hangDuLieu.HE_SO).ToString();
@@ -141,7 +141,7 @@ namespace ZALVATIA.CSDLGIA.Services
             {
                 BANGGIA_QUYETDINH_ID = query.BANGGIA_QUYETDINH_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
             };
             dbContext.Set<HI_BANGGIA_QUYETDINH>().Add(hiddenItem);
