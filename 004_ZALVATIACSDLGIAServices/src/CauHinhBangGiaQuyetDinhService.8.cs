@@ -20,7 +20,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 query = query.WhereMany(pagingParams.Predicates);
             }
 
-            if (pagingParams.SortExpression != null)
+            if (pagingParams.SortExpression != null || pagingParams.StartingIndex > 0)
             {
                 // The sort is always by KIEU_GIA_TRI then VI_TRI, whatever SortExpression holds.
                 // Skip stays inside this block because Entity Framework rejects Skip on an
