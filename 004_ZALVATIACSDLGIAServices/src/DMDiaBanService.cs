@@ -110,7 +110,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 var diaBan = _repository.Find<C_DIA_BAN>(x => x.MA_DIA_BAN == maDiaBan);
                 if (diaBan != null)
                 {
-                    string tinh = _repository.Find<C_DIA_BAN>(x => x.MA_DIA_BAN == diaBan.MA_TINH).TEN_DIA_BAN;
+                    string tinh = _repository.Find<C_DIA_BAN>(x => x.MA_DIA_BAN == diaBan.MA_TINH)?.TEN_DIA_BAN ?? string.Empty;
 
                     string huyen = string.Empty;
                     string xa = string.Empty;
@@ -160,7 +160,7 @@ namespace ZALVATIA.CSDLGIA.Services
                             Value = item.MA_DIA_BAN,
                             Text = item.TEN_DIA_BAN,
                             ParentId = item.MA_DIA_BAN_CHA,
-                            HasChildren = CountChildren(item.MA_DIA_BAN_CHA),
+                            HasChildren = CountChildren(item.MA_DIA_BAN),
                             Tooltip = item.TEN_DIA_BAN
                         };
                         dataNode.Add(node);
@@ -178,7 +178,7 @@ namespace ZALVATIA.CSDLGIA.Services
                             Value = item.MA_DIA_BAN,
                             Text = item.TEN_DIA_BAN,
                             ParentId = item.MA_DIA_BAN_CHA,
-                            HasChildren = CountChildren(item.MA_DIA_BAN_CHA),
+                            HasChildren = CountChildren(item.MA_DIA_BAN),
                             Tooltip = item.TEN_DIA_BAN
                         };
                         dataNode.Add(node);
@@ -228,7 +228,7 @@ namespace ZALVATIA.CSDLGIA.Services
                         Value = item.MA_DIA_BAN,
                         Text = item.TEN_DIA_BAN,
                         ParentId = item.MA_DIA_BAN_CHA,
-                        HasChildren = CountChildren(item.MA_DIA_BAN_CHA),
+                        HasChildren = CountChildren(item.MA_DIA_BAN),
                         Tooltip = item.TEN_DIA_BAN
                     };
                     dataNode2.Add(node);
@@ -255,13 +255,13 @@ namespace ZALVATIA.CSDLGIA.Services
         }
 
         /// <summary>
-        /// Only performs a query when the given code is null or empty. For any other code the
+        /// Only performs a query when the given code is non-empty. For a null or empty code the
         /// result is false.
         /// </summary>
         private bool CountChildren(string Ma_Dia_Ban_Cha)
         {
             bool result = false;
-            if (string.IsNullOrEmpty(Ma_Dia_Ban_Cha))
+            if (!string.IsNullOrEmpty(Ma_Dia_Ban_Cha))
             {
                 if (_repository.Filter<C_DIA_BAN>(x => x.MA_DIA_BAN_CHA == Ma_Dia_Ban_Cha).Count() > 0)
                 {
