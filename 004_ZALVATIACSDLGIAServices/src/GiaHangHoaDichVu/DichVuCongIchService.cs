@@ -121,7 +121,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 // it.
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         this._repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         var fileObj = new D_BANGGIA_FILE
@@ -171,7 +171,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 {
                     BANGGIA_QUYETDINH_ID = banggia.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId, //Id người cập nhật
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(banggiaQuyetDinhHistory);
