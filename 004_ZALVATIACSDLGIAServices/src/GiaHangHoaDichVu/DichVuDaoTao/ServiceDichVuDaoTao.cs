@@ -120,19 +120,20 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.DichVuDaoTao
                 {
                     if (model.FILE_CHANGED == true)
                     {
-                        // On this path the new file is built from DATA_FILE even when it is null
-                        // or empty; Encoding.ASCII.GetBytes throws ArgumentNullException on null.
+                        // On this path the old file is removed; a new file is built from DATA_FILE
+                        // only when it is not null or empty.
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
-                        var fileDinhKem = new D_BANGGIA_FILE
+                        if (!string.IsNullOrEmpty(model.DATA_FILE))
                         {
-                            BANGGIA_QUYETDINH_ID = id,
-                            TEN_FILE = model.TEN_FILE,
-                            DATA_FILE = System.Text.Encoding.ASCII.GetBytes(model.DATA_FILE)
-                        };
-                        db.Set<D_BANGGIA_FILE>().Add(fileDinhKem);
+                            var fileDinhKem = new D_BANGGIA_FILE
+                            {
+                                BANGGIA_QUYETDINH_ID = id,
+                                TEN_FILE = model.TEN_FILE,
+                                DATA_FILE = System.Text.Encoding.ASCII.GetBytes(model.DATA_FILE)
+                            };
+                            db.Set<D_BANGGIA_FILE>().Add(fileDinhKem);
+                        }
                     }
-                    else
-                        _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                 }
                 else
                 {
@@ -164,7 +165,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.DichVuDaoTao
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinhModel.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Chỉnh sửa quyết định " + ( model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "" ) 
                 };
 
