@@ -147,17 +147,20 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVCTQLG
                     if (model.FILE_CHANGED == true)
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
-                        D_BANGGIA_FILE file = new D_BANGGIA_FILE()
+                        if (!String.IsNullOrEmpty(model.DATA_FILE))
                         {
-                            BANGGIA_QUYETDINH_ID = id,
-                            TEN_FILE = model.TEN_FILE,
-                            DATA_FILE = Encoding.ASCII.GetBytes(model.DATA_FILE)
-                        };
+                            D_BANGGIA_FILE file = new D_BANGGIA_FILE()
+                            {
+                                BANGGIA_QUYETDINH_ID = id,
+                                TEN_FILE = model.TEN_FILE,
+                                DATA_FILE = Encoding.ASCII.GetBytes(model.DATA_FILE)
+                            };
 
-                        db.Set<D_BANGGIA_FILE>().Add(file);
+                            db.Set<D_BANGGIA_FILE>().Add(file);
+                        }
                     }
 
-                    if (!String.IsNullOrEmpty(model.TEN_FILE))
+                    if (model.FILE_CHANGED == true && String.IsNullOrEmpty(model.TEN_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                     }
@@ -191,7 +194,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVCTQLG
                 {
                     BANGGIA_QUYETDINH_ID = decision.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Chỉnh sửa quyết định " + ((model.SO_QUYET_DINH != null) ? model.SO_QUYET_DINH : "")
                 };
                 db.Set<HI_BANGGIA_QUYETDINH>().Add(sLog);
@@ -238,6 +241,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVCTQLG
             _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<HI_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_DULIEU_BANGGIA_HHDVKHAC>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.SaveChanges();
 
