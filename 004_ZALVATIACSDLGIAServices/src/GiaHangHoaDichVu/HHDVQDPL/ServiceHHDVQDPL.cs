@@ -113,22 +113,24 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVQDPL
 
 
                 // An existing file is only replaced when FILE_CHANGED is true. A separate check
-                // deletes it whenever TEN_FILE is not empty, and that delete runs after the new
-                // file has been added.
+                // deletes it when TEN_FILE is empty and the file was not changed.
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
                     if (model.FILE_CHANGED == true)
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
-                        var dataFile = new D_BANGGIA_FILE()
+                        if (!string.IsNullOrEmpty(model.DATA_FILE))
                         {
-                            BANGGIA_QUYETDINH_ID = id,
-                            TEN_FILE = model.TEN_FILE,
-                            DATA_FILE = Encoding.ASCII.GetBytes(model.DATA_FILE)
-                        };
-                        context.Set<D_BANGGIA_FILE>().Add(dataFile);
+                            var dataFile = new D_BANGGIA_FILE()
+                            {
+                                BANGGIA_QUYETDINH_ID = id,
+                                TEN_FILE = model.TEN_FILE,
+                                DATA_FILE = Encoding.ASCII.GetBytes(model.DATA_FILE)
+                            };
+                            context.Set<D_BANGGIA_FILE>().Add(dataFile);
+                        }
                     }
-                    if (!string.IsNullOrEmpty(model.TEN_FILE))
+                    else if (string.IsNullOrEmpty(model.TEN_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                     }
@@ -164,7 +166,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.HHDVQDPL
                 {
                     BANGGIA_QUYETDINH_ID = entity.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Chỉnh sửa quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(hiData);
