@@ -120,8 +120,8 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                     var rLogUpdate = new HI_BANGGIA_QUYETDINH
                     {
                         BANGGIA_QUYETDINH_ID = entity.BANGGIA_QUYETDINH_ID,
-                        NGUOI_CAP_NHAT = model.NGUOI_TAO,
-                        NGAY_CAP_NHAT = model.NGAY_TAO,
+                        NGUOI_CAP_NHAT = userId,
+                        NGAY_CAP_NHAT = DateTime.Now,
                         NOI_DUNG = "Cập nhật quyết định " + ((model.SO_QUYET_DINH != null) ? model.SO_QUYET_DINH : "")
                     };
                     _db.Set<HI_BANGGIA_QUYETDINH>().Add(rLogUpdate);
@@ -131,6 +131,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 // The notice is rebuilt on every update, so the old notices for this decision are
                 // removed first.
                 this._repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
+                DateTime ngayThongBao = model.NGAY_TAO ?? DateTime.Now;
                 try
                 {
                     var rThongbao = new C_THONGBAO_HETHONG
@@ -138,7 +139,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                         BANGGIA_QUYETDINH_ID = entity.BANGGIA_QUYETDINH_ID,
                         NGUOI_TAO = model.NGUOI_TAO,
                         NGAY_TAO = model.NGAY_TAO,
-                        NOI_DUNG = "Bảng " + ten_loai_dichvu + ((model.HIEU_LUC_TU != null) ? " áp dụng từ ngày " + model.HIEU_LUC_TU.Value.Day + " tháng " + model.HIEU_LUC_TU.Value.Month + " năm " + model.HIEU_LUC_TU.Value.Year : "") + ((model.HIEU_LUC_DEN != null) ? " đến ngày " + model.HIEU_LUC_DEN.Value.Day + " tháng " + model.HIEU_LUC_DEN.Value.Month + " năm " + model.HIEU_LUC_DEN.Value.Year : "") + " được ban hành " + ((model.SO_QUYET_DINH != null) ? "kèm theo Quyết định " + model.SO_QUYET_DINH : "") + " ngày " + model.NGAY_TAO.Value.Day + " Tháng " + model.NGAY_TAO.Value.Month + " năm " + model.NGAY_TAO.Value.Year
+                        NOI_DUNG = "Bảng " + ten_loai_dichvu + ((model.HIEU_LUC_TU != null) ? " áp dụng từ ngày " + model.HIEU_LUC_TU.Value.Day + " tháng " + model.HIEU_LUC_TU.Value.Month + " năm " + model.HIEU_LUC_TU.Value.Year : "") + ((model.HIEU_LUC_DEN != null) ? " đến ngày " + model.HIEU_LUC_DEN.Value.Day + " tháng " + model.HIEU_LUC_DEN.Value.Month + " năm " + model.HIEU_LUC_DEN.Value.Year : "") + " được ban hành " + ((model.SO_QUYET_DINH != null) ? "kèm theo Quyết định " + model.SO_QUYET_DINH : "") + " ngày " + ngayThongBao.Day + " Tháng " + ngayThongBao.Month + " năm " + ngayThongBao.Year
                     };
                     _db.Set<C_THONGBAO_HETHONG>().Add(rThongbao);
                 }
