@@ -176,7 +176,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.NuocSachSinhHoat
                 // exists, one is added only if DATA_FILE has content.
                 if (dbContext.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         var files = new D_BANGGIA_FILE
@@ -224,7 +224,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.NuocSachSinhHoat
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinh.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 dbContext.Set<HI_BANGGIA_QUYETDINH>().Add(lichSuCapNhatBangGia);
@@ -258,7 +258,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.NuocSachSinhHoat
         }
 
         /// <summary>
-        /// Deletes the decision after its file, history and price rows, so the child rows are
+        /// Deletes the decision after its file, history, price rows, supply-area row and notice, so the child rows are
         /// removed first and all deletions are saved in a single call.
         /// </summary>
         public void DeleteByQuyetDinhId(int id, int userId)
@@ -266,6 +266,8 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu.NuocSachSinhHoat
             _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<HI_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_DULIEU_BANGGIA_NSSH>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<D_BANGGIA_QUYETDINH_NSSH>(x => x.D_BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.SaveChanges();
         }
