@@ -165,11 +165,12 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 context.Set<D_DULIEU_BANGGIA_HHDVKHAC>().AddRange(banggia);
 
                 //tạo lịch sử quyết định
+                var ngayCapNhat = DateTime.Now;
                 var qd = new HI_BANGGIA_QUYETDINH
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinh.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = ngayCapNhat,
                     NOI_DUNG = "Chỉnh sửa quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(qd);
@@ -177,6 +178,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 var tenLoaiBangGia = _repository.Find<C_LOAI_DICHVU>(x => x.ID == model.LOAI_DICH_VU).TEN_LOAI_DICHVU;
                 //tạo thông báo
                 _repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
+                DateTime ngayThongBao = model.NGAY_TAO ?? ngayCapNhat;
                 try
                 {
                     C_THONGBAO_HETHONG tb = new C_THONGBAO_HETHONG
@@ -186,7 +188,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                         NGAY_TAO = model.NGAY_TAO,
                         NOI_DUNG = "Bảng " + tenLoaiBangGia + (model.HIEU_LUC_TU != null ? " áp dụng từ ngày " + model.HIEU_LUC_TU.Value.Day + " tháng " + model.HIEU_LUC_TU.Value.Month + " năm " + model.HIEU_LUC_TU.Value.Year : "") +
                         (model.HIEU_LUC_DEN != null ? " đến ngày " + model.HIEU_LUC_DEN.Value.Day + " tháng " + model.HIEU_LUC_DEN.Value.Month + " năm " + model.HIEU_LUC_DEN.Value.Year : "") +
-                        " được ban hành " + (model.SO_QUYET_DINH != null ? ("kèm theo Quyết định " + model.SO_QUYET_DINH) : "") + " ngày " + model.NGAY_TAO.Value.Day + " Tháng " + model.NGAY_TAO.Value.Month + " năm " + model.NGAY_TAO.Value.Year
+                        " được ban hành " + (model.SO_QUYET_DINH != null ? ("kèm theo Quyết định " + model.SO_QUYET_DINH) : "") + " ngày " + ngayThongBao.Day + " Tháng " + ngayThongBao.Month + " năm " + ngayThongBao.Year
                     };
                     context.Set<C_THONGBAO_HETHONG>().Add(tb);
                 }
