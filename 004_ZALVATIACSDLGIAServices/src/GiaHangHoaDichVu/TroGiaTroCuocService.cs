@@ -122,7 +122,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 //update file
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         D_BANGGIA_FILE giaBanLeFile = new D_BANGGIA_FILE
@@ -159,8 +159,8 @@ namespace ZALVATIA.CSDLGIA.Services.GiaHangHoaDichVu
                 HI_BANGGIA_QUYETDINH logInfo = new HI_BANGGIA_QUYETDINH
                 {
                     BANGGIA_QUYETDINH_ID = giaBanLe.BANGGIA_QUYETDINH_ID,
-                    NGUOI_CAP_NHAT = model.NGUOI_TAO,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGUOI_CAP_NHAT = userId,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(logInfo);
