@@ -166,9 +166,8 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
                     // With an existing file, FILE_CHANGED swaps it for the new content; an empty
-                    // DATA_FILE then removes every file row for the decision, the one just added
-                    // included if it is still pending.
-                    if (model.FILE_CHANGED == true)
+                    // DATA_FILE then removes every file row for the decision.
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
 
@@ -218,7 +217,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
                     BANGGIA_QUYETDINH_ID = bangGiaQuyetDinh.BANGGIA_QUYETDINH_ID,
 
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
 
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? (model.SO_QUYET_DINH) : ""),
                 };
