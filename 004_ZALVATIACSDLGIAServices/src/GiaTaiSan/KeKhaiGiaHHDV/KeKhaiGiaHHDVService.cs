@@ -146,8 +146,8 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan.KeKhaiGiaHHDV
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
                     // When the client flags a changed file, the old file row is removed and a new
-                    // one is added. If DATA_FILE is null, GetBytes throws here.
-                    if (model.FILE_CHANGED == true)
+                    // one is added. An empty DATA_FILE is left to the removal check below.
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         var fileDinhKem = new D_BANGGIA_FILE();
@@ -196,7 +196,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan.KeKhaiGiaHHDV
                 {
                     BANGGIA_QUYETDINH_ID = kekhaigiaQD.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Chỉnh sửa quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(lichSuSua);
