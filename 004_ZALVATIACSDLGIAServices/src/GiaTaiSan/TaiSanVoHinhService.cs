@@ -136,7 +136,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
             // existing file, one is added only when data is supplied.
             if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
             {
-                if (model.FILE_CHANGED == true)
+                if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                 {
                     _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                     var _fileentity = new D_BANGGIA_FILE() { BANGGIA_QUYETDINH_ID = id, TEN_FILE = model.TEN_FILE, DATA_FILE = Encoding.ASCII.GetBytes(model.DATA_FILE) };
@@ -170,7 +170,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
             context.Set<D_DULIEU_BANGGIA_TSVH>().AddRange(_entity);
 
             // The update time comes from the model's NGAY_TAO, not the current clock.
-            var logEntity = new HI_BANGGIA_QUYETDINH() { BANGGIA_QUYETDINH_ID = entity.BANGGIA_QUYETDINH_ID, NGUOI_CAP_NHAT = userId, NGAY_CAP_NHAT = model.NGAY_TAO, NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "") };
+            var logEntity = new HI_BANGGIA_QUYETDINH() { BANGGIA_QUYETDINH_ID = entity.BANGGIA_QUYETDINH_ID, NGUOI_CAP_NHAT = userId, NGAY_CAP_NHAT = DateTime.Now, NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "") };
             context.Set<HI_BANGGIA_QUYETDINH>().Add(logEntity);
 
             var TEN_DICH_VU = _repository.Find<C_LOAI_DICHVU>(x => x.ID == model.LOAI_DICH_VU).TEN_LOAI_DICHVU;
