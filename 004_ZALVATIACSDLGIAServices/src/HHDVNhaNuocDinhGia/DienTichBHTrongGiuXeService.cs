@@ -110,7 +110,7 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                 context.Set<C_THONGBAO_HETHONG>().Add(tb);
 
                 // Second save writes the file, price rows, history and notice together; if it
-                // throws, the decision from the first save stays stored without them.
+                // throws, the caller's transaction rolls back the decision from the first save.
                 context.SaveChanges();
             }
             catch (Exception ex)
@@ -146,12 +146,13 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                     quyetdinh.TRANG_THAI_CONG_KHAI = false;
                 }
                 _repository.Update(quyetdinh);
-                // Existing file: a new one replaces it when FILE_CHANGED is true, and it is
+                // Existing file: a new one replaces it when FILE_CHANGED is true and DATA_FILE has
+                // content, and it is
                 // removed when DATA_FILE is empty. No file yet: one is added only when DATA_FILE
                 // has content.
                 if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
                 {
-                    if(model.FILE_CHANGED == true)
+                    if(model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         var file = new D_BANGGIA_FILE()
@@ -204,7 +205,7 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                 {
                     BANGGIA_QUYETDINH_ID = quyetdinh.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(hi);
