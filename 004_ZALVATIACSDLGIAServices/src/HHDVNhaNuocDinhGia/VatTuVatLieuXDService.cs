@@ -45,8 +45,8 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                 var modelBangGia = AutoMapper.Mapper.Map<D_BANGGIA_QUYETDINH>(model);
                 dbContext.D_BANGGIA_QUYETDINH.Add(modelBangGia);
                 // This first save assigns the generated BANGGIA_QUYETDINH_ID, which the file,
-                // price rows, history and announcement below all reference. The header is
-                // committed on its own, so a later failure leaves it stored without those rows.
+                // price rows, history and announcement below all reference. A later failure
+                // leaves it uncommitted, as the caller's transaction is then rolled back.
                 dbContext.SaveChanges();
 
                 if(!string.IsNullOrEmpty(model.DATA_FILE)) {
@@ -156,11 +156,12 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                 dbContext.D_DULIEU_BANGGIA_VLXD.AddOrUpdate(data);
 
                 dbContext.SaveChanges();
+                var ngayCapNhat = DateTime.Now;
                 HI_BANGGIA_QUYETDINH modelHistory = new HI_BANGGIA_QUYETDINH()
                 {
                     BANGGIA_QUYETDINH_ID = modelBangGia.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = ngayCapNhat,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 dbContext.HI_BANGGIA_QUYETDINH.Add(modelHistory);
@@ -169,6 +170,7 @@ namespace ZALVATIA.CSDLGIA.Services.HHDVNhaNuocDinhGia
                 // Earlier announcements for the decision are removed so that only the one built
                 // below remains.
                 this._repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == idBangGia);
+                model.NGAY_TAO = model.NGAY_TAO ?? ngayCapNhat;
 
                 C_THONGBAO_HETHONG modelNoti = new C_THONGBAO_HETHONG
                 {
