@@ -44,7 +44,7 @@ namespace ZALVATIA.CSDLGIA.Services.HeThong
                 entity.VALUE = value;
                 _repository.Update(entity);
             }
-            _repository.SaveChangesAsync();
+            _repository.SaveChanges();
         }
     }
 }
