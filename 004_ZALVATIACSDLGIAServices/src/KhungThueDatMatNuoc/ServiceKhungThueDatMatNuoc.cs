@@ -41,8 +41,8 @@ namespace ZALVATIA.CSDLGIA.Services.KhungThueDatMatNuoc
                 db.Set<D_BANGGIA_QUYETDINH>().Add(item);
                 // The first SaveChanges is what assigns the generated BANGGIA_QUYETDINH_ID; the
                 // price rows, file, history and announcement below all copy it, so they must be
-                // built after this call. A failure later leaves this decision row saved without
-                // its children.
+                // built after this call. A failure later rolls this decision row back with the
+                // caller's transaction.
                 db.SaveChanges();
 
                 //bang gia chi tiet
@@ -193,7 +193,7 @@ namespace ZALVATIA.CSDLGIA.Services.KhungThueDatMatNuoc
             {
                 BANGGIA_QUYETDINH_ID = item.BANGGIA_QUYETDINH_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
             };
 
