@@ -206,7 +206,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 // only when data is present.
                 if (context.Set<D_BANGGIA_FILE>().Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0) // da ton tai.
                 {
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         this._repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         D_BANGGIA_FILE fileData = new D_BANGGIA_FILE()
@@ -265,7 +265,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinh.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : ""),
                 };
 
@@ -310,6 +310,7 @@ namespace ZALVATIA.CSDLGIA.Services
             // Child rows are deleted before the decision row that they reference.
             this._repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
             this._repository.Delete<HI_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
+            this._repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
             this._repository.Delete<D_DULIEU_BANGGIA_SPDVTL_LUA>(x => x.BANGGIA_QUYETDINH_ID == id);
             this._repository.Delete<D_DULIEU_BANGGIA_SPDVTL_KHAC>(x => x.BANGGIA_QUYETDINH_ID == id);
             this._repository.Delete<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
