@@ -34,6 +34,10 @@ namespace ZALVATIA.CSDLGIA.Services
                 // transient without DryIoc throwing at registration.
                 container = new DryIoc.Container(rules => rules.WithoutThrowOnRegisteringDisposableTransient());
             }
+            else
+            {
+                return;
+            }
 
             //Data
             container.Register<CSDLGIA2Entities>();
