@@ -152,6 +152,8 @@ namespace ZALVATIA.CSDLGIA.Services
                 model.NGAY_TAO = DateTime.Now;
                 model.NGUOI_TAO = userId;
                 var dbContext = this._repository.GetDbContext<CSDLGIA2Entities>();
+                using (var transaction = dbContext.Database.BeginTransaction())
+                {
                 // Old links are deleted and saved before new ones are added, so re-adding the same
                 // COT_ID for this form does not clash with a link still present.
                 this._repository.Delete<CH_FORM_NHAP_COT>(x => x.FORM_NHAP_ID == model.FORM_NHAP_ID);
@@ -190,10 +192,10 @@ namespace ZALVATIA.CSDLGIA.Services
 
                 foreach (var item in model.ListCotNhapDuLieu)
                 {
-                    // For price-type 1 or 2 the column rows are left as they are and only
+                    // For price-type 1 or 2 on a listed service the column rows are left as they are and only
                     // relinked, so their stored VI_TRI is not updated here, although viTriHienThi
-                    // still advances. Unlike creation, no service-type check applies.
-                    if (model.THEO_LOAI_GIA != 1 && model.THEO_LOAI_GIA != 2)
+                    // still advances. As in creation, the service-type check applies.
+                    if (!((model.THEO_LOAI_GIA == 1 || model.THEO_LOAI_GIA == 2) && "DAT,DATUBNN,DATCL".Contains(model.LOAI_DICH_VU)))
                     {
                         CH_COT cot = new CH_COT
                         {
@@ -224,6 +226,8 @@ namespace ZALVATIA.CSDLGIA.Services
                     viTriHienThi++;
                 }
                 dbContext.SaveChanges();
+                transaction.Commit();
+                }
             }
             catch (Exception ex)
             {
