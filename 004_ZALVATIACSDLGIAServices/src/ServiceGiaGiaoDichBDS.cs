@@ -129,7 +129,7 @@ namespace ZALVATIA.CSDLGIA.Services
             {
                 BANGGIA_GDBDS_ID = exist.DULIEU_BANGGIA_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật bảng giá "
             };
             context.C_LICHSU.Add(lichsu);
