@@ -89,7 +89,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 // leaves the updated entry in the database without a history record.
                 if (dbContext.C_FILE.Where(x => x.BANGGIA_GDTT_ID == id).Count() > 0)
                 {
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.FILE_DATA))
                     {
                         // Removes every file row for this entry before the replacement is added,
                         // so one entry keeps at most one file after a change.
