@@ -93,7 +93,7 @@ namespace ZALVATIA.CSDLGIA.Services
             if (db.C_FILE.Where(x => x.HSVB_ID == id)
                 .Count() > 0)
             {
-                if (model.FILE_CHANGED == true)
+                if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.FILE_DATA))
                 {
                     //Update bieu mau
                     _repository.Delete<C_FILE>(x => x.HSVB_ID == id);
