@@ -105,7 +105,8 @@ namespace ZALVATIA.CSDLGIA.Services
             db.SaveChanges();
             // All existing files of this record are removed before the posted ones are added back.
             _repository.Delete<C_FILE>(x => x.HSVB_QLNN_ID == id);
-            // ListFileHSVB must not be null here, unlike in create.
+            // ListFileHSVB may be null here, as in create; then no files are added back.
+            if (model.ListFileHSVB != null)
             foreach (var file in model.ListFileHSVB)
             {
                 var entity = new C_FILE();
