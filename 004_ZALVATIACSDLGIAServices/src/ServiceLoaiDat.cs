@@ -83,9 +83,9 @@ namespace ZALVATIA.CSDLGIA.Services
             }
             else
             {
-                // Only the first column with this LOAI_DAT_ID is updated; its child columns are
+                // Only the parent column with this LOAI_DAT_ID is updated; its child columns are
                 // left unchanged.
-                Item = _repository.Filter<CH_COT>(x => x.LOAI_DAT_ID == loaiDatDTO.Id).FirstOrDefault();
+                Item = _repository.Filter<CH_COT>(x => x.LOAI_DAT_ID == loaiDatDTO.Id && x.COT_CHA_ID == null).FirstOrDefault();
                 if (Item != null)
                 {
                     Item.TEN_COT = loaiDatDTO.TEN_LOAI;
