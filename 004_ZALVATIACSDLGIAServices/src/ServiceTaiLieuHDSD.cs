@@ -75,7 +75,7 @@ namespace ZALVATIA.CSDLGIA.Services
             dbContext.SaveChanges();
 
             // With an existing attachment, FILE_CHANGED replaces it; otherwise the attachment is
-            // removed.
+            // kept.
             if (dbContext.C_FILE.Where(x => x.TL_HDSD_ID == id).Count() > 0)
             {
                 if (model.FILE_CHANGED == true)
@@ -83,20 +83,18 @@ namespace ZALVATIA.CSDLGIA.Services
                     // Removes every file row of this document before adding the replacement,
                     // leaving at most one.
                     _repository.Delete<C_FILE>(x => x.TL_HDSD_ID == id);
+                    if (!string.IsNullOrEmpty(model.FILE_DATA))
+                    {
                     var file = new C_FILE();
                     file.TL_HDSD_ID = quyetDinh.ID;
                     file.TEN_FILE = model.FILE_NAME;
-                    // Reached even when FILE_DATA is empty, so GetBytes receives whatever
-                    // FILE_DATA holds.
+                    // Only reached when FILE_DATA holds data; otherwise the attachment is just
+                    // removed.
                     file.DATA_FILE = System.Text.ASCIIEncoding.ASCII.GetBytes(model.FILE_DATA);
 
                     dbContext.Set<C_FILE>().Add(file);
+                    }
 
-                }
-                else
-                {
-                    // Without FILE_CHANGED, the existing attachment is deleted, not kept.
-                    _repository.Delete<C_FILE>(x => x.TL_HDSD_ID == quyetDinh.ID);
                 }
             }
             else if (!string.IsNullOrEmpty(model.FILE_DATA))
