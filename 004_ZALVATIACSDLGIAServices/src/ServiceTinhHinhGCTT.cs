@@ -146,12 +146,12 @@ namespace ZALVATIA.CSDLGIA.Services
 
                 if (model.HINH_THUC_TAO == 2)
                 {
-                    // When an import file already exists, a changed file replaces it. An empty
-                    // DATA_FILE_IMPORT then removes the import file even if one was just queued.
+                    // When an import file already exists, a changed file with data replaces it. An
+                    // empty DATA_FILE_IMPORT removes the import file instead.
                     // When no import file exists, one is added only if data was sent.
                     if (db.BC_FILE.Where(x => x.BC_TINHHINH_GCTT_ID == id && x.IS_IMPORT == 2).Count() > 0)
                     {
-                        if (model.FILE_CHANGED_IMPORT == true)
+                        if (model.FILE_CHANGED_IMPORT == true && !String.IsNullOrEmpty(model.DATA_FILE_IMPORT))
                         {
                             _repository.Delete<BC_FILE>(x => x.BC_TINHHINH_GCTT_ID == id && x.IS_IMPORT == 2);
                             var bc_file = new BC_FILE();
