@@ -155,7 +155,7 @@ namespace ZALVATIA.CSDLGIA.Services.ThueDatMatNuoc
                 // A stored file is replaced only when FILE_CHANGED is true. The check just below
                 // then drops the file if DATA_FILE is empty, so an empty payload removes the
                 // attachment whether or not FILE_CHANGED is set.
-                if (model.FILE_CHANGED == true)
+                if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                 {
                     _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                     D_BANGGIA_FILE file = new D_BANGGIA_FILE()
@@ -194,7 +194,7 @@ namespace ZALVATIA.CSDLGIA.Services.ThueDatMatNuoc
             {
                 BANGGIA_QUYETDINH_ID = quyetdinh.BANGGIA_QUYETDINH_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH == null ? "" : model.SO_QUYET_DINH),
             };
             _db.Set<HI_BANGGIA_QUYETDINH>().Add(hiBangGia);
