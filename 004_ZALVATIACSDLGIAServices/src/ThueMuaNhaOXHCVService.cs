@@ -174,9 +174,8 @@ namespace ZALVATIA.CSDLGIA.Services
             // removes it. With no existing file, a file is added only when DATA_FILE is given.
             if (context.D_BANGGIA_FILE.Where(x => x.BANGGIA_QUYETDINH_ID == id).Count() > 0)
             {
-                if (model.FILE_CHANGED == true)
+                if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                 {
-                    // Encoding DATA_FILE below assumes it is not null when FILE_CHANGED is true.
                     this._repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                     D_BANGGIA_FILE file1 = new D_BANGGIA_FILE()
                     {
@@ -186,8 +185,6 @@ namespace ZALVATIA.CSDLGIA.Services
                     };
                     context.Set<D_BANGGIA_FILE>().Add(file1);
                 }
-                // This runs after the FILE_CHANGED branch, so an empty DATA_FILE with FILE_CHANGED
-                // set also removes the file that was just added.
                 if (string.IsNullOrEmpty(model.DATA_FILE))
                 {
                     this._repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
@@ -209,7 +206,7 @@ namespace ZALVATIA.CSDLGIA.Services
             {
                 BANGGIA_QUYETDINH_ID = bangGiaQuyetDinh.BANGGIA_QUYETDINH_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : ""),
             };
             context.Set<HI_BANGGIA_QUYETDINH>().Add(hisCapNhat);
