@@ -208,7 +208,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 if (_repository.Count<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id) > 0)
                 {
                     // An existing file is replaced only when the client flags FILE_CHANGED.
-                    if (model.FILE_CHANGED == true)
+                    if (model.FILE_CHANGED == true && !string.IsNullOrEmpty(model.DATA_FILE))
                     {
                         _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
                         D_BANGGIA_FILE file = new D_BANGGIA_FILE()
@@ -269,7 +269,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 {
                     BANGGIA_QUYETDINH_ID = quyetdinh.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(oHI_BANGGIA_QUYETDINH);
@@ -320,6 +320,7 @@ namespace ZALVATIA.CSDLGIA.Services
             _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<HI_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_DULIEU_BANGGIA_XLVCR>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<C_THONGBAO_HETHONG>(x => x.BANGGIA_QUYETDINH_ID == id);
             _repository.Delete<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
 
             // All deletes are sent to the database by this single save.
