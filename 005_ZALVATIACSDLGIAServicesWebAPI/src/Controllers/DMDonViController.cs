@@ -148,7 +148,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     .Select(x => new DonViDTO
                     {
                         MaDonViCha = x.MaDonViCha,
-                        MaDonVi = x.MaDonViCha
+                        MaDonVi = x.MaDonVi
                     })
                     .ToList();
             }
@@ -484,7 +484,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPC)).Select(x => x.Id);
             var listDonViId1 = listDonViId.ToList();
             var context = _unitOfWork.GetDbContext<CSDLGIA2Entities>();
-            var query = context.C_DON_VI.Where(donVi => filter != null ? donVi.TEN_DON_VI.Contains(filter) : donVi.TEN_DON_VI != null &&
+            var query = context.C_DON_VI.Where(donVi => (filter != null ? donVi.TEN_DON_VI.Contains(filter) : donVi.TEN_DON_VI != null) &&
             listDonViId1.Contains(donVi.DON_VI_ID)).Select(donVi => new DonViSelectLazyLoad
             {
                 id = donVi.DON_VI_ID,
@@ -494,13 +494,13 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 DonViId = donVi.DON_VI_ID
             });
             query = query.AsQueryable().OrderBy(x => x.Cap);
+            var count = await query.CountAsync();
             if (page > 1)
             {
                 query = query.Skip((page.Value - 1) * 10);
             }
             var data = await query.Take(10).ToListAsync();
 
-            var count = await query.CountAsync();
             return new Select2Result<DonViSelectLazyLoad>()
             {
                 items = data,
@@ -556,13 +556,13 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 DonViId = donVi.DON_VI_ID
             });
             query = query.AsQueryable().OrderBy(x => x.TenDonVi);
+            var count = await query.CountAsync();
             if (page > 1)
             {
                 query = query.Skip((page.Value - 1) * 10);
             }
             var data = await query.Take(10).ToListAsync();
 
-            var count = await query.CountAsync();
             return new Select2Result<DonViSelectLazyLoad>()
             {
                 items = data,
