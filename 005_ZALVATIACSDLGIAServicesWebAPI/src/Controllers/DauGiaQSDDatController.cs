@@ -159,6 +159,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             string filePath = Path.Combine(path, fileName);
             return await GetData(filePath);
         }
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<DauGiaQSDDatDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<DauGiaQSDDatDTO> data = new DataPriceConfigurationDTO<DauGiaQSDDatDTO>();
