@@ -37,8 +37,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         public int GetTotalDoThi(Predicate<ADVSearchDoThi, LoaiDoThiDTO> predicate)
         {
             var filters = predicate.GetLambdaExpressions().ToList();
-            // The count skips the CAP and LOAI filter that the paged list applies, so the two can
-            // disagree.
+            // The count applies the same CAP and LOAI filter as the paged list.
+            filters.Add(x => x.CAP == 1 && x.LOAI == 0);
             return _svcDoThi.Filter(filters.ToArray()).Count();
         }
 
@@ -54,9 +54,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<IList<LoaiDoThiDTOSelect>> GetAllDoThi4Select()
         {
-            // Only CAP 1 rows with TRANG_THAI 1 are returned. LOAI is not checked, so commune
-            // types with those values are included.
-            return _svcDoThi.Filter<C_LOAI_DOTHI, LoaiDoThiDTOSelect>(x => x.CAP == 1 && x.TRANG_THAI==1).OrderBy(x => true).ToList();
+            // Only CAP 1 rows with LOAI 0 and TRANG_THAI 1 are returned, so commune types are
+            // excluded.
+            return _svcDoThi.Filter<C_LOAI_DOTHI, LoaiDoThiDTOSelect>(x => x.CAP == 1 && x.LOAI == 0 && x.TRANG_THAI==1).OrderBy(x => true).ToList();
         }
 
         [HttpPost]
@@ -84,6 +84,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             {
                 throw ThrowValidateException(ModelState);
             }
+            _dtoDoThi.LOAI = 0;
+            _dtoDoThi.CAP = 1;
             await _svcDoThi.UpdateAsync(CurrentUser.UserId, id, _dtoDoThi);
         }
 
