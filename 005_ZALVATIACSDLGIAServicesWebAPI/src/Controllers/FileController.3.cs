@@ -110,6 +110,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                                 // The exception text is appended directly after the message, with
                                 // no separator.
                                 worksheet.Cells[row, 5].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         // Results are written back to the uploaded file before any database
@@ -226,6 +227,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         PackageExcel.Save();
@@ -328,6 +330,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         PackageExcel.Save();
@@ -430,6 +433,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 worksheet.Cells[row, 5].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         PackageExcel.Save();
