@@ -82,6 +82,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch(Exception ex)
                             {
                                 workSheet.Cells[row, 5].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         excelPackage.Save();
@@ -153,6 +154,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (System.Exception ex)
                         {
                             workSheet.Cells[row, 3].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     excelPackage.Save();
