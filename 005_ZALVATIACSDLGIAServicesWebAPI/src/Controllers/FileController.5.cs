@@ -40,6 +40,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (Exception ex)
                         {
                             worksheet.Cells[row, 3].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
@@ -84,6 +85,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (Exception ex)
                         {
                             worksheet.Cells[row, 3].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
@@ -128,6 +130,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (Exception ex)
                         {
                             worksheet.Cells[row, 3].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
@@ -176,7 +179,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                                 {
                                     try
                                     {
-                                        var loai = d[worksheet.Cells[row, 4].Value.ToString()];
+                                        var loai = d[worksheet.Cells[row, 4].Value.ToString().Trim()];
                                         if (loai == "1" || loai == "2")
                                         {
                                             nh.MA_LOAI_XE = loai;
@@ -184,6 +187,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                                     }
                                     catch
                                     {
+                                        worksheet.Cells[row, 6].Value = "Loại xe không hợp lệ"; row++; continue;
 
                                     }
 
@@ -201,6 +205,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 worksheet.Cells[row, 6].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         package.Save();
@@ -267,6 +272,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                                row++;
                             }
                         }
                         package.Save();
