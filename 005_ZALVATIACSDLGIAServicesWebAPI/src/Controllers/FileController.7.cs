@@ -97,6 +97,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception e)
                             {
                                 worksheet.Cells[row, 5].Value = "Không thành công" + e.Message;
+                                row++;
                             }
                         }
 
@@ -237,6 +238,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception e)
                             {
                                 worksheet.Cells[row, 10].Value = "Không thành công" + e.Message;
+                                row++;
                             }
                         }
 
@@ -344,6 +346,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception e)
                             {
                                 worksheet.Cells[row, 7].Value = "Không thành công" + e.Message;
+                                row++;
                             }
                         }
 
