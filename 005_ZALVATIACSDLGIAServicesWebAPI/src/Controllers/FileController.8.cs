@@ -134,7 +134,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
                                 HOSO_C_COQUAN_BANHANH cq = new HOSO_C_COQUAN_BANHANH();
                                 if (worksheet.Cells[i, 2].Value != null && worksheet.Cells[i, 2].Value.ToString().Trim() != "")
                                 {//Giá trị bắt buộc nhập
-                                    if (!ListCQDaCo.Contains(worksheet.Cells[i, 2].Value.ToString().ToLower().Trim()))//Giá trị tên cơ quan ban hành hồ sơ 
+                                    if (!ListCQDaCo.Contains(worksheet.Cells[i, 2].Value.ToString().ToLower().Trim()) && !ListCoQuanBHHS.Any(x => x.TEN_COQUAN_BANHANH != null && x.TEN_COQUAN_BANHANH.ToLower() == worksheet.Cells[i, 2].Value.ToString().ToLower().Trim()))//Giá trị tên cơ quan ban hành hồ sơ 
                                     {
 
                                         cq.TEN_COQUAN_BANHANH = worksheet.Cells[i, 2].Value.ToString().Trim();
@@ -158,6 +158,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
                             catch (Exception ex)
                             {
                                 worksheet.Cells[i, 3].Value = "Không thành công" + ex.Message;
+                                i = i + 1;
                             }
                         }
                         excelPackage.Save();
@@ -261,6 +262,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
                             catch (Exception ex)
                             {
                                 worksheet.Cells[i, 4].Value = "Không thành công" + ex.Message;
+                                i = i + 1;
                             }
                         }
                         excelPackage.Save();
