@@ -198,7 +198,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                     {
                         pagingParams.Predicate.AdvanceSearchInfo.MA_DIA_BAN = null;
                         var donViId = pagingParams.Predicate.AdvanceSearchInfo.donvi;
-                        result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI != 0 && x.DON_VI_ID == donViId));
+                        int userDonViId = CurrentUser.DonViId;
+                        var userDonVi = _donViService.Find<DonViDTO>(x => x.Id == userDonViId);
+                        string userMaPC = userDonVi != null ? userDonVi.MaPhanCap : "";
+                        var listUserDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(userMaPC)).Select(x => x.Id);
+                        result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI != 0 && x.DON_VI_ID == donViId && listUserDonViId.Contains((int)x.DON_VI_ID)));
                     }
 
                 }
