@@ -262,6 +262,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.DichVuCo
                 return await GetData(filePath);
             }
 
+            [NonAction]
             public async Task<DataPriceConfigurationDTO<DichVuCongIchDTO>> GetData(string filePath)
             {
                 var returnModel = new DataPriceConfigurationDTO<DichVuCongIchDTO>();
