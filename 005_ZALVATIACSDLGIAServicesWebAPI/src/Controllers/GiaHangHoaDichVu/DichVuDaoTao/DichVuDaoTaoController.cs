@@ -276,6 +276,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.DichVuDa
             return await GetData(filePath);
 
         }
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<DichVuDaoTaoDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<DichVuDaoTaoDTO> result = new DataPriceConfigurationDTO<DichVuDaoTaoDTO>();
