@@ -101,6 +101,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.HHDVCSDL
             return await GetData(filePath);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<HHDVCTQLGDTO>> GetData(string filePath)
         {
             var result = new DataPriceConfigurationDTO<HHDVCTQLGDTO>();
