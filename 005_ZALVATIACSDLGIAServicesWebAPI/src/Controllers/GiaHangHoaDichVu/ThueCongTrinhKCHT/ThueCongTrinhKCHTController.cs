@@ -125,6 +125,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.ThueCong
             return await GetData(downloadFilePath);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<ThueCongTrinhKCHTDTO>> GetData(string filePath)
         {
             var result = new DataPriceConfigurationDTO<ThueCongTrinhKCHTDTO>();
