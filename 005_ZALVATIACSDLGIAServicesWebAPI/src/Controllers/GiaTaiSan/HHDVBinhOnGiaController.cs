@@ -346,6 +346,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
         /// template: B is the item, C the spec, D the unit, E the current price, F the new price, G
         /// the change and H the rate.
         /// </summary>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<HHDVBinhOnGiaDTO>> GetData(string filePath)
         {
             // The multiplier that turns the ratio into a percentage.
@@ -358,8 +359,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 var db = _repository.GetDbContext<CSDLGIA2Entities>();
                 int soID = 0;
                 // The highest existing row id is the base for temporary ids given to imported
-                // rows. Max throws when the table is empty.
-                soID = db.D_DULIEU_BANGGIA_HHDV.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                // rows. An empty table starts from 0.
+                soID = db.D_DULIEU_BANGGIA_HHDV.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
                 bool flag = false;
                 // Cell E1 holds the marker that GetFileTemplate writes. Without it, the file is
                 // rejected with a message and no rows are read.
