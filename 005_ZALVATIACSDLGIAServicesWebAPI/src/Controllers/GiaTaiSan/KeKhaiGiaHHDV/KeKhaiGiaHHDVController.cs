@@ -282,6 +282,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan.KeKhaiGiaHHDV
         }
 
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<KeKhaiGiaHHDVDTO>> GetData(string filePath)
         {
             int heso = 100;
