@@ -110,7 +110,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 {
                     if (item.DON_VI_TINH_ID != null)
                     {
-                        item.DON_VI_TINH_TEXT = dataDVT.Find(x => x.id == item.DON_VI_TINH_ID).text;
+                        item.DON_VI_TINH_TEXT = dataDVT.Find(x => x.id == item.DON_VI_TINH_ID)?.text;
                     }
                 }
             }
@@ -153,11 +153,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 {
                     if (item.DON_VI_TINH_ID != null)
                     {
-                        item.DON_VI_TINH_TEXT = dataDVT.Find(x => x.id == item.DON_VI_TINH_ID).text;
+                        item.DON_VI_TINH_TEXT = dataDVT.Find(x => x.id == item.DON_VI_TINH_ID)?.text;
                     }
                     if (item.PP_CAP_NUOC != null)
                     {
-                        item.PP_CAPNUOC_TEXT = dataPPCapNuoc.Find(x => x.id == item.PP_CAP_NUOC).text;
+                        item.PP_CAPNUOC_TEXT = dataPPCapNuoc.Find(x => x.id == item.PP_CAP_NUOC)?.text;
                     }
                 }
             }
@@ -278,6 +278,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
             return await GetData(file);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>> GetData(string filePath)
         {
             var getData = new DataPriceConfigurationDTO<SPDVTLLuaDTO, SPDVTLKhacDTO>();
@@ -290,7 +291,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 var DbContext = _repository.GetDbContext<CSDLGIA2Entities>();
                 int maxID = 0;
 
-                maxID = DbContext.D_DULIEU_BANGGIA_SPDVTL_LUA.Select(x => x.DULIEU_BANGGIA_ID).Max();
+                maxID = DbContext.D_DULIEU_BANGGIA_SPDVTL_LUA.Select(x => (int?)x.DULIEU_BANGGIA_ID).Max() ?? 0;
 
                 bool checkError = false;
                 if (sheetl.Cells["C1"].Value == null)
