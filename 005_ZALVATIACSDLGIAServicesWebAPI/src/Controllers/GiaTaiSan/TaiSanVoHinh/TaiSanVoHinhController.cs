@@ -165,6 +165,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan.TaiSanVoHinh
             var fileFull = Path.GetFullPath(filePath);
             return fileFull.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
         }
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<TaiSanVoHinhDTO>> GetData(string filePath)
         {
             var data = new DataPriceConfigurationDTO<TaiSanVoHinhDTO>();
