@@ -117,9 +117,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
                 {
                     item.NGAY_TAO_Text = item.NGAY_TAO.HasValue ? item.NGAY_TAO.GetValueOrDefault().ToString("dd/MM/yyyy") : null;
                     if (item.DON_VI_TINH_ID.HasValue)
-                        item.DVT_Text = (dvts.Find(x => (x.id == item.DON_VI_TINH_ID.GetValueOrDefault() && item.DON_VI_TINH_ID.HasValue))).text;
+                        item.DVT_Text = dvts.Where(x => (x.id == item.DON_VI_TINH_ID.GetValueOrDefault() && item.DON_VI_TINH_ID.HasValue)).Select(x => x.text).FirstOrDefault();
                     if (item.LOAI_DV_RAC_ID.HasValue)
-                        item.LoaiDV_Text = (lloaidv.Find(x => (x.id == item.LOAI_DV_RAC_ID.GetValueOrDefault() && item.LOAI_DV_RAC_ID.HasValue))).text;
+                        item.LoaiDV_Text = lloaidv.Where(x => (x.id == item.LOAI_DV_RAC_ID.GetValueOrDefault() && item.LOAI_DV_RAC_ID.HasValue)).Select(x => x.text).FirstOrDefault();
                 }
             }
             return query;
@@ -226,6 +226,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan
             return await GetData(pathFile);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<XulyChatThaiDTO>> GetData(string filePath)
         {
             var rs = new DataPriceConfigurationDTO<XulyChatThaiDTO>();
