@@ -79,7 +79,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         }
 
         [HttpPost]
-        public async void UpdateThamSoHeThong(ThamSoHeThongDTO ThamSo)
+        public void UpdateThamSoHeThong(ThamSoHeThongDTO ThamSo)
         {
             try
             {
