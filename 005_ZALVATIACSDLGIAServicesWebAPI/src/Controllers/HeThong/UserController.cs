@@ -122,13 +122,13 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         public List<DoanhNghiepUserDTO> GetAllDoanhNghiep(PagingParams<DoanhNghiepAdvanceSearch, ASPNETUSER, DoanhNghiepUserDTO> pagingParams)
         {
             return _userService.GetAllDoanhNghiep(
-                pagingParams.ToDtoPagingParams()).ToList().FindAll(x => x.DoanhNghiepId != null);
+                pagingParams.ToDtoPagingParams(x => x.DoanhNghiepId != null)).ToList();
         }
         [HttpPost]
         public List<DoanhNghiepUserDTO> GetAllDNCD(PagingParams<DoanhNghiepAdvanceSearch, ASPNETUSER, DoanhNghiepUserDTO> pagingParams)
         {
             return _userService.GetAllDoanhNghiep(
-                pagingParams.ToDtoPagingParams()).ToList().FindAll(x => x.DoanhNghiepId != null && x.TrangThai == 0);
+                pagingParams.ToDtoPagingParams(x => x.DoanhNghiepId != null && x.TrangThai == 0)).ToList();
         }
         [HttpPost]
         public List<DoanhNghiepUserDTO> GetAllDNDD(PagingParams<DoanhNghiepAdvanceSearch, ASPNETUSER, DoanhNghiepUserDTO> pagingParams)
@@ -136,7 +136,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
             return _userService.GetAllDoanhNghiep(
                 pagingParams.ToDtoPagingParams(x => x.DoanhNghiepId != null && (x.TrangThai == 1 || x.TrangThai == 2))).ToList();
         }
-        [AllowAnonymous]
+        [CustomAuthorize]
         [HttpGet]
         public async Task<IList<UserDTOSelect>> GetAllUserSelect()
         {
@@ -247,13 +247,14 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
             await _userService.CreateAsync(user);
             var check = Repository.Find<ASPNETUSER>(x => x.Id == user.Id);
             var hfn = Repository.Find<C_DOANH_NGHIEP>(x => x.ID == user.ID_DN);
-            if (!string.IsNullOrEmpty(user.DATA_FILE))
+            var loaiDN = hfn != null ? hfn.C_LOAI_DOANH_NGHIEP.FirstOrDefault() : null;
+            if (hfn != null && !string.IsNullOrEmpty(user.DATA_FILE))
             {
                 hfn.DATA_FILE = Encoding.ASCII.GetBytes(user.DATA_FILE);
                 hfn.TEN_FILE = user.TEN_FILE;
             }
 
-            if (hfn.C_LOAI_DOANH_NGHIEP.FirstOrDefault().ID == 1)
+            if (loaiDN != null && loaiDN.ID == 1)
             {
 
 
@@ -273,7 +274,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
 
             }
 
-            if (hfn.C_LOAI_DOANH_NGHIEP.FirstOrDefault().ID == 2)
+            if (loaiDN != null && loaiDN.ID == 2)
             {
                 foreach (var itemQuyen in new List<int>() { 1302, 1303 })
                 {
@@ -508,7 +509,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         [HttpPost]
         public async Task ChangePasswordWithMail(ChangePassword model)
         {
-            var user = await Repository.FindAsync<ASPNETUSER>(x => x.KeyChangeCode == model.keyChangeCode);
+            var user = await Repository.FindAsync<ASPNETUSER>(x => x.KeyChangeCode != null && x.KeyChangeCode == model.keyChangeCode);
             if (user != null)
             {
                 var hasher = new Microsoft.AspNet.Identity.PasswordHasher();
@@ -541,7 +542,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         [HttpPost]
         public async Task GiveBackPassword(DoanhNghiepUserDTO model)
         {
-            var NewPassword = "12345678";
+            var NewPassword = GetRandomPassword();
 
 
             var smtpPrefix = "SMTP_";
@@ -558,7 +559,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
                 message.Subject = "Cấp lại mật khẩu";
                 message.Body = "Dear " + user.FullName + ",\n";
                 message.Body += "Chúng tôi nhận thấy bạn muốn cấp lại mật khẩu\n";
-                message.Body += "Mật khẩu mới của bạn là : 12345678\n";
+                message.Body += "Mật khẩu mới của bạn là : " + NewPassword + "\n";
                 message.Body += "Thanks!";
                 SmtpSetting setting = null;
                 var smtp = new EmailHelper();
@@ -581,9 +582,15 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
                 message.BodyEncoding = System.Text.Encoding.Unicode;
                 message.Subject = "Cơ sở dữ liệu giá địa phương - Thông báo tài khoản của bạn đã được duyệt";
                 message.Body = "Dear " + user.UserName + ",\n";
-                message.Body += "Bạn đã đổi mật khẩu thành công\n";
+                if (!string.IsNullOrEmpty(user.NewPassword))
+                {
+                    message.Body += "Bạn đã đổi mật khẩu thành công\n";
+                }
                 message.Body += "Tài khoản:" + user.UserName + "\n";
-                message.Body += "Mật khẩu mới:" + user.NewPassword + "\n";
+                if (!string.IsNullOrEmpty(user.NewPassword))
+                {
+                    message.Body += "Mật khẩu mới:" + user.NewPassword + "\n";
+                }
                 message.Body += "Thanks, CSDL Giá địa phương";
                 SmtpSetting setting = null;
                 emailHelper.SendEmail(message, setting);
