@@ -36,9 +36,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public int GetTotalLoaiXa(Predicate<ADVSearchLoaiXa, LoaiXaDTO> predicate)
         {
-            // No CAP or LOAI filter is added here, so the total can include urban area rows and
-            // may not match the paged list.
+            // The same CAP and LOAI filter as the paged list is added here, so the total matches
+            // the paged list.
             var filters = predicate.GetLambdaExpressions().ToList();
+            filters.Add(x => x.CAP == 1 && x.LOAI == 1);
             return _svcLoaiXa.Filter(filters.ToArray()).Count();
         }
 
@@ -51,9 +52,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<IList<LoaiXaDTOSelect>> GetAllLoaiXa4Select()
         {
-            // This list is not limited to CAP 1 and LOAI 1, so it can return urban area rows too.
+            // This list is limited to CAP 1 and LOAI 1, so it returns commune-type rows only.
             // OrderBy(x => true) leaves the order as it is.
-            return _svcLoaiXa.Filter<C_LOAI_DOTHI, LoaiXaDTOSelect>(x => true).OrderBy(x => true).ToList();
+            var ids = _svcLoaiXa.Filter(x => x.CAP == 1 && x.LOAI == 1).Select(x => x.LOAI_DOTHI_ID);
+            return _svcLoaiXa.Filter<C_LOAI_DOTHI, LoaiXaDTOSelect>(x => ids.Contains(x.id)).OrderBy(x => true).ToList();
         }
 
         [HttpPost]
@@ -80,8 +82,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             {
                 throw ThrowValidateException(ModelState);
             }
-            // CAP and LOAI are not forced on update, so a client value can move the row out of
-            // this catalogue.
+            // CAP and LOAI are forced on update too, so the row stays in this catalogue.
+            _dtoLoaiXa.CAP = 1;
+            _dtoLoaiXa.LOAI = 1;
             await _svcLoaiXa.UpdateAsync(CurrentUser.UserId, id, _dtoLoaiXa);
         }
 
