@@ -124,7 +124,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             else
             {
                 result.ListBangGia = AutoMapper.Mapper.Map<ThamDinhGiaDTO[]>(context.D_DULIEU_BANGGIA_TDG_NDBDS.Where(x => x.BANGGIA_QUYETDINH_ID == result.BANGGIA_QUYETDINH_ID).ToList()).ToList();
-                var listMasPre = _diaBanService.Filter<C_DIA_BAN, DiaBanSelect>(x => x.MaDiaBanCha == "24");
+                var listMasPre = _diaBanService.Filter<C_DIA_BAN, DiaBanSelect>(x => x.MaDiaBanCha == "27");
                 var listMas = listMasPre.OrderBy(x => x.text).ToList();
 
 
