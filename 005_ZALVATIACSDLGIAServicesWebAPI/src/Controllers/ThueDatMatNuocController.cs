@@ -167,6 +167,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<ThueDatMatNuocDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<ThueDatMatNuocDTO> dataPrice = new DataPriceConfigurationDTO<ThueDatMatNuocDTO>();
