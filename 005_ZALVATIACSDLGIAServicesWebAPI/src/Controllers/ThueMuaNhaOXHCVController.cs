@@ -154,6 +154,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             return await GetData(exactpath);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<ThueMuaNhaOXHCVDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<ThueMuaNhaOXHCVDTO> model = new DataPriceConfigurationDTO<ThueMuaNhaOXHCVDTO>();
