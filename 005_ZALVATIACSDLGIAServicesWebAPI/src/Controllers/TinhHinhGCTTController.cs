@@ -170,8 +170,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         var listItemHangHoaCungMa = listAllHangHoa.Where(x => x.BC_HANG_HOA_ID == itemHangHoa.BC_HANG_HOA_ID).ToList();
                         if (listItemHangHoaCungMa != null)
                         {
-                            itemHangHoa.GIA_KY_TRUOC_TB = allBaoCaoCungKy.Count > 0 ? listItemHangHoaCungMa.Select(x => x.GIA_KY_TRUOC).Sum() / allBaoCaoCungKy.Count : listItemHangHoaCungMa.Select(x => x.GIA_KY_TRUOC).Sum();
-                            itemHangHoa.GIA_KY_SAU_TB = allBaoCaoCungKy.Count > 0 ? listItemHangHoaCungMa.Select(x => x.GIA_KY_SAU).Sum() / allBaoCaoCungKy.Count : listItemHangHoaCungMa.Select(x => x.GIA_KY_SAU).Sum();
+                            itemHangHoa.GIA_KY_TRUOC_TB = listItemHangHoaCungMa.Any(x => x.GIA_KY_TRUOC.HasValue) ? listItemHangHoaCungMa.Select(x => x.GIA_KY_TRUOC).Average() : listItemHangHoaCungMa.Select(x => x.GIA_KY_TRUOC).Sum();
+                            itemHangHoa.GIA_KY_SAU_TB = listItemHangHoaCungMa.Any(x => x.GIA_KY_SAU.HasValue) ? listItemHangHoaCungMa.Select(x => x.GIA_KY_SAU).Average() : listItemHangHoaCungMa.Select(x => x.GIA_KY_SAU).Sum();
                         }
                         var hhThangTruocData = listAllHangHoa.Find(x => x.BC_HANG_HOA_ID == itemHangHoa.BC_HANG_HOA_ID);
                         if (hhThangTruocData != null)
@@ -282,7 +282,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
             var listLoaiHangHoa = await _svcBCLoaiHangHoa.Filter<BCLoaiHangHoaDTO>(x => x.MA_TINH == maTinh).ToListAsync();
             // lấy báo cáo của đơn vị trong các tháng trước của năm
-            var resultBCTTCuoiCungTrongThang = await _svcTinhHinhGCTT.FindAsync<TinhHinhGCTTDTO>(x => (x.BANG_GIA_THANG.HasValue && x.NAM.HasValue && x.DON_VI_ID == CurrentUser.DonViId && x.NAM == NamBaoCao && x.BANG_GIA_THANG < ThangBaoCao));
+            var resultBCTTCuoiCungTrongThang = await _svcTinhHinhGCTT.Filter<TinhHinhGCTTDTO>(x => (x.BANG_GIA_THANG.HasValue && x.NAM.HasValue && x.DON_VI_ID == CurrentUser.DonViId && x.NAM == NamBaoCao && x.BANG_GIA_THANG < ThangBaoCao)).OrderByDescending(x => x.BANG_GIA_THANG).ThenByDescending(x => x.NGAY_GUI).FirstOrDefaultAsync();
 
             var result = resultBCTTCuoiCungTrongThang;
             foreach (var item in listLoaiHangHoa)
