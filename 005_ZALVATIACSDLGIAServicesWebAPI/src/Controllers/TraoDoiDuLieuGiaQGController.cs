@@ -99,6 +99,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     List<int> listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPC)).Select(x => x.Id).ToList();
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && x.TRANG_THAI_TDG == 1));
                 }
+                else
+                {
+                    result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI_TDG == 1));
+                }
                 foreach (var item in result.Items)
                 {
                     var bangGiaDetail = await Repository.FindAsync<D_BANGGIA_QUYETDINH_TTMS>(x => x.BANGGIA_QUYETDINH_ID == item.BANGGIA_QUYETDINH_ID);
@@ -252,8 +256,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         HttpContent content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json");
                         HttpResponseMessage response = await client.PostAsync("apiCSDLGIA/1.0/hosokekhai/HoSoKeKhaiGiaThiTruong", content);
                         var responseBody = await response.Content.ReadAsStringAsync();
+                        return response.IsSuccessStatusCode;
                     }
-                    return true;
             }
             catch (Exception ex)
             {
