@@ -289,6 +289,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Reads the older single-sheet import layout and matches each row to the catalogue by its
         /// hierarchy code, filling in the catalogue entry's price in place.
         /// </summary>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<DMVatTuVatLieuDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<DMVatTuVatLieuDTO> listBangGiaVLXD = new DataPriceConfigurationDTO<DMVatTuVatLieuDTO>();
@@ -333,6 +334,12 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             if (worksheetA.Cells[row, 5].Value != null)
                             {
                                 var item = listBangGiaVLXD.ListDataPriceConfiguration.Find(x => x.MA_PHAN_CAP == worksheetA.Cells[row, 5].Value.ToString().Trim());
+                                if (item == null)
+                                {
+                                    count++;
+                                    row++;
+                                    continue;
+                                }
                                 try
                                 {
                                     if (worksheetA.Cells[row, 4].Value != null)
@@ -538,6 +545,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// inherits whatever name was last seen at a level, even if it belongs to an earlier
         /// branch.
         /// </summary>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<DMVatTuVatLieuDTO>> GetDataSTC(string filePath, string loaiDichVu)
         {
             FileInfo existingFile = new FileInfo(filePath);
