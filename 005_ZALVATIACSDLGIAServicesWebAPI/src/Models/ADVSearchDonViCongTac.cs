@@ -49,9 +49,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             }
             if (DONVI_ID.HasValue)
             {
-                // This keeps units whose DONVI_ID is greater than or equal to the given one, not
-                // only equal ones.
-                ListWHERE.Add(x => x.DONVI_ID >= DONVI_ID);
+                // This keeps only units whose DONVI_ID equals the given one.
+                ListWHERE.Add(x => x.DONVI_ID == DONVI_ID);
             }
             if (NGUOITAO_ID.HasValue)
             {
