@@ -105,6 +105,14 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             {
                 predicates.Add(x => x.LOAI_BDS == this.LOAI_BDS);
             }
+            if (this.TRANGTHAI.HasValue)
+            {
+                predicates.Add(x => x.TRANG_THAI == this.TRANGTHAI);
+            }
+            if (this.NGUOITAO_ID.HasValue)
+            {
+                predicates.Add(x => x.NGUOI_TAO == this.NGUOITAO_ID);
+            }
 
             // The start bound keeps its time part, unlike the end bound below.
             if (this.NGAY_GIAO_DICH_TU.HasValue)
