@@ -33,6 +33,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
         public List<Expression<Func<GiaDatDTO, bool>>> GetPredicates()
         {
             var predicates = new List<Expression<Func<GiaDatDTO, bool>>>();
+
+            if (ID != 0)
+                predicates.Add(x => x.Id == ID);
            
             // HasValue is used instead of the "0" text check, so NHOM_DAT_ID = 0 matches group 0.
             if (NHOM_DAT_ID.HasValue)
