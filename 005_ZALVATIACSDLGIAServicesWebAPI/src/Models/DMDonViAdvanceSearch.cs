@@ -28,9 +28,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             }
             if (!string.IsNullOrEmpty(TenDonVi))
             {
-                // TenDonVi is compared against the Id's text, not a name, so it must hold the
-                // numeric id as a string.
-                predicates.Add(x => x.Id.ToString() == this.TenDonVi);
+                // TenDonVi is matched against the unit name as a trimmed, case-insensitive substring.
+                predicates.Add(x => x.TenDonVi.Trim().ToLower().Contains(this.TenDonVi.Trim().ToLower()));
             }
             if (!string.IsNullOrEmpty(Cap))
             {
