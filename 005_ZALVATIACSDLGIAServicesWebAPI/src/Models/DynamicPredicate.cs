@@ -89,7 +89,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
                 return null;
             }
             // Value is passed as @0, a parameter, not spliced into the expression text.
-            return System.Linq.Dynamic.DynamicExpression.ParseLambda<TDto, bool>(expression, this.Value);
+            return System.Linq.Dynamic.DynamicExpression.ParseLambda<TDto, bool>(expression, Convert.ToString(this.Value));
         }
 
         public Expression<Func<TDto, bool>>[] GetLambdaExpressions<TDto>()
