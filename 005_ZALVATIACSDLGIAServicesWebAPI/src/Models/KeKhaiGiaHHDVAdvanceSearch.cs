@@ -55,10 +55,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
                     { "khamchuabenhtn", "0010" },
                     { "khidaumo","0013"}
                 };
-                // The indexer throws KeyNotFoundException for any value other than the three
-                // listed keys, so new categories must be added to this map first.
-                var maHangHoa = maHangHoaTuDanhMucDungChung[MA_LOAI_HANGHOA];
-                predicates.Add(x => x.MA_LOAI_HANGHOA == maHangHoa);
+                // Any value other than the three listed keys adds no filter, so new categories
+                // must be added to this map first.
+                string maHangHoa;
+                if (maHangHoaTuDanhMucDungChung.TryGetValue(MA_LOAI_HANGHOA, out maHangHoa))
+                    predicates.Add(x => x.MA_LOAI_HANGHOA == maHangHoa);
             }
 
 
