@@ -43,6 +43,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             {
                 lstCondition.Add(x => x.TEN_GOI_THAU.Contains(this.TEN_GOI_THAU));
             }
+            if (this.DON_VI_MT != null)
+            {
+                lstCondition.Add(x => (x.DON_VI_TTMS_ID == this.DON_VI_MT));
+            }
             if (this.HINH_THUC_LCNT != null)
             {
                 lstCondition.Add(x => (x.HINH_THUC_LCNT == this.HINH_THUC_LCNT));
