@@ -67,8 +67,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             if (GIA_CHOTHUE_DEN.HasValue) { predicates.Add(x => x.GIA_CHOTHUE_DEN <= GIA_CHOTHUE_DEN); }
             if (SOTIEN_TRATRUOC_TU.HasValue) { predicates.Add(x => x.SOTIEN_TRATRUOC_TU >= SOTIEN_TRATRUOC_TU); }
             // This condition also refers to SOTIEN_TRATRUOC_TU, so its result depends on that
-            // field too, even when only DEN is given.
-            if (SOTIEN_TRATRUOC_DEN.HasValue) { predicates.Add(x => x.SOTIEN_TRATRUOC_DEN <= SOTIEN_TRATRUOC_DEN && (x.SOTIEN_TRATRUOC_DEN>SOTIEN_TRATRUOC_TU)); }
+            // field too, when it is given.
+            if (SOTIEN_TRATRUOC_DEN.HasValue) { predicates.Add(x => x.SOTIEN_TRATRUOC_DEN <= SOTIEN_TRATRUOC_DEN && (SOTIEN_TRATRUOC_TU == null || x.SOTIEN_TRATRUOC_DEN>SOTIEN_TRATRUOC_TU)); }
             if (GIA_THUEMUA_TU.HasValue) { predicates.Add(x => x.GIA_THUEMUA_TU >= GIA_THUEMUA_TU); }
             if (GIA_THUEMUA_DEN.HasValue) { predicates.Add(x => x.GIA_THUEMUA_DEN <= GIA_THUEMUA_DEN); }
 
