@@ -108,6 +108,16 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 				predicates.Add(x => x.DIEN_TICH <= DIEN_TICH_DEN);
 			}
 			
+			if (!string.IsNullOrWhiteSpace(MA_HUYEN))
+			{
+				predicates.Add(x => x.MA_HUYEN == MA_HUYEN);
+			}
+
+			if (!string.IsNullOrWhiteSpace(MA_XA))
+			{
+				predicates.Add(x => x.MA_XA == MA_XA);
+			}
+
 			if (!string.IsNullOrWhiteSpace(MA_TINH))
 			{
 				predicates.Add(x => x.MA_TINH == MA_TINH);
