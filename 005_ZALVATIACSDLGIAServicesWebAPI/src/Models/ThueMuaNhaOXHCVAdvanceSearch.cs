@@ -109,7 +109,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
 
             if (SOTIEN_TRATRUOC_DEN.HasValue)
             {
-                predicates.Add(x => x.SOTIEN_TRATRUOC <= SOTIEN_TRATRUOC_DEN && (!SOTIEN_TRATRUOC_TU.HasValue || x.SOTIEN_TRATRUOC > SOTIEN_TRATRUOC_TU));
+                predicates.Add(x => x.SOTIEN_TRATRUOC <= SOTIEN_TRATRUOC_DEN && (!SOTIEN_TRATRUOC_TU.HasValue || x.SOTIEN_TRATRUOC >= SOTIEN_TRATRUOC_TU));
             }
 
             if (GIA_THUEMUA_TU.HasValue)
