@@ -158,7 +158,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
                 }
                 else
                 {
-                    identity.AddClaim(new Claim(ClaimTypes.GivenName, user.C_DOANH_NGHIEP.TEN_DOANH_NGHIEP));
+                    identity.AddClaim(new Claim(ClaimTypes.GivenName, (user.C_DOANH_NGHIEP == null ? null : user.C_DOANH_NGHIEP.TEN_DOANH_NGHIEP) ?? string.Empty));
 
                 }
 
@@ -194,7 +194,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
 
                     if (user.DON_VI_ID != null || donVi != null)
                     {
-                        if (user.DON_VI_ID == null || !user.C_DON_VI.MA_DON_VI.StartsWith(donVi.MA_DON_VI))
+                        if (user.DON_VI_ID == null || !donVi.MA_DON_VI.StartsWith(user.C_DON_VI.MA_DON_VI))
                         {
                             context.SetError("invalid_grant", "Người dùng không có quyền trên đơn vị được chọn!");
                             await repo.CreateAsync<AUDITLOG>(new AUDITLOG()
