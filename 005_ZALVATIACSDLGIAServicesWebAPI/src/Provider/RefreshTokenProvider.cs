@@ -93,7 +93,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
                         context.Ticket.Identity.RemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "BusinessUnitName"));
                         context.Ticket.Identity.RemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "BusinessUnitCode"));
                         context.Ticket.Identity.RemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "DonViNhapLieu"));
-                        context.Ticket.Identity.RemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "QuyTrinhPheDuyet"));
+                        context.Ticket.Identity.TryRemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "QuyTrinhPheDuyet"));
                         context.Ticket.Identity.RemoveClaim(context.Ticket.Identity.Claims.FirstOrDefault(x => x.Type == "MaDiaBan"));
 
                         context.Ticket.Identity.AddClaim(new System.Security.Claims.Claim("BusinessUnitId", donvi.DON_VI_ID.ToString()));
@@ -117,6 +117,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
             }
             catch
             {
+                context.DeserializeTicket(null);
                 repo?.Dispose();
             }
         }
