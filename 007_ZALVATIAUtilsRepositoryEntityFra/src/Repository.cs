@@ -182,6 +182,11 @@ namespace ZALVATIA.Utils.Repository.EntityFramework
         /// <returns>受影响的记录数</returns>
         public virtual int Delete<TEntity>(TUserKey userId, TEntity entity) where TEntity : class
         {
+            if (_dbContext.Entry<TEntity>(entity).State == System.Data.Entity.EntityState.Detached)
+            {
+                _dbContext.Set<TEntity>().Attach(entity);
+            }
+
             AddDeleteLog<TEntity>(entity, userId);
 
             if (typeof(IDeleteInfo).IsAssignableFrom(typeof(TEntity)))
@@ -215,6 +220,11 @@ namespace ZALVATIA.Utils.Repository.EntityFramework
         {
             foreach (TEntity entity in entities)
             {
+                if (_dbContext.Entry<TEntity>(entity).State == System.Data.Entity.EntityState.Detached)
+                {
+                    _dbContext.Set<TEntity>().Attach(entity);
+                }
+
                 AddDeleteLog<TEntity>(entity, userId);
 
                 if (typeof(IDeleteInfo).IsAssignableFrom(typeof(TEntity)))
@@ -333,6 +343,11 @@ namespace ZALVATIA.Utils.Repository.EntityFramework
         /// <returns>受影响的记录数</returns>
         public virtual async Task<int> DeleteAsync<TEntity>(TUserKey userId, TEntity entity) where TEntity : class
         {
+            if (_dbContext.Entry<TEntity>(entity).State == System.Data.Entity.EntityState.Detached)
+            {
+                _dbContext.Set<TEntity>().Attach(entity);
+            }
+
             AddDeleteLog<TEntity>(entity, userId);
 
             if (typeof(IDeleteInfo).IsAssignableFrom(typeof(TEntity)))
@@ -366,6 +381,11 @@ namespace ZALVATIA.Utils.Repository.EntityFramework
         {
             foreach (TEntity entity in entities)
             {
+                if (_dbContext.Entry<TEntity>(entity).State == System.Data.Entity.EntityState.Detached)
+                {
+                    _dbContext.Set<TEntity>().Attach(entity);
+                }
+
                 AddDeleteLog<TEntity>(entity, userId);
 
                 if (typeof(IDeleteInfo).IsAssignableFrom(typeof(TEntity)))
@@ -561,7 +581,18 @@ namespace ZALVATIA.Utils.Repository.EntityFramework
         {
             // Requiring the Modified state means an entity with no tracked changes produces no
             // update log rows.
-            if (ShouldAuditLog<TEntity>(entity) && entity is IEnableAuditLog<TUserKey> && _dbContext.Entry<TEntity>(entity).State == System.Data.Entity.EntityState.Modified)
+            var entry = _dbContext.Entry<TEntity>(entity);
+            if (entry.State == System.Data.Entity.EntityState.Detached)
+            {
+                entry.State = System.Data.Entity.EntityState.Modified;
+                // An audited entity takes its original values from the stored row, so the log can
+                // tell what changed.
+                if (entity is IEnableAuditLog<TUserKey>)
+                {
+                    entry.OriginalValues.SetValues(entry.GetDatabaseValues());
+                }
+            }
+            if (ShouldAuditLog<TEntity>(entity) && entity is IEnableAuditLog<TUserKey> && entry.State == System.Data.Entity.EntityState.Modified)
             {
                 (entity as IEnableAuditLog<TUserKey>).OnUpdateLog<TEntity>(this, entity, userId);
             }
