@@ -235,7 +235,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinhTDG.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(hI_BANGGIA_QUYETDINH);
@@ -403,7 +403,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinhTDG.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(hI_BANGGIA_QUYETDINH);
@@ -531,7 +531,7 @@ namespace ZALVATIA.CSDLGIA.Services
                 {
                     BANGGIA_QUYETDINH_ID = quyetDinhTDG.BANGGIA_QUYETDINH_ID,
                     NGUOI_CAP_NHAT = userId,
-                    NGAY_CAP_NHAT = model.NGAY_TAO,
+                    NGAY_CAP_NHAT = DateTime.Now,
                     NOI_DUNG = "Cập nhật kết quả đấu thầu " + (model.SO_VAN_BAN_TDG != null ? "theo số văn bản " + model.SO_VAN_BAN_TDG : "")
                 };
                 context.Set<HI_BANGGIA_QUYETDINH>().Add(hI_BANGGIA_QUYETDINH);

@@ -323,7 +323,7 @@ namespace ZALVATIA.CSDLGIA.Services.BangGiaDat
             {
                 BANGGIA_QUYETDINH_ID = quyetDinh.BANGGIA_QUYETDINH_ID,
                 NGUOI_CAP_NHAT = userId,
-                NGAY_CAP_NHAT = model.NGAY_TAO,
+                NGAY_CAP_NHAT = DateTime.Now,
                 NOI_DUNG = "Cập nhật quyết định " + (model.SO_QUYET_DINH != null ? model.SO_QUYET_DINH : "")
             };
             db.Set<HI_BANGGIA_QUYETDINH>().Add(diff);
