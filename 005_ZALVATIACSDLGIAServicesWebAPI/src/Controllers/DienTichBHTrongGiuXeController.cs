@@ -138,14 +138,13 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             {
                 if (item.DON_VI_TINH_ID != null)
                 {
-                    // Expects DON_VI_TINH_ID to be one of the ids in listDonViTinh, because Find
-                    // gives null for any other value.
-                    item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID).text;
+                    // A DON_VI_TINH_ID that is not in listDonViTinh leaves the text null.
+                    item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID)?.text;
                 }
                 if (item.HANG_CHO_ID != null)
                 {
-                    // Expects HANG_CHO_ID to be one of the ids in listHangCho.
-                    item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID).text;
+                    // A HANG_CHO_ID that is not in listHangCho leaves the text null.
+                    item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID)?.text;
                 }
             }
             return data;
@@ -189,11 +188,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 {
                     if (item.DON_VI_TINH_ID != null)
                     {
-                        item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID).text;
+                        item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID)?.text;
                     }
                     if (item.HANG_CHO_ID != null)
                     {
-                        item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID).text;
+                        item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID)?.text;
                     }
                 }
             }
@@ -233,11 +232,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 {
                     if (item.DON_VI_TINH_ID != null)
                     {
-                        item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID).text;
+                        item.DON_VI_TINH_TEXT = listDonViTinh.Find(x => x.id == item.DON_VI_TINH_ID)?.text;
                     }
                     if (item.HANG_CHO_ID != null)
                     {
-                        item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID).text;
+                        item.HANG_CHO_TEXT = listHangCho.Find(x => x.id == item.HANG_CHO_ID)?.text;
                     }
                 }
             }
@@ -270,6 +269,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Reads sheet 1 as DTBH rows and sheet 2 as TGX rows. Each row becomes one DTO, and rows
         /// that fail to parse are kept with isError set.
         /// </summary>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<DienTichBHTrongGiuXeDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<DienTichBHTrongGiuXeDTO> result = new DataPriceConfigurationDTO<DienTichBHTrongGiuXeDTO>();

@@ -155,6 +155,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             return await GetData(filePath);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<KhungGiaThueMuaNhaOXHCVDTO>> GetData(string filePath)
         {
             var result = new DataPriceConfigurationDTO<KhungGiaThueMuaNhaOXHCVDTO>();

@@ -136,6 +136,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             return await GetData(filePath);
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<KhungThueDatMatNuocDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<KhungThueDatMatNuocDTO> model = new DataPriceConfigurationDTO<KhungThueDatMatNuocDTO>();

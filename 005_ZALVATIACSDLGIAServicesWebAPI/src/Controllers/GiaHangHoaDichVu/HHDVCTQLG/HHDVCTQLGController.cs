@@ -193,6 +193,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.HHDVCTQL
 
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<HHDVCTQLGDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<HHDVCTQLGDTO> model = new DataPriceConfigurationDTO<HHDVCTQLGDTO>();

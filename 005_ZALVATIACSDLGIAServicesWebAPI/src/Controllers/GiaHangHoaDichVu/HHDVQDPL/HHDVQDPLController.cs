@@ -161,6 +161,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.HHDVQDPL
         /// </summary>
         /// <param name="filePath">Đường dẫn file import</param>
         /// <returns>List dữ liệu đọc được</returns>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<HHDVQDPLDTO>> GetData(string filePath)
         {
             var dataPriceConfiguration = new DataPriceConfigurationDTO<HHDVQDPLDTO>();

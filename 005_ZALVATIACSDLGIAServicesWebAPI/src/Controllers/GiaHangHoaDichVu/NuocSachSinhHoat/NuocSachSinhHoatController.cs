@@ -154,6 +154,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.NuocSach
         /// </summary>
         /// <param name="filePath"></param>
         /// <returns></returns>
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<NuocSachSinhHoatDTO>> GetData(string filePath)
         {
             int maxId = 0;

@@ -153,6 +153,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.TrungTha
             return await GetData(fullname);
 
         }
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<TrungThauHHDVDTO>> GetData(string filePath)
         {
             var Data = new DataPriceConfigurationDTO<TrungThauHHDVDTO>();
