@@ -153,6 +153,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             catch (Exception ex)
                             {
                                 sheet.Cells[r, 4].Value = "Không thành công" + ex.Message;
+                                r++;
                             }
                         }
                         try
@@ -275,6 +276,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         {
                             // Column 4 holds the result text for each row in this template.
                             worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
@@ -376,6 +378,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (Exception ex)
                         {
                             worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
@@ -473,6 +476,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                         catch (Exception ex)
                         {
                             worksheet.Cells[row, 4].Value = "Không thành công" + ex.Message;
+                            row++;
                         }
                     }
                     package.Save();
