@@ -49,10 +49,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
                     {"khidaumo", "0013"}
                 };
 
-                // A key that is not in the table throws KeyNotFoundException rather than being
-                // ignored.
-                var maHangHoa = dicTrans[MA_LOAI_HANGHOA];
-                lstCondition.Add(x => (x.MA_LOAI_HANGHOA == maHangHoa));
+                // A key that is not in the table adds no condition.
+                string maHangHoa;
+                if (dicTrans.TryGetValue(MA_LOAI_HANGHOA, out maHangHoa))
+                    lstCondition.Add(x => (x.MA_LOAI_HANGHOA == maHangHoa));
             }
 
             if (!string.IsNullOrEmpty(this.SO_QUYET_DINH))

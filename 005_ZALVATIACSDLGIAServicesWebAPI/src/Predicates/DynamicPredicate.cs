@@ -68,7 +68,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Predicates
             {
                 return null;
             }
-            return System.Linq.Dynamic.DynamicExpression.ParseLambda<TDto, bool>(expression, this.Value);
+            return System.Linq.Dynamic.DynamicExpression.ParseLambda<TDto, bool>(expression, Convert.ToString(this.Value));
         }
 
         [JsonProperty("children")]
