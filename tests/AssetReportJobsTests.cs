@@ -104,6 +104,14 @@ namespace CSDLGIA.Tests
             var id = Create("XuLyChatThai", "Create", "GetPageTraCuuBangGia", "XLVCR", "NOI_DUNG_THU", new { GIA_DB_TINH = 30 });
             Assert.Equal(30m, (decimal)_server.Get("XuLyChatThai/GetXuLyChatThaiById/" + id)["ListBangGia"].Single()["GIA_DB_TINH"]);
             Assert.False((bool)Import("XuLyChatThai", "XuLyChatThai/GetFileTemplate")["iserror"]);
+            // A file sent with an update is stored; an update that flags the file changed and sends none removes it.
+            foreach (var file in new[] { new { FILE_CHANGED = false, DATA_FILE = "abc" + _tag }, new { FILE_CHANGED = true, DATA_FILE = (string)null } })
+            {
+                var (status, body) = _server.Call(HttpMethod.Put, "XuLyChatThai/Update/" + id, new { BANGGIA_QUYETDINH_ID = id, LOAI_DICH_VU = "XLVCR", SO_QUYET_DINH = "QD-" + _tag, NGAY_TAO = DateTime.Now,
+                    DON_VI_ID = 1, TRANG_THAI = 1, TEN_FILE = "a.txt", file.FILE_CHANGED, file.DATA_FILE, ListBangGia = new[] { new { NOI_DUNG_THU = _tag, GIA_DB_TINH = 30 } } });
+                Assert.True(status == 204, body);
+                Assert.Equal(file.DATA_FILE, (string)_server.Get("XuLyChatThai/GetXuLyChatThaiById/" + id)["DATA_FILE"]);
+            }
         }
 
         [Fact]

@@ -154,6 +154,7 @@ namespace CSDLGIA.Tests
             item["TRANGTHAI"] = 0;
             Assert.Equal(204, _s.Call(HttpMethod.Put, $"TaiLieuHDSD/UpdateTaiLieuHDSD/{id}", item).Status);
             Assert.DoesNotContain(_s.Get("TaiLieuHDSD/GetAllTaiLieuHDSD4Select"), x => (int)x["id"] == id);
+            Assert.Equal("huong dan " + u, Encoding.ASCII.GetString(Bytes(HttpMethod.Get, $"TaiLieuHDSD/GetByFileId?fileId={id}").Body));
             Assert.Equal(204, _s.Call(HttpMethod.Delete, $"TaiLieuHDSD/DeleteTaiLieuHDSD/{id}").Status);
             Assert.False((bool)_s.Get($"TaiLieuHDSD/CheckDublicate?ma=Doi{u}"));
         }

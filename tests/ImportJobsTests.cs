@@ -72,6 +72,12 @@ namespace CSDLGIA.Tests
         }
 
         [Fact]
+        public void IssuingAgencyNamedTwiceInOneFileIsStoredOnce()
+        {
+            Assert.Equal("1/2", Import("CQBHHS", ("C1", "CQBHHS"), ("B4", "Cơ quan " + _u), ("B5", "CƠ QUAN " + _u)));
+        }
+
+        [Fact]
         public void ValuationAssetTypeNamedAfterATakenCodeIsStored()
         {
             (string, string)[] Sheet(string code, string name) => new[] { ("A2", "Loại tài sản thẩm định giá"), ("B3", "Mã loại tài sản"), ("C3", "Tên loại tài sản"), ("B4", code), ("C4", name) };

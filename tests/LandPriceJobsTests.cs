@@ -40,6 +40,11 @@ namespace CSDLGIA.Tests
             Assert.False(_server.Get("GiaDat/CheckDublicate?ma=XX" + _code).Value<bool>());
             var page = _server.Post("GiaDat/GetAllGiaDat", Page(new { MA_GIA_DAT = "gd" + _code }));
             Assert.Equal(id, (int)page["Items"].Single()["Id"]);
+            // A dynamic filter may carry a number for a text column.
+            var number = new Random().Next(100000000, 999999999);
+            var numbered = (int)_server.Post("GiaDat/CreateGiaDat", new { MA_GIA_DAT = number.ToString(), TEN_GIA_DAT = "Đất " + _code, TRANG_THAI = 1 });
+            var byCode = _server.Post("GiaDat/GetAllGiaDat", new { page = 0, pageSize = 50, predicate = new { dynamicPredicate = new { path = "MA_GIA_DAT", condition = 1, value = number } } });
+            Assert.Equal(numbered, (int)byCode["Items"].Single()["Id"]);
             _server.Call(HttpMethod.Put, "GiaDat/UpdateGiaDat/" + id, new { Id = id, MA_GIA_DAT = "GD" + _code, TEN_GIA_DAT = "Đất nông nghiệp", TRANG_THAI = 1 });
             Assert.Equal("Đất nông nghiệp", (string)_server.Get("GiaDat/GetGiaDatById/" + id)["TEN_GIA_DAT"]);
         }
