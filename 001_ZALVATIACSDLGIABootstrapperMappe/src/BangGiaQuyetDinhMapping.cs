@@ -223,7 +223,7 @@ namespace ZALVATIA.CSDLGIA.Bootstrapper.MapperConfig
                .ForMember(des => des.LA_COT_GIA_TRI, mo => mo.MapFrom(src => src.CH_COT.KIEU_GIA_TRI == "label" ? 0 : 1))
                .ForMember(des=> des.COMPONENT_NAME, mo => mo.MapFrom(src => src.CH_COT.COMPONENT_NAME));
 
-            // Cell DTOs of CauHinhBangGiaQuyetDinhService.9: values to apply onto a cell, a cell
+            // Cell DTOs of CauHinhBangGiaQuyetDinhService.TableCells: values to apply onto a cell, a cell
             // written back to its table, and a cell shown in a row; BANGGIA_HANG_ID is the row.
             Mapper.CreateMap<BangGiaQuyetDinhDto, BangGiaDuLieuDTO>();
             Mapper.CreateMap<BangGiaDuLieuDTO, CH_BANG_GIA_HANG_DULIEU>()
