@@ -10,7 +10,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>System administration jobs of issue 12 driven through the started server.</summary>
+    /// <summary>System administration jobs driven through the started server.</summary>
     [Collection("server")]
     public class AdminJobsTests
     {

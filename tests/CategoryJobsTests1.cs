@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>Category controllers of issue 13 (BacHang .. KieuLoai) driven through the started server.</summary>
+    /// <summary>Category controllers (BacHang .. KieuLoai) driven through the started server.</summary>
     [Collection("server")]
     public class CategoryJobsTests1
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>Category controllers of issue 13 (second share) through the started server.</summary>
+    /// <summary>Category controllers (second share) through the started server.</summary>
     [Collection("server")]
     public class CategoryJobsTests2
     {

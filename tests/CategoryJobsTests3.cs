@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>Category controllers of issue 13 (third share) through the started server, then the rules they rest on.</summary>
+    /// <summary>Category controllers (third share) through the started server, then the rules they rest on.</summary>
     [Collection("server")]
     public class CategoryJobsTests3
     {

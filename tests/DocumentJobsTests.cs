@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>Documents, user guides, notices and the file controller (issue 14) driven through the started server.</summary>
+    /// <summary>Documents, user guides, notices and the file controller driven through the started server.</summary>
     [Collection("server")]
     public class DocumentJobsTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace CSDLGIA.Tests
 {
-    /// <summary>Media downloads, templates and imports (issue 18) run from the started server.</summary>
+    /// <summary>Media downloads, templates and imports run from the started server.</summary>
     [Collection("server")]
     public class ImportJobsTests
     {
