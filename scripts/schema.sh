@@ -7,4 +7,4 @@ ArtifactsRoot="$OUT" dotnet build "$ROOT/scripts/schemagen/schemagen.csproj" -no
 BIN="$OUT/bin/schemagen/Debug/net48"
 cp ~/.nuget/packages/system.data.sqlite.core/1.0.111/runtimes/linux-x64/native/netstandard2.0/SQLite.Interop.dll "$BIN/"
 { printf -- '-- Tables of the code-first model of CSDLGIA2Entities (CodeFirstModel), for SQLite, written by\n-- scripts/schema.sh. The start script builds a fresh database from this file and seed.sql.\n'
-  mono "$BIN/schemagen.exe"; } > "$ROOT/005_ZALVATIACSDLGIAServicesWebAPI/Database/schema.sql"
+  mono "$BIN/schemagen.exe"; } > "$ROOT/ZALVATIA.CSDLGIA.Services.WebAPI/Database/schema.sql"

@@ -5,7 +5,7 @@ set -euo pipefail
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 WEB="${WEBROOT:-$ROOT/out/web}"
 RUN="${RUNDIR:-$ROOT/out/run}"
-DB="$ROOT/005_ZALVATIACSDLGIAServicesWebAPI/Database"
+DB="$ROOT/ZALVATIA.CSDLGIA.Services.WebAPI/Database"
 PORT="${2:-${PORT:-8080}}"
 FCGI=$((PORT + 1)); MEMC=$((PORT + 2)); EXCH=$((PORT + 3)); MEDIA=$((PORT + 4))
 export MONO_IOMAP=all
