@@ -52,6 +52,10 @@ namespace CSDLGIA.Tests
             var mail = MailTo(u + "@dn.vn");
             Assert.Contains("New@" + u, Encoding.Unicode.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4))));
             Assert.Equal(200, SignIn(u, "New@" + u));
+            // A user with no full name and no business signs in too.
+            var bare = (int)_s.Post("User/CreateUser", new { Username = "b" + u, NewPassword = "Pass@1", DonViTrucThuoc = 1, ListRoleId = new int[0] });
+            Assert.Equal(204, _s.Call(HttpMethod.Put, $"User/LockAndUnlock/{bare}?value=1").Status);
+            Assert.Equal(200, SignIn("b" + u, "Pass@1"));
             Assert.Equal(204, _s.Call(HttpMethod.Put, $"User/UpdateUserPermission/{id}", new { Id = id, Privileges = new[] { "QTHT_001", "DM_013" } }).Status);
             var user = _s.Get($"User/GetUserById/{id}");
             Assert.Equal("Doi " + u, (string)user["FullName"]);
