@@ -11,6 +11,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
     using System.Web.Http;
 
     public partial class FileController : BaseController {
+        [NonAction]
         public async Task<String> ImportDonViCongTac(string filePath) {
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();
             var ListDonViCongTac = new List<C_DONVI_CONGTAC>();
@@ -103,6 +104,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
             }
         }
 
+        [NonAction]
         public async Task<string> ImportCoQuanBanHanhHoSo(string filePath ) {
 
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();
@@ -182,6 +184,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers {
             }
         }
 
+        [NonAction]
         public async Task<string> ImportDoiTuongSuDung(string filePath)
         {
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();

@@ -19,6 +19,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
     public partial class FileController : BaseController
     {
         #region Loại tài sản thẩm định giá
+        [NonAction]
         public async Task<string> ImportLoaiTaiSanTDG(string filePath)
         {
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();
@@ -124,6 +125,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
         #region C_DICHVU_KHAMCHUABENH
 
+        [NonAction]
         public async Task<string> ImportDichVuKhamChuaBenh(string filePath)
         {
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();
@@ -253,6 +255,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         #endregion
 
         #region C_KIEU_LOAI
+        [NonAction]
         public async Task<string> ImportKieuLoai(string filePath)
         {
             var db = this.Repository.GetDbContext<CSDLGIA2Entities>();

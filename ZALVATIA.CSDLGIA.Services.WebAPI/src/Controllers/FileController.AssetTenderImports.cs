@@ -24,6 +24,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Imports asset groups from the first worksheet. It writes a result for each row into
         /// column 5, saves the accepted rows and returns the accepted count over the rows read.
         /// </summary>
+        [NonAction]
         public async Task<string> ImportNhomTaiSan(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -194,6 +195,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// SẢN PHẨM DỊCH VỤ CÔNG ÍCH
         /// </summary>
+        [NonAction]
         public async Task<string> ImportSanPhamDichVuCongIch(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -303,6 +305,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// NHẬP LOẠI BẤT ĐỘNG ĐỘNG SẢN
         /// </summary>
+        [NonAction]
         public async Task<string> ImportLoaiBatDongSan(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -402,6 +405,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// Nhập hình thức lựa chọn thầu
         /// </summary>
+        [NonAction]
         public async Task<string> ImportHinhThucLuaChonThau(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();

@@ -14,6 +14,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
     public partial class FileController : BaseController
     {
+        [NonAction]
         public async Task ImporDoiTuongSuDung(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -57,6 +58,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 await db.SaveChangesAsync();
             }
         }
+        [NonAction]
         public async Task ImporGiaDat(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -101,6 +103,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 await db.SaveChangesAsync();
             }
         }
+        [NonAction]
         public async Task ImportPhuongThucThucHien(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -146,6 +149,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 await db.SaveChangesAsync();
             }
         }
+        [NonAction]
         public async Task<string> ImportNhanHieu(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -227,6 +231,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
 
         }
+        [NonAction]
         public async Task<string> ImportLoaiTaiSan(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using System.Web.Http;
 using OfficeOpenXml;
 using ZALVATIA.CSDLGIA.Data.Context;
 using ZALVATIA.CSDLGIA.Services.WebAPI.Base;
@@ -16,24 +17,28 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
     /// </summary>
     public partial class FileController : BaseController
     {
+        [NonAction]
         public Task<string> ImportLoaiCongTrinh(string filePath)
         {
             return ImportMaTen(filePath, "DMLCT", db => db.C_LOAI_CONG_TRINH, x => x.MA_CONG_TRINH, "loại công trình",
                 (x, ma, ten, moTa) => { x.MA_CONG_TRINH = ma; x.TEN_CONG_TRINH = ten; x.MOTA = moTa; x.TRANG_THAI = 1; x.NGUOI_TAO = CurrentUser.UserId; x.NGAY_TAO = DateTime.Now; });
         }
 
+        [NonAction]
         public Task<string> ImportPhuongPhapTDG(string filePath)
         {
             return ImportMaTen(filePath, "phuongphaptdg", db => db.TDG_C_PHUONGPHAP, x => x.MA_PHUONG_PHAP, "phương pháp thẩm định giá",
                 (x, ma, ten, moTa) => { x.MA_PHUONG_PHAP = ma; x.TEN_PHUONG_PHAP = ten; x.MO_TA = moTa; x.TRANG_THAI = 1; x.NGUOI_TAO = CurrentUser.UserId; x.NGAY_TAO = DateTime.Now; });
         }
 
+        [NonAction]
         public Task<string> ImportBacHang(string filePath)
         {
             return ImportMaTen(filePath, "bachang", db => db.C_BAC_HANG, x => x.MA_BAC_HANG, "bậc hạng",
                 (x, ma, ten, moTa) => { x.MA_BAC_HANG = ma; x.TEN_BAC_HANG = ten; x.MO_TA = moTa; x.TRANG_THAI = 1; x.NGUOI_TAO = CurrentUser.UserId; x.NGAY_TAO = DateTime.Now; });
         }
 
+        [NonAction]
         public Task<string> ImportLinhVuc(string filePath)
         {
             return ImportMaTen(filePath, "DMLV", db => db.C_LINH_VUC, x => x.MA_LINH_VUC, "lĩnh vực",

@@ -19,6 +19,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 	public partial class FileController : BaseController
 	{
         #region Nhóm dịch vụ khám chữa bệnh
+        [NonAction]
         public async Task<string> ImportNhomDichVuKhamChuaBenh(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -125,6 +126,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
         #endregion
         #region Doanh nghiệp đăng ký kinh doanh
+        [NonAction]
         public async Task<string> ImportDoanhNghiepDKKK(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -261,6 +263,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         #endregion
         #region Doanh nghiệp thông tin giá
         #endregion
+        [NonAction]
         public async Task<string> ImportDoanhNghiepTDG(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();

@@ -21,6 +21,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// Import danh mục loại rừng
         /// </summary>
+        [NonAction]
         public async Task<string> ImportLoaiRung(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -197,6 +198,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// /Import danh mục đơn vị tính
         /// </summary>
+        [NonAction]
         public async Task<string> ImportDonViTinh(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -300,6 +302,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// /Import danh mục phân loại giá
         /// </summary>
+        [NonAction]
         public async Task<string> ImportPhanLoaiGia(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();

@@ -14,6 +14,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
     public partial class FileController : BaseController
     {
+        [NonAction]
         public async Task<string> ImportDinhMucSuDung(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -105,6 +106,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
         }
 
+        [NonAction]
         public async Task ImportNhomDat(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -174,6 +176,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         }
 
         
+        [NonAction]
         public async Task<string> ImportHangHoaDichVu(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -336,6 +339,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
 
 
+        [NonAction]
         public async Task<string> ImportHangHoaDichVuNNDG(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();

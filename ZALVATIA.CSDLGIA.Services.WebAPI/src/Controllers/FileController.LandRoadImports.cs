@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Web.Http;
 
 namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 {
@@ -16,6 +17,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Imports the distance sheet. Returns "success/total", e.g. 3 good rows out of 5 read
         /// gives "3/5". Rejected rows are noted in column E of the same file.
         /// </summary>
+        [NonAction]
         public async Task<String> ImportCuLy(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -146,6 +148,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Imports the road-type sheet. Its marker is in C1 and results go in column D, since this
         /// template has no description column.
         /// </summary>
+        [NonAction]
         public async Task<String> ImportLoaiDuong(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -257,6 +260,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Imports the units requesting price appraisal. Its marker "DVYCTDG" is in C1 and results
         /// go in column D.
         /// </summary>
+        [NonAction]
         public async Task<String> ImportDonViYeuCauTDG(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -360,6 +364,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Imports land-use purposes. The layout matches the distance sheet: marker in E1,
         /// description in D, results in E.
         /// </summary>
+        [NonAction]
         public async Task<String> ImportMucDichSuDung(string filePath)
         {
             CSDLGIA2Entities db = Repository.GetDbContext<CSDLGIA2Entities>();

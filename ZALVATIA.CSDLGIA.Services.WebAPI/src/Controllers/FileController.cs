@@ -209,6 +209,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Reads sheet one from row 2 (row 1 is the header): column 1 code, column 2 name, and
         /// writes each row's result into column 3.
         /// </summary>
+        [NonAction]
         public async Task ImportPhanVungKinhTe(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -297,6 +298,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Column 1 must parse as a Guid and becomes the key; column 2 is the code, column 3 the
         /// name, and results go to column 4.
         /// </summary>
+        [NonAction]
         public async Task ImportLoaiDat(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -388,6 +390,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// Commune types share the C_LOAI_DOTHI table with urban types and are told apart by LOAI =
         /// 1, CAP = 1.
         /// </summary>
+        [NonAction]
         public async Task ImportLoaiXa(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();
@@ -467,6 +470,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         /// <summary>
         /// Urban-area types are stored with LOAI = 0 and CAP = 1 in C_LOAI_DOTHI.
         /// </summary>
+        [NonAction]
         public async Task ImportLoaiDoThi(string filePath)
         {
             var db = Repository.GetDbContext<CSDLGIA2Entities>();

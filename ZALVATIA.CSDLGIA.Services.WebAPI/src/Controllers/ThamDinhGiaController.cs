@@ -239,6 +239,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
 
         }
 
+        [NonAction]
         public async Task<DataPriceConfigurationDTO<ThamDinhGiaDTO>> GetData(string filePath)
         {
             DataPriceConfigurationDTO<ThamDinhGiaDTO> DataPriceConfiguration = new DataPriceConfigurationDTO<ThamDinhGiaDTO>();

@@ -686,6 +686,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             var lst = await GetData(destPath, model.listLoaiHangHoa);
             return lst;
         }
+        [NonAction]
         public async Task<List<BCLoaiHangHoaDTO>> GetData(string filePath, List<BCLoaiHangHoaDTO> listBCLoaiHangHoa)
         {
             var lstdata = listBCLoaiHangHoa;
