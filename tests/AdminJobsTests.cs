@@ -71,7 +71,9 @@ namespace CSDLGIA.Tests
             var id = CreateUser(u, u + "@x.vn");
             _s.Call(HttpMethod.Put, $"User/LockAndUnlock/{id}?value=1");
             Assert.Equal(204, _s.Call(HttpMethod.Post, "User/ResetPasswordWithMail?url=http://app/", new { Email = u + "@x.vn" }).Status);
-            var key = MailTo(u + "@x.vn").Split(new[] { "?key=" }, StringSplitOptions.None)[1].Substring(0, 36);
+            var mail = MailTo(u + "@x.vn");
+            Assert.Contains("http://127.0.0.1/#!/changepassword?key=", mail);
+            var key = mail.Split(new[] { "?key=" }, StringSplitOptions.None)[1].Substring(0, 36);
             Assert.Equal(204, _s.Call(HttpMethod.Post, "User/ChangePasswordWithMail", new { keyChangeCode = key, NewPassword = "Mail@" + u }).Status);
             Assert.Equal(200, SignIn(u, "Mail@" + u));
             Assert.Equal("Email không tồn tại", Error(HttpMethod.Post, "User/ResetPasswordWithMail?url=http://app/", new { Email = "none" + u + "@x.vn" }));
@@ -108,6 +110,9 @@ namespace CSDLGIA.Tests
             var table = new { BANGGIA_QUYETDINH_ID = (int)row()["BANGGIA_QUYETDINH_ID"], SO_QUYET_DINH = "QD-" + tag, LOAI_DICH_VU = "NUOC_SH", TRANG_THAI = 1, DON_VI_ID = 1 };
             Assert.Equal("1", _s.Call(HttpMethod.Put, "CauHinhCongKhai/UpdateCongKhai", new[] { table }).Body);
             Assert.True((bool)row()["TrangThaiCongKhai"]);
+            _s.Call(HttpMethod.Post, "NuocSachSinhHoat/CreateNuocSachSinhHoat", new { SO_QUYET_DINH = "QD-N" + tag, HIEU_LUC_TU = "2024-01-01", DON_VI_ID = 1, TRANG_THAI = 1, LOAI_DICH_VU = "NUOC_SH", ListBangGia = new[] { new { DON_GIA = 0 } } });
+            var found = _s.Post("BangGiaQuyetDinh/GetPageBangGiaQuyetDinhForSTC", new { page = 0, pageSize = 1, sortExpression = "Id desc", predicate = new { advanceSearchInfo = new { SO_CONG_BO = "QD-" + tag } } });
+            Assert.Equal(new[] { "QD-" + tag }, found["Items"].Select(x => (string)x["SO_QUYET_DINH"]));
         }
 
         [Fact]
@@ -204,6 +209,9 @@ namespace CSDLGIA.Tests
             Assert.True((bool)_s.Get($"User/CheckUsernameExisted?userId=&username={u}b"));
             var id = (int)_s.Post("User/GetAllUsers", new { page = 0, pageSize = 100000 }).Single(x => (string)x["Username"] == u + "b")["Id"];
             Assert.Equal(new[] { 23, 24 }, _s.Get($"User/GetUserById/{id}")["ListRoleId"].Select(x => (int)x).OrderBy(x => x));
+            var path = Path.GetTempFileName();
+            Assert.Equal(500, _s.Call(HttpMethod.Put, "ImportData/ImportUser", new { File = path }).Status);
+            Assert.True(File.Exists(path));
         }
     }
 }

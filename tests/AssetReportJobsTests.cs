@@ -120,6 +120,8 @@ namespace CSDLGIA.Tests
             var id = Create("TaiSanVoHinh", "CreateTaiSanVoHinh", "GetPageTraCuuBangGia", "TSVH", "TEN_TAI_SAN", new { NGUYEN_GIA = 40 });
             Assert.Equal(40m, (decimal)_server.Get("TaiSanVoHinh/GetTaiSanVoHinhbyId/" + id)["ListBangGia"].Single()["NGUYEN_GIA"]);
             Assert.Equal(WrongTemplate, (string)Import("TaiSanVoHinh", "HHDVBinhOnGia/GetFileTemplate")["errormess"]);
+            Assert.Equal(204, _server.Call(HttpMethod.Delete, "TaiSanVoHinh/DeleteTaiSanVoHinh/" + id).Status);
+            Assert.DoesNotContain(_server.Post("TaiSanVoHinh/GetPageTraCuuBangGia", Page)["Items"], i => (int)i["BANGGIA_QUYETDINH_ID"] == id);
         }
 
         [Fact]

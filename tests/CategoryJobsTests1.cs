@@ -88,6 +88,13 @@ namespace CSDLGIA.Tests
                 "GetAllDoanhNghiepSelect", "", readDeleted: false);
             Assert.Equal(1, (int)item["LOAI_DOANH_NGHIEP"]);
             Assert.Equal(0, (int)_s.Get("DoanhNghiep/GetDoanhNghiepById/999999")["Id"]);
+            // A search by account state pages and counts the enterprises that have one.
+            var u = U();
+            var dn = new[] { "a", "b" }.Select(x => (int)_s.Post("DoanhNghiep/CreateDoanhNghiep", new { MA_SO_THUE = u + x, TEN_DOANH_NGHIEP = u + x, LOAI_DOANH_NGHIEP = 1 })).ToArray();
+            _s.Post("User/CreateUser", new { Username = "dn" + u, NewPassword = "Pass@1", DoanhNghiepId = dn[1], TrangThai = 1, LoaiTaiKhoan = 1, ListRoleId = new int[0] });
+            var page = _s.Post("DoanhNghiep/GetAllDoanhNghiep", new { page = 0, pageSize = 1, predicate = new { advanceSearchInfo = new { MA_SO_THUE = u, TRANG_THAI_DANG_KY_TK = 1 } } });
+            Assert.Equal(1, (int)page["Count"]);
+            Assert.Equal(dn[1], (int)page["Items"].Single()["Id"]);
         }
 
         [Fact]

@@ -78,6 +78,17 @@ namespace CSDLGIA.Tests
         }
 
         [Fact]
+        public void SearchesByCreationDateTakeTheWholeEndDay()
+        {
+            var today = new { MA_PHUONG_PHAP = "D" + U, NGAY_TAO_DEN = DateTime.Today.ToString("yyyy-MM-dd"), NGAYTAO_DEN = DateTime.Today.ToString("yyyy-MM-dd") };
+            _server.Post("PhuongPhapTDG/CreatePhuongPhapTDG", new { MA_PHUONG_PHAP = "D" + U, TEN_PHUONG_PHAP = "D", TRANG_THAI = 1 });
+            Assert.Equal(1, (int)_server.Post("PhuongPhapTDG/GetAllPhuongPhapTDG", new { page = 0, pageSize = 10, predicate = new { advanceSearchInfo = today } })["Count"]);
+            _server.Post("LoaiHangHoaDichVu/CreateLoaiHangHoaDichVu", new { MA_LOAI_HANG_HOA = "D" + U, TEN_LOAI_HANG_HOA = "D", TRANG_THAI = 1 });
+            Assert.Contains(_server.Post("LoaiHangHoaDichVu/GetAllLoaiHangHoaDichVu", new { page = 0, pageSize = 100000, predicate = new { advanceSearchInfo = today } })["Items"],
+                i => (string)i["MA_LOAI_HANG_HOA"] == "D" + U);
+        }
+
+        [Fact]
         public void HeSoBacHangListsTheRankLabelsOfFormTGTC3()
         {
             var list = _server.Get("HeSoBacHang/GetAllHoSoBacHang4Select");

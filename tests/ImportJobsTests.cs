@@ -109,6 +109,11 @@ namespace CSDLGIA.Tests
             var names = _s.Post("HangHoaDichVu/GetAllHangHoaDichVu", Page)["Items"].Select(i => (string)i["TEN_HANG_HOA"]).ToList();
             Assert.Contains("G" + _u, names);
             Assert.Contains("H" + _u, names);
+            // Goods of other categories take no place on the page and no part in its count.
+            _s.Post("HangHoaDichVu/CreateHangHoaDichVu", new { MA_HANG_HOA = "F" + _u, TEN_HANG_HOA = "F" + _u, MA_LOAI_HANG_HOA = "0010", TRANG_THAI = 1 });
+            var first = _s.Post("HangHoaDichVu/GetAllHangHoaDichVu", new { page = 0, pageSize = 1, sortExpression = "Id desc", predicate = new { advanceSearchInfo = new { TEN_HANG_HOA = _u } } });
+            Assert.Equal(2, (int)first["Count"]);
+            Assert.Equal("0013", (string)first["Items"].Single()["MA_LOAI_HANG_HOA"]);
         }
 
         [Fact]

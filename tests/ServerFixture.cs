@@ -82,11 +82,11 @@ namespace CSDLGIA.Tests
             }
         }
 
-        /// <summary>Calls api/{path} with the administrator's token (or none) and answers the status and body.</summary>
-        public (int Status, string Body) Call(HttpMethod method, string path, object json = null, bool signedIn = true)
+        /// <summary>Calls api/{path} with the administrator's token, the given one or none, and answers the status and body.</summary>
+        public (int Status, string Body) Call(HttpMethod method, string path, object json = null, bool signedIn = true, string token = null)
         {
             var request = new HttpRequestMessage(method, BaseUrl + "/api/" + path);
-            if (signedIn) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", AdminToken);
+            if (signedIn) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token ?? AdminToken);
             if (json != null) request.Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(json), Encoding.UTF8, "application/json");
             var response = Http.SendAsync(request).Result;
             return ((int)response.StatusCode, response.Content.ReadAsStringAsync().Result);

@@ -46,6 +46,11 @@ namespace CSDLGIA.Tests
             Assert.Equal(400, status);
             Assert.Equal("invalid_clientId", (string)body["error"]);
 
+            (status, body) = _server.Token(("grant_type", "password"), ("username", ServerFixture.AdminUser),
+                ("password", ServerFixture.AdminPassword), ("client_id", ServerFixture.ClientId), ("donvi", "abc"));
+            Assert.Equal(400, status);
+            Assert.Equal("Input string was not in a correct format.", (string)body["error_description"]);
+
             Assert.Equal(401, _server.Call(HttpMethod.Get, "User/GetAllUserName", signedIn: false).Status);
         }
     }

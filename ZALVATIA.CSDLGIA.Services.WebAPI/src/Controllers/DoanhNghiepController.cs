@@ -33,6 +33,12 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpPost]
         public async Task<PagingResult<DoanhNghiepDTO>> GetAllDoanhNghiep(PagingParams<ADVSearchDoanhNghiep, C_DOANH_NGHIEP, DoanhNghiepDTO> pagingParams)
         {
+            // The filters below read states computed per row, so a search by them reads every row
+            // and pages after filtering.
+            var pageSize = pagingParams.PageSize;
+            var search = pagingParams.Predicate.AdvanceSearchInfo;
+            var filtered = search.TRANG_THAI_DK_KK != null || !string.IsNullOrEmpty(search.NHOM_HANG_HOA) || search.TRANG_THAI_DANG_KY_TK != null;
+            if (filtered) pagingParams.PageSize = 0;
             var _dsDoanhNghiep = _svcDoanhNghiep.GetPaged(pagingParams.ToDtoPagingParams());
 
             var listTask = new List<Task<DoanhNghiepDTO>>();
@@ -57,7 +63,11 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 var trangThai = Convert.ToBoolean(pagingParams.Predicate.AdvanceSearchInfo.TRANG_THAI_DANG_KY_TK);
                 _dsDoanhNghiep.Items = _dsDoanhNghiep.Items.Where(x => x.TRANG_THAI_DANG_KY_TK == trangThai).ToList();
             }
-            _dsDoanhNghiep.Count = _dsDoanhNghiep.Items.Count();
+            if (filtered)
+            {
+                _dsDoanhNghiep.Count = _dsDoanhNghiep.Items.Count();
+                _dsDoanhNghiep.Items = _dsDoanhNghiep.Items.Skip(pagingParams.Page * pageSize).Take(pageSize > 0 ? pageSize : _dsDoanhNghiep.Count).ToList();
+            }
             return _dsDoanhNghiep;
         }
         [HttpGet]

@@ -31,27 +31,20 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [System.Web.Http.HttpPost]
         public async Task<PagingResult<HangHoaDichVuDTO>> GetAllHangHoaDichVu(PagingParams<HangHoaDichVuAdvanceSearch, C_HANG_HOA_DK_KK, HangHoaDichVuDTO> pagingParams)
         {
-            // The page is fetched first and filtered afterwards, so Items can be shorter than the
-            // page size and Count is only the number of items left on this page, not the total of
-            // matching rows.
-            var result = await _svcHangHoaDichVu.GetPagedAsync<HangHoaDichVuDTO>(pagingParams.ToDtoPagingParams());
             string maLoaiHangHoa = "0013";
-            // Only entries whose goods category code is "0013" are kept; this code is also what
-            // "khidaumo" maps to in GetAllHangHoaDichVu4Select.
-            result.Items = result.Items.Where(x => x.MA_LOAI_HANG_HOA == maLoaiHangHoa).ToList();
-            result.Count = result.Items.Count();
+            // Only entries whose goods category code is "0013" are paged and counted; this code is
+            // also what "khidaumo" maps to in GetAllHangHoaDichVu4Select.
+            var result = await _svcHangHoaDichVu.GetPagedAsync<HangHoaDichVuDTO>(pagingParams.ToDtoPagingParams(x => x.MA_LOAI_HANG_HOA == maLoaiHangHoa));
             return result;
         }
 
         [System.Web.Http.HttpPost]
         public async Task<PagingResult<HangHoaDichVuDTO>> GetAllHangHoaDichVuKhamChuaBenh(PagingParams<HangHoaDichVuAdvanceSearch, C_HANG_HOA_DK_KK, HangHoaDichVuDTO> pagingParams)
         {
-            var result = await _svcHangHoaDichVu.GetPagedAsync<HangHoaDichVuDTO>(pagingParams.ToDtoPagingParams());
-            // Same page-then-filter order as GetAllHangHoaDichVu, keeping the two codes that
-            // "khamchuabenhtn" and "khamchuabenhnn" map to below.
+            // Like GetAllHangHoaDichVu, keeping the two codes that "khamchuabenhtn" and
+            // "khamchuabenhnn" map to below.
             List<string> listLoaiHangHoa = new List<string>() { "0010", "0016" };
-            result.Items = result.Items.Where(x => listLoaiHangHoa.Contains(x.MA_LOAI_HANG_HOA)).ToList();
-            result.Count = result.Items.Count();
+            var result = await _svcHangHoaDichVu.GetPagedAsync<HangHoaDichVuDTO>(pagingParams.ToDtoPagingParams(x => listLoaiHangHoa.Contains(x.MA_LOAI_HANG_HOA)));
             return result;
         }
         [System.Web.Http.HttpGet]

@@ -45,7 +45,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                     var dsDonVi = _unitOfWork.dmDonViService.Filter<ZALVATIA.CSDLGIA.Data.Dto.HeThong.DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
                     result = await _bangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(new Expression<Func<BangGiaQuyetDinhDTO, bool>>[]
                     {
-                        x=>x.TRANG_THAI_TDG == 1
+                        x=>dsDonVi.Contains((int)x.DON_VI_ID) && x.TRANG_THAI_TDG == 1
                     }));
                 }
                 else

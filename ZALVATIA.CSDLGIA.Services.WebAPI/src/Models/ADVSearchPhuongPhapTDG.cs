@@ -63,9 +63,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             }
             if (NGAY_TAO_DEN != null)
             {
-                // The end bound is not extended to the end of its day. A date sent with no time,
-                // meaning midnight, leaves out later records from that day.
-                predicates.Add(x => x.NGAY_TAO <= NGAY_TAO_DEN);
+                // The end bound is pushed to the last millisecond of its day, so the whole end
+                // date matches.
+                var ngayDen = NGAY_TAO_DEN.Value.AddDays(1).Date.AddMilliseconds(-1);
+                predicates.Add(x => x.NGAY_TAO <= ngayDen);
             }
             return predicates;
         }

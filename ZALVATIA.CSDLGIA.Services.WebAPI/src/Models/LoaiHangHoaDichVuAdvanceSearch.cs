@@ -64,9 +64,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Models
             }
             if (this.NGAYTAO_DEN != null)
             {
-                // The upper bound is used as sent; a date at midnight excludes later rows from
-                // that same day.
-                predicates.Add(x => x.NGAY_TAO <= this.NGAYTAO_DEN);
+                // The upper bound is pushed to the last millisecond of its day, so the whole end
+                // date matches.
+                var ngayDen = this.NGAYTAO_DEN.Value.AddDays(1).Date.AddMilliseconds(-1);
+                predicates.Add(x => x.NGAY_TAO <= ngayDen);
             }
             return predicates;
         }

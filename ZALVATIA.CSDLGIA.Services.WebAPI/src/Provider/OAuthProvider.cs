@@ -282,6 +282,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
             }
             catch (Exception ex)
             {
+                context.SetError("invalid_grant", ex.Message);
                 if (repo != null)
                 {
                     repo.Dispose();

@@ -14,7 +14,7 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
         /// </summary>
         void CreateTaiSanVoHinh(int userId, BangGiaQuyetDinhFormDTO<TaiSanVoHinhDTO> TaiSanVoHinhData);
         void UpdateTaiSanVoHinh(int id, BangGiaQuyetDinhFormDTO<TaiSanVoHinhDTO> model, int userId);
-        void DeleteTaiSanVoHinh();
+        void DeleteTaiSanVoHinh(int id, int userId);
         void GetAllTaiSanVoHinh();
     }
 }

@@ -219,8 +219,13 @@ namespace ZALVATIA.CSDLGIA.Services.GiaTaiSan
         {
         }
 
-        public void DeleteTaiSanVoHinh()
+        public void DeleteTaiSanVoHinh(int id, int userId)
         {
+            _repository.Delete<D_BANGGIA_FILE>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<HI_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<D_DULIEU_BANGGIA_TSVH>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.Delete<D_BANGGIA_QUYETDINH>(x => x.BANGGIA_QUYETDINH_ID == id);
+            _repository.SaveChanges();
         }
     }
 }

@@ -23,7 +23,8 @@ namespace ZALVATIA.CSDLGIA.Services.ThongBaoHeThong
         {
             try
             {
-                var item = new ThongBaoHeThongDTO();
+                // The notice's text is read from the decision it announces.
+                var item = Mapper.Map<ThongBaoHeThongDTO>(new C_THONGBAO_HETHONG { D_BANGGIA_QUYETDINH = _repository.GetDbContext<CSDLGIA2Entities>().Set<D_BANGGIA_QUYETDINH>().Find(ID) });
                 var _db = _repository.GetDbContext<CSDLGIA2Entities>();
                 item.BANGGIA_QUYETDINH_ID = ID;
                 item.NOI_DUNG = item.TEN_DICH_VU + "áp dụng từ" + item.HIEU_LUC_TU + "đến " + item.HIEU_LUC_DEN + "được ban hành kèm theo" + item.SO_QUYET_DINH + "ngày" + item.NGAY_TAO;

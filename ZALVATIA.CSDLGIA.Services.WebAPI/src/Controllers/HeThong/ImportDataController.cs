@@ -114,6 +114,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         public async Task<List<ErrorProfile>> ImportUser(ImportProfile file)
         {
             file.Id = CurrentUser.UserId;
+            // The import reads and deletes only the copy of the file sent with this request.
+            file.File = null;
             if (!string.IsNullOrEmpty(file.FileData) && !string.IsNullOrEmpty(file.FileName))
             {
                 file.File = FileHelper.SaveTempFile(file.FileData, file.FileName, null);
@@ -191,6 +193,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         {
             file.Id = CurrentUser.UserId;
             List<ErrorProfile> listError = new List<ErrorProfile>();
+            // The import reads and deletes only the copy of the file sent with this request.
+            file.File = null;
             if (!string.IsNullOrEmpty(file.FileData) && !string.IsNullOrEmpty(file.FileName))
             {
                 file.File = FileHelper.SaveTempFile(file.FileData, file.FileName, null);

@@ -466,6 +466,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
         public async Task ResetPasswordWithMail(string url, UserProfile model)
         {
             var smtpPrefix = "SMTP_";
+            // The mailed link carries the reset key, so it only ever points at the site of the setting Host.
+            if (!url.StartsWith(ConfigurationManager.AppSettings["Host"])) url = ConfigurationManager.AppSettings["Host"];
             if (url.Contains("#!"))
             {
                 url = url.Split('#')[0];

@@ -271,6 +271,9 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                     string maPhanCap = donVi.MaPhanCap;
                     var listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id);
                     listDonViId.ToList();
+                    // A search by published number reads every row and pages after the filter below.
+                    var pageSize = pagingParams.PageSize;
+                    if (!string.IsNullOrEmpty(pagingParams.Predicate.AdvanceSearchInfo.SO_CONG_BO)) pagingParams.PageSize = 0;
                     result = await _BangGiaQuyetDinhService.GetPagedAsync(pagingParams.ToDtoPagingParams(x => listDonViId.Contains((int)x.DON_VI_ID) && (x.TRANG_THAI == 1 || x.TRANG_THAI == 2)));
 
                     foreach (var item in result.Items)
@@ -290,6 +293,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaHangHoaDichVu.BangGiaQ
                     {
                         result.Items = result.Items.Where(x => x.SO_QUYET_DINH != null && x.SO_QUYET_DINH.Contains(pagingParams.Predicate.AdvanceSearchInfo.SO_CONG_BO)).ToList();
                         result.Count = result.Items.Count();
+                        result.Items = result.Items.Skip(pagingParams.Page * pageSize).Take(pageSize > 0 ? pageSize : result.Count).ToList();
                     }
                 }
                 return result;

@@ -402,7 +402,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.GiaTaiSan.TaiSanVoHinh
         [HttpDelete]
         public void DeleteTaiSanVoHinh(int id)
         {
-            _TaiSanVoHinhService.DeleteTaiSanVoHinh();
+            _TaiSanVoHinhService.DeleteTaiSanVoHinh(id, CurrentUser.UserId);
         }
 
         [HttpGet]
