@@ -161,6 +161,7 @@ namespace CSDLGIA.Tests
             _s.Post("DMDonVi/CreateDonVi", new { MaDonVi = "B" + u, TenDonVi = "To " + u, DonViCha = (int)parent["Id"], MaDonViCha = "A" + u, Cap = 3 });
             var child = (JObject)_s.Get($"DMDonVi/GetAllByMaDonViCha/{parent["Id"]}").Single();
             Assert.Equal($"01.A{u}.B{u}", (string)child["MaPhanCap"]);
+            Assert.Equal(new[] { "B" + u }, _s.Get($"DMDonVi/GetListDonVi?DonViId={parent["Id"]}").Select(x => (string)x["id"]));
             child["TenDonVi"] = "To doi " + u;
             _s.Call(HttpMethod.Put, $"DMDonVi/UpdateDonVi/{child["Id"]}", child);
             Assert.Equal("To doi " + u, (string)_s.Get($"DMDonVi/GetDonViById/{child["Id"]}")["TenDonVi"]);
@@ -187,6 +188,11 @@ namespace CSDLGIA.Tests
             var xa = _s.Get($"DMDiaBan/GetDiaBanByMaDiaBan?MaDiaBan={ma}1");
             Assert.Equal(((string)_s.Get($"DMDiaBan/GetDiaBanByMaDiaBan?MaDiaBan={ma}")["MaPhanCap"]) + "001", (string)xa["MaPhanCap"]);
             Assert.Equal(ma, (string)xa["MaHuyen"]);
+            var up = _s.Get($"DMDiaBan/GetMaTinhHuyenByMaDuongPho?maDuongPho={ma}1");
+            Assert.Equal(new[] { "01", ma }, new[] { (string)up["tinhId"], (string)up["huyenId"] });
+            _s.Post("DMDiaBan/CreateDiaBan", new { MaDiaBan = ma + "2", TenDiaBan = "Duong " + ma, MaDiaBanCha = "09190", Cap = 3 });
+            up = _s.Get($"DMDiaBan/GetMaTinhHuyenByMaDuongPho?maDuongPho={ma}2");
+            Assert.Equal(new[] { "27", "256", "09190" }, new[] { (string)up["tinhId"], (string)up["huyenId"], (string)up["xaId"] });
             Assert.Equal("1", _s.Call(HttpMethod.Put, $"DMDiaBan/UpdateDiaBan/{ma}", new { MaDiaBan = ma, TenDiaBan = "Doi " + ma, MaDiaBanCha = "01", Cap = 1 }).Body);
             Assert.Equal("Doi " + ma, (string)_s.Get($"DMDiaBan/GetTenDiaBanByMa?ma={ma}"));
             Assert.Equal("1", _s.Call(HttpMethod.Delete, $"DMDiaBan/DeleteDiaBan/{ma}1").Body);
@@ -201,7 +207,7 @@ namespace CSDLGIA.Tests
         {
             var u = "i" + U();
             var rows = new[] { new[] { "TEN_DANG_NHAP", "HO_TEN", "MAT_KHAU", "MA_VAI_TRO", "MA_DON_VI" },
-                new[] { u + "a", "Nhap A", "Imp@1", "1", "01" }, new[] { u + "b", "Nhap B", "Imp@2", "1;2", "01" }, new[] { "Administrator", "Trung", "x", "1", "01" } };
+                new[] { u + "a", "Nhap A", "Imp@1", "", "01" }, new[] { u + "b", "Nhap B", "Imp@2", "1;2", "01" }, new[] { "Administrator", "Trung", "x", "1", "01" } };
             var result = _s.Call(HttpMethod.Put, "ImportData/ImportUser", new { FileName = "u.xlsx", FileData = ServerFixture.Xlsx("DS_USER", rows.SelectMany((r, i) => r.Select((v, j) => ((char)('A' + j) + (i + 1).ToString(), v))).ToArray()) });
             var list = JArray.Parse(result.Body);
             Assert.Equal("Tài khoản đã tồn tại trên hệ thống.", (string)list[0]["Content"]);

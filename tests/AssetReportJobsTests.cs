@@ -175,6 +175,7 @@ namespace CSDLGIA.Tests
             var report = Encoding.UTF8.GetString(Download("TinhHinhGCTT/GetFileById/" + id));
             Assert.Contains(_tag, report);
             Assert.Contains("123.5", report);
+            Assert.Equal(500, _server.Call(HttpMethod.Get, "TinhHinhGCTT/GetFileById/-1").Status);
         }
 
         [Fact]
@@ -188,6 +189,13 @@ namespace CSDLGIA.Tests
             Assert.Equal(77m, (decimal)sent["DS_HHDV_TT"].Single()["GIA_KY_SAU"]);
             Assert.Equal(1, (int)_server.Get("TinhHinhGCTT/GetTinhHinhGCTTById/" + id)["TRANG_THAI_TRUYEN_NHAN"]);
             Assert.False((bool)_server.Post("TraoDoiDuLieuGiaQG/DongBoDuLieuGiaThiTruong?bcId=-1", null));
+            Assert.Equal(500, _server.Call(HttpMethod.Get, "TraoDoiDuLieuGiaQG/GetFileById/-1").Status);
+            // Signed in to a unit below unit 1, the reports list keeps to that unit's branch.
+            var token = (string)_server.Token(("grant_type", "password"), ("username", ServerFixture.AdminUser), ("password", ServerFixture.AdminPassword),
+                ("client_id", ServerFixture.ClientId), ("donvi", _server.NewUnit("T" + _tag))).Body["access_token"];
+            Func<string, JToken> reports = t => JObject.Parse(_server.Call(HttpMethod.Post, "TraoDoiDuLieuGiaQG/GetAllTinhHinhGCTT", Page, token: t).Body)["Items"];
+            Assert.Contains(reports(null), i => (int)i["Id"] == id);
+            Assert.DoesNotContain(reports(token), i => (int)i["Id"] == id);
         }
 
         [Fact]

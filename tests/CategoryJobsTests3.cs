@@ -105,7 +105,7 @@ namespace CSDLGIA.Tests
             Import("MDSD", "MucDichSuDung", "MA_MUCDICH", "IMD" + U, "3/5", 4, "E1", "MDSD", "B4", "a", "C4", "A", "B5", "b", "C5", "B", "B6", "t", "C6", "taken", "B7", "a", "C7", "again", "B8", "c", "C8", "C");
             Import("phuongphaptdg", "PhuongPhapTDG", "MA_PHUONG_PHAP", "IPP" + U, "2/2", 2, "E1", "phuongphaptdg", "B4", "a", "C4", "A", "B5", "b", "C5", "B");
             Import("NH", "NhanHieu", "MA_NHAN_HIEU", "INH" + U, "2/2", 2, "E1", "NH", "B4", "a", "C4", "A", "D4", "Xe máy", "B5", "b", "C5", "B", "D5", "Ô tô");
-            Import("phanloaigia", "PhanLoaiGia", "MA_PHAN_LOAI_GIA", "IPLG" + U, "2/2", 2, "C1", "DVT", "B4", "a", "C4", "A", "B5", "b", "C5", "B");
+            Import("phanloaigia", "PhanLoaiGia", "MA_PHAN_LOAI_GIA", "IPLG" + U, "2/2", 2, "C1", "phanloaigia", "B4", "a", "C4", "A", "B5", "b", "C5", "B");
             Import("NTS", "NhomTaiSan", "MA_NHOM_TAI_SAN", "INTS" + U, "1/2", 1, "D1", "NTS", "B4", "a", "C4", "A", "D4", lts + "-x", "B5", "b", "C5", "B", "D5", "0-x");
             Import("PVKT", "PhanVungKinhTe", "MA_PHAN_VUNG", "IPV" + U, "", 2, "A2", "a", "B2", "A", "A3", "b", "B3", "B");
             foreach (var template in new[] { "MDSD", "PVKT", "phuongphaptdg" })

@@ -193,9 +193,7 @@ namespace CSDLGIA.Tests
             Assert.Contains(ids[0], appraised);
             Assert.DoesNotContain(ids[1], appraised);
             // Signed in to a unit below unit 1, the list holds its own branch only.
-            var code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            _server.Post("DMDonVi/CreateDonVi", new { MaDonVi = code, TenDonVi = "Phong " + code, DonViCha = 1, MaDonViCha = "01", Cap = 2, MaDiaBan = "27" });
-            var unit = (string)_server.Get("DMDonVi/GetSelect2DonVi?filter=" + code)["items"].Single()["id"];
+            var unit = _server.NewUnit("P" + Guid.NewGuid().ToString("N").Substring(0, 8));
             var token = (string)_server.Token(("grant_type", "password"), ("username", ServerFixture.AdminUser), ("password", ServerFixture.AdminPassword),
                 ("client_id", ServerFixture.ClientId), ("donvi", unit)).Body["access_token"];
             var branch = JObject.Parse(_server.Call(HttpMethod.Post, "KetQuaDauThau/GetPageBangGiaQuyetDinhThamDinh", new { page = 0, pageSize = 100000 }, token: token).Body)["Items"];

@@ -106,6 +106,13 @@ namespace CSDLGIA.Tests
             return JToken.Parse(body);
         }
 
+        /// <summary>Creates a unit under unit 1 and answers its id.</summary>
+        public string NewUnit(string code)
+        {
+            Post("DMDonVi/CreateDonVi", new { MaDonVi = code, TenDonVi = "Phong " + code, DonViCha = 1, MaDonViCha = "01", Cap = 2, MaDiaBan = "27" });
+            return (string)Get("DMDonVi/GetSelect2DonVi?filter=" + code)["items"].Single()["id"];
+        }
+
         /// <summary>Runs SQL on the started server's database, with values bound as the named parameters :a, :b, ...</summary>
         public static void Sql(string sql, params string[] values)
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -52,6 +53,19 @@ namespace CSDLGIA.Tests
             Assert.Equal("Input string was not in a correct format.", (string)body["error_description"]);
 
             Assert.Equal(401, _server.Call(HttpMethod.Get, "User/GetAllUserName", signedIn: false).Status);
+        }
+
+        [Fact]
+        public void RefreshToAUnitOutsideTheUsersBranchIsRefused()
+        {
+            var code = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var unit = _server.NewUnit(code);
+            var id = (int)_server.Post("User/CreateUser", new { Username = code, NewPassword = "Pass@1", DonViTrucThuoc = int.Parse(unit), ListRoleId = new int[0] });
+            _server.Call(HttpMethod.Put, $"User/LockAndUnlock/{id}?value=1");
+            Func<string, int> refresh = donvi => _server.Token(("grant_type", "refresh_token"), ("client_id", ServerFixture.ClientId), ("donvi", donvi), ("refresh_token",
+                (string)_server.Token(("grant_type", "password"), ("username", code), ("password", "Pass@1"), ("client_id", ServerFixture.ClientId)).Body["refresh_token"])).Status;
+            Assert.Equal(200, refresh(unit));
+            Assert.Equal(400, refresh("1"));
         }
     }
 }

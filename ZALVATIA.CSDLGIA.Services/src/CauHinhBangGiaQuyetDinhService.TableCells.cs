@@ -313,7 +313,7 @@ namespace ZALVATIA.CSDLGIA.Services
                  c = new BangGiaDuLieuHang(x),
                  cot = new BangGiaCotDTO(cot)
              })
-                .ToList().Any(x => x.c.COT_ID == c.COT_ID && ((x.cot != null) ? x.cot.TEN_COT : null)
+                .ToList().Any(x => x.c.COT_ID == c.COT_ID && x.c.GIA_TRI != null && ((x.cot != null) ? x.cot.TEN_COT : null)
                 .ToLower().Trim().Contains(x.c.GIA_TRI.ToString().ToLower().Trim())));
         }
 

@@ -552,15 +552,14 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             var huyen = _diaBanService.Filter<C_DIA_BAN, DiaBanDTO>(x => x.MaDiaBan == xa.MaDiaBanCha).FirstOrDefault();
                             if (huyen != null)
                             {
-                                // Here tinhId holds the grandparent's code and huyenId its parent.
-                                // These are the reverse of GetMaTinhHuyenByMaXa, and callers rely
-                                // on this mapping as written.
+                                // As in GetMaTinhHuyenByMaXa, huyenId is the commune's parent and
+                                // tinhId the district's parent.
                                 return new
                                 {
                                     duongPho = duongPho.MaDiaBan,
                                     xaId = xa.MaDiaBan,
-                                    tinhId = huyen.MaDiaBan,
-                                    huyenId = huyen.MaDiaBanCha,
+                                    tinhId = huyen.MaDiaBanCha,
+                                    huyenId = huyen.MaDiaBan,
                                 };
                             }
                         }
@@ -574,8 +573,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                             {
                                 duongPho = "",
                                 xaId = duongPho.MaDiaBan,
-                                tinhId = huyen.MaDiaBan,
-                                huyenId = huyen.MaDiaBanCha,
+                                tinhId = huyen.MaDiaBanCha,
+                                huyenId = huyen.MaDiaBan,
                             };
                         }
                     }

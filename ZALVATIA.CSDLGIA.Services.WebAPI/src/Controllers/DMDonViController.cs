@@ -71,10 +71,10 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
             else
             {
-                return await _donViService.Filter<C_DON_VI, DonViSelect>()
+                return await _donViService.Filter<C_DON_VI, DonViDTO>(x => x.DonViCha.ToString() == DonViId)
                      .Select(x => new Select2Item<string>()
                      {
-                         id = x.MaDV,
+                         id = x.MaDonVi,
                          text = x.TenDonVi
                      })
                      .ToListAsync();

@@ -321,7 +321,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
                 ExcelWorksheet worksheet = package.Workbook.Worksheets[1];
                 int dongThanhCong = 0;
                 int tongSoDong = 0;
-                if (worksheet.Cells["C1"].Value != null && worksheet.Cells["C1"].Value.ToString().Trim() == "DVT")
+                if (worksheet.Cells["C1"].Value != null && worksheet.Cells["C1"].Value.ToString().Trim() == "phanloaigia")
                 {
                     try
                     {

@@ -62,7 +62,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpGet]
         public async Task<NhanHieuDTO> GetNhanHieuById(string id)
         {
-            // The lookup key is a string here, while the delete endpoints take an int.
+            // The lookup key is a string here, as in the delete endpoints.
             return await _svcNhanHieu.FindAsync<NhanHieuDTO>(x => x.Id == id);
         }
 
@@ -130,8 +130,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             // deletes 3 and 5.
             var arrayIDs = ids.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-            // Deletes run one at a time. A non-numeric id makes int.Parse throw, which stops the
-            // loop, but ids already processed stay deleted.
+            // Deletes run one at a time. An id that fails to delete stops the loop, but ids
+            // already processed stay deleted.
             foreach (var objId in arrayIDs)
             {
                 await _svcNhanHieu.DeleteAsync(CurrentUser.UserId, objId);

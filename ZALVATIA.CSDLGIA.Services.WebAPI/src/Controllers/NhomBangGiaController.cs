@@ -149,8 +149,8 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
         [HttpDelete]
         public async Task DeletesNhomBangGia(string ids)
         {
-            // Empty entries are dropped, so "1,,2" deletes 1 and 2; a non-numeric entry makes
-            // int.Parse throw after the earlier ids were already deleted.
+            // Empty entries are dropped, so "a,,b" deletes a and b; an entry that is not a GUID makes
+            // Guid.Parse throw after the earlier ids were already deleted.
             string[] idss = ids.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string id in idss)
             {

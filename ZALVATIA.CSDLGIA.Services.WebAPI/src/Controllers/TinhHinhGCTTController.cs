@@ -448,6 +448,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return httpResponseMessage;
         }
@@ -497,7 +498,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
             catch (Exception)
             {
-
+                throw;
             }
             return bytes;
         }

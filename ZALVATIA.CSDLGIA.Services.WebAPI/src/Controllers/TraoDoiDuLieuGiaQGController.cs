@@ -210,7 +210,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             int idDonVi = CurrentUser.DonViId;
             String maPhanCap = _donViService.Find<DonViDTO>(x => x.Id == idDonVi).MaPhanCap;
             List<int> listDonViId = _donViService.Filter<DonViDTO>(x => x.MaPhanCap.StartsWith(maPhanCap)).Select(x => x.Id).ToList();
-            var tinhHinhGCTT =  await _svcTinhHinhGCTT.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI == 1));
+            var tinhHinhGCTT =  await _svcTinhHinhGCTT.GetPagedAsync(pagingParams.ToDtoPagingParams(x => x.TRANG_THAI == 1 && listDonViId.Contains((int)x.DON_VI_ID)));
             foreach (var tinhHinh in tinhHinhGCTT.Items)
             {
                 int countEF = Repository.Filter<BC_FILE>(x => x.BC_TINHHINH_GCTT_ID == tinhHinh.Id && x.IS_IMPORT == 1).Count();
@@ -439,6 +439,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers
             }
             catch (Exception ex)
             {
+                throw;
             }
             return result;
         }

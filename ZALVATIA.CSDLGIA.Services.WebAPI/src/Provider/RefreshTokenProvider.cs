@@ -82,6 +82,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Provider
                             if (!donvi.MA_DON_VI.StartsWith(userDonvi.MA_DON_VI))
                             {
                                 await repo.DeleteAsync<IDENTITY_REFRESH_TOKEN>(x => x.Id == hashedTokenId);
+                                context.DeserializeTicket(null);
                                 return;
                             }
                         }

@@ -149,7 +149,7 @@ namespace ZALVATIA.CSDLGIA.Services.WebAPI.Controllers.HeThong
                     string donViId = dt.Rows[i]["MA_DON_VI"].ToString();
                     user.ListRoleId.Add(24);
                     user.ListRoleId.Add(23);
-                    var roleids = roleid.Split(';').Select(x => int.Parse(x)).ToList();
+                    var roleids = roleid.Split(';').Where(x => int.TryParse(x, out _)).Select(x => int.Parse(x)).ToList();
                     jouvee.Add(user);
                 } 
                 foreach (var item in jouvee)
